@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.InteropServices;
+using Syromex.AppFramework.Services;
+
+namespace A
+{
+	/// <summary>
+	/// Source interface. ComEventInterface routes these .NET events through PIM onto the COM
+	/// connection-point sink IProductionEventsHandler, so the event order must match that sink.
+	/// </summary>
+	[ComImport]
+	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
+	[Guid("D9B43795-1EEB-4C68-97BD-DF3569E9DDF4")]
+	[ComEventInterface(typeof(IProductionEventsHandler), typeof(PIM))]
+	public interface HFM
+	{
+		event PRL Updating;
+
+		event EventHandler Install;
+
+		event EventHandler Remove;
+
+		event EventHandler CheckUpdated;
+
+		event EventHandler Execution;
+
+		event OIM FeatureShowing;
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace A
+{
+	/// <summary>
+	/// Extends IKM, so these four slots come after IKM's six. I(IntPtr, uint, out uint) returns an
+	/// HRESULT rather than throwing.
+	/// </summary>
+	[ComImport]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	[Guid("79EAC9E4-BAF9-11CE-8C82-00AA004BA90B")]
+	public interface JKM : IKM
+	{
+		[MethodImpl(MethodImplOptions.PreserveSig)]
+		int I(IntPtr I, uint Z, out uint AB);
+
+		void I(long I, int Z, out ulong AB);
+
+		void I(int I);
+
+		void I();
+	}
+}

@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using WUL.Ctrls;
+using System.ComponentModel;
+
+namespace Syromex.AppFramework.Foundation
+{
+    [ToolboxItem(true)]
+    public partial class PurchaseProcessingPage : GUserControl
+    {        
+        /// <summary>
+        /// Static page; the constructor only builds the designer layout.
+        /// </summary>
+        public PurchaseProcessingPage()
+        {
+            InitializeComponent();
+        }
+    }
+
+    
+}
