@@ -1,6 +1,7 @@
 using System.Resources;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 
 //
 // 有关程序集的一般信息由以下属性集
@@ -11,3 +12,5 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyProduct("Application Framework on Managed Components")]
 [assembly: ComVisible(false)]
 [assembly: AssemblyVersion("2.1.4.4")]
+[assembly: InternalsVisibleTo("WsAppClient3")]
+[assembly: InternalsVisibleTo("MinoVo.Tests")]

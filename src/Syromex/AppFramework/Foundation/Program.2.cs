@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Configuration;
-using WUL.Log;
-using WUL.Net.Http;
 using WUL.Localization;
 using WUL.Forms;
 using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Tasks;
-using WUL.Drawing;
 using Syromex.AppFramework.Foundation.InProcess;
 using System.Threading;
 using WUL.Threading;
@@ -23,7 +20,7 @@ namespace Syromex.AppFramework.Foundation
     /// then loads languages and skin. IsAlive lets a remote caller check that the process still
     /// answers.
     /// </summary>
-    internal class Program : RemotingObject
+    internal partial class Program : RemotingObject, IComObjectAlive
     {
         /// <summary>
         /// Captured on the constructing thread; every dialog request from WAFServices is marshalled

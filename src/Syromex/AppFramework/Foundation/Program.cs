@@ -12,7 +12,6 @@ using WUL.Engine;
 using WUL.Localization;
 
 using Syromex.AppFramework.Common;
-using Syromex.AppFramework.Foundation.Ipc;
 using Syromex.AppFramework.Foundation.InProcess;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
@@ -29,76 +28,6 @@ namespace Syromex.AppFramework.Foundation
 {
     internal partial class Program : RemotingObject
     {
-        public Program(string appId, string startapp, string langId)
-        {           
-            RelyOnFiles = new string[] { "Newtonsoft.Json.dll", "WUL.Core.dll", "WUL.Ctrls.dll", "WUL.Ctrls.Html.dll", "WUL.Localization.dll", "WUL.Zip.dll" };
-
-            MainDispatcher = Dispatcher.CurrentDispatcher;          
-
-            InitApp(appId, startapp);
-            resourePaths = new ResourcePaths(appId);
-
-            CopyTorteTroClient(appId);
-            InitConfig(appId, langId);
-
-            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-            Application.ThreadException += OnApplicationThreadException;     
-        }
-
-        private void OnApplicationThreadException(object sender, ThreadExceptionEventArgs e)
-        {
-            Loger.Write("[WAF.Program.OnApplicationThreadException]", e.Exception);
-        }
-
-        private void InitConfig(string appId, string langId)
-        {
-            ML.LoadLanguages(this.resourePaths.LanguagesPath, "*.dat");
-            if (string.IsNullOrEmpty(langId))
-                langId = "en-US";
-            ML.LoadLangResById(langId);
-
-            SkinEngine.ChangeSkin(System.IO.Path.Combine(this.resourePaths.SkinPath, "Default"));
-        }
-
-        private void CreateDir(string dir)
-        {
-            if (!Directory.Exists(dir))
-            {
-                try
-                {
-                    Directory.CreateDirectory(dir);
-                }
-                catch (Exception ex)
-                {
-                    Trace.WriteLine("ProgramError", dir + ex.ToString());
-                }
-            }
-        }
-
-        private void DeleOldDir()
-        {
-            string dir = Path.GetDirectoryName(resourePaths.InstallPath);
-            if (Directory.Exists(dir))
-            {
-                DirectoryInfo info = new DirectoryInfo(dir);
-                DirectoryInfo[] ds = info.GetDirectories();
-                foreach (DirectoryInfo d in ds)
-                {
-                    if (!resourePaths.InstallPath.Contains(d.Name))
-                    {
-                        try
-                        {
-                            d.Delete(true);
-                        }
-                        catch (Exception ex)
-                        {
-                            Trace.WriteLine("ProgramError ", "DeleOldDir:" + ex.ToString());
-                        }
-                    }
-                }
-            }
-        }
-
         private void CopyTorteTroClient(string appId)
         {  
             CreateDir(resourePaths.InstallPath);
@@ -185,57 +114,6 @@ namespace Syromex.AppFramework.Foundation
                 }                
             }
         }
-        private void InitApp(string appId, string startapp)
-        {            
-            string logDir = Path.Combine(Config.RootFolder, "Log");
-            string newlogFile = Path.Combine(logDir, appId + "_" + startapp + ".log");
-            string logFolder = Path.GetDirectoryName(newlogFile);
-            if (!Directory.Exists(logFolder))
-            {
-                Directory.CreateDirectory(logFolder);
-            }
-
-            AutoTruncLogFile(newlogFile, 3 * 1024 * 1024);
-            TimeTextWriterTraceListener listner =
-                new TimeTextWriterTraceListener(newlogFile);
-            listner.TraceOutputOptions = listner.TraceOutputOptions | TraceOptions.DateTime;
-            Trace.Listeners.Add(listner);
-            Trace.AutoFlush = true;
-            Trace.WriteLine("Start", "MinoVo.InitApp " + Assembly.GetExecutingAssembly().GetName().Version.ToString());                        
-
-            WUL.Forms.SkinForm.DefaultTextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-            WUL.Forms.SkinForm.DefaultTransition.AnimateType = WUL.Forms.WindowAnimateType.AeroShake;
-            WUL.Ctrls.GControl.UseCompatibleTextRenderingDefault = false;
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            ProfessionalColorTable normalTheme = new MenuColorTable();
-            ToolStripProfessionalRenderer Renderer = new ToolStripProfessionalRenderer(normalTheme);
-            Renderer.ColorTable.UseSystemColors = false;
-            ToolStripManager.Renderer = Renderer;
-        }
-
-        private void AutoTruncLogFile(string fileName, long fileSize)
-        {
-            if (!String.IsNullOrEmpty(fileName) && File.Exists(fileName))
-            {
-                try
-                {
-                    FileInfo info = new FileInfo(fileName);
-                    long size = info.Length;
-                    if (size > fileSize)
-                    {
-                        Trace.WriteLine("AutoTruncLogFile");
-                        File.Delete(fileName);
-                    }
-                }
-                catch { }
-            }
-        }
-
-        public int IsAlive()
-        {
-            return 0;
-        }        
-    }    
+    }
 }
 #endif
