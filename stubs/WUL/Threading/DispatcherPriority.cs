@@ -1,0 +1,8 @@
+// Stand-in for WUL.Threading.DispatcherPriority; the stand-in Dispatcher ignores the priority.
+namespace WUL.Threading
+{
+    public enum DispatcherPriority
+    {
+        Normal
+    }
+}
