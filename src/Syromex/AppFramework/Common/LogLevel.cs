@@ -1,0 +1,10 @@
+namespace Syromex.AppFramework.Common
+{
+    public enum LogLevel
+    {
+        Debug,
+        Info,
+        Warning,
+        Error
+    }
+}

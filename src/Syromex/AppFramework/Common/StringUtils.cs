@@ -1,0 +1,10 @@
+namespace Syromex.AppFramework.Common
+{
+    public static class StringUtils
+    {
+        public static bool IsNullOrWhiteSpace(string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+    }
+}
