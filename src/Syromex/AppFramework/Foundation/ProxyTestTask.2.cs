@@ -1,10 +1,8 @@
 using System;
 using System.Net;
 using System.IO;
-using Newtonsoft.Json;
 using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Tasks;
-using Syromex.AppFramework.Common.Json;
 using Syromex.AppFramework.Configuration;
 
 namespace Syromex.AppFramework.Foundation
@@ -13,7 +11,7 @@ namespace Syromex.AppFramework.Foundation
     /// Checks whether a given proxy can reach the network-check endpoint; OnWork returns true only
     /// on an HTTP 200 reply through that proxy.
     /// </summary>
-    internal class ProxyTestTask : AsyncTask
+    internal partial class ProxyTestTask : AsyncTask
     {
         private const string url = "http://was.example/v1/?method=common.init.check&type=network";
         private string proxyServer;
@@ -31,6 +29,10 @@ namespace Syromex.AppFramework.Foundation
             this.domain = domain;
         }
 
+        /// <summary>
+        /// Succeeds only on an HTTP 200 reply fetched through the given proxy; any exception is
+        /// logged and reported as failure instead of propagating.
+        /// </summary>
         protected override bool OnWork(object workUserState)
         {
             HttpWebResponse res = null;
