@@ -1,0 +1,7 @@
+namespace Syromex.AppFramework.Services
+{
+    public enum AdvertisingLocation
+    {
+        Footer
+    }
+}

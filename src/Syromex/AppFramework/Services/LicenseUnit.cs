@@ -1,0 +1,14 @@
+namespace Syromex.AppFramework.Services
+{
+    public enum LicenseUnit
+    {
+        Day,
+        Device,
+        Computer,
+        Month,
+        Time,
+        Quarter,
+        Week,
+        Year
+    }
+}

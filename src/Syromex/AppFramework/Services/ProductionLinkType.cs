@@ -1,0 +1,9 @@
+namespace Syromex.AppFramework.Services
+{
+    public enum ProductionLinkType
+    {
+        Homepage,
+        ProductHome,
+        Support
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syromex.AppFramework.Services
+{
+    public enum ThirdPartyLoginType
+    {
+        Facebook,
+        Twitter,
+        Google
+    }
+}
