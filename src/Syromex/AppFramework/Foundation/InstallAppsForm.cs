@@ -11,6 +11,7 @@ namespace Syromex.AppFramework.Foundation
     {
         public EventHandler InstallAppsClose;
         InstallAppsPage installPage;
+        IProduction production;
         private System.ComponentModel.IContainer components = null;
         private WUL.Ctrls.GPageControl pageControl;
 

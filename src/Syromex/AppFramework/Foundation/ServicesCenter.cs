@@ -189,8 +189,11 @@ namespace Syromex.AppFramework.Foundation
             LanguageChanged = DelegateHelper.Call(LanguageChanged, sender, e);
         }
 
+        public static AsyncTaskCompletedEventHandler MemberStatusChanged;
         public static EventHandler MemberInfoChanged;
         public static EventHandler MemberLicenseChanged;
+        public static IProductionEventHandler ProductionAdded;
+        public static IProductionEventHandler ProductionRemoved;
         static void OnStatusChanged(object sender, AsyncTaskCompletedEventArgs e)
         {
             if (MemberStatusChanged != null)

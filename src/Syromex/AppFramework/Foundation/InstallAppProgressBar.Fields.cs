@@ -1,0 +1,9 @@
+using Syromex.AppFramework.Tasks;
+
+namespace Syromex.AppFramework.Foundation
+{
+    public partial class InstallAppProgressBar
+    {
+        private IAsyncTask task;
+    }
+}
