@@ -3,9 +3,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Common;
-using Syromex.AppFramework.Services.Impls;
 using Syromex.AppFramework.Foundation;
-using WUL.Diagnostics;
 using WUL.Threading;
 using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Tasks;
@@ -20,6 +18,14 @@ namespace Syromex.AppFramework.Services
     /// </summary>
     public partial class WAFServices : MarshalByRefLifetimeObject, IWAFServices, IComObjectAlive, IDisposable
     {
+        public WAFServices()
+        { }
+
+        private delegate ModalResult ShowDialogProc(IntPtr hwnd, string productionId);
+        private delegate IAsyncTask ShowDialogProc3(IntPtr hwnd, string productionId, object userState, bool immediately);
+        private delegate ModalResult ShowDialogProc4(IntPtr hwnd, string productionId, object userState);
+        private delegate ModalResult ShowDialogProc6(IntPtr hwnd, string productionId, string purchaseId, bool canTrail, bool showFeature, string priceType);
+
         #region IWAFServices 成员
 
         /// <summary>
@@ -472,6 +478,14 @@ namespace Syromex.AppFramework.Services
         }
         #endregion
 
+        #region ProductLogo
+        public int ProductLogo
+        {
+            get { return ServicesCenter.ProductLogo; }
+            set { ServicesCenter.ProductLogo = value; }
+        }
+        #endregion
+
         #region IsHandleFeatureShowing
         /// <summary>
         /// 设置是否接管featurewindow的显示权，is，当弹出框和featurewindow同时弹出的时候使用
@@ -496,6 +510,8 @@ namespace Syromex.AppFramework.Services
         #endregion
 
         #region Color
+        private static Dictionary<string, Color> titleColors;
+
         /// <summary>
         /// Stores the title colour per product id; a later call for the same id replaces the
         /// earlier colour.
