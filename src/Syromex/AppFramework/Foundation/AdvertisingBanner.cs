@@ -136,7 +136,7 @@ namespace Syromex.AppFramework.Foundation
             IProductionAdvertising advert = production.Advertisings.Find(location);
 
             // Pictures already present are downloaded straight away. Otherwise the advertising
-            // list is loaded first. A task that ends in any status other than RanToCompletion
+            // list is loaded first. A task that ends in any status other than Success
             // shows nothing.
             if (advert != null && advert.Pictures.Count > 0)
             {
@@ -150,7 +150,7 @@ namespace Syromex.AppFramework.Foundation
 
         private void OnLoadAdvert(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status == TaskCompletedStatus.RanToCompletion)
+            if (e.Status == TaskCompletedStatus.Success)
             {
                 LoadImages();
             }

@@ -104,7 +104,7 @@ namespace Syromex.AppFramework.Foundation
             // whether to show it.
             this.AsyncTaskCompleted();
 
-            if ( TaskCompletedStatus.Succeed != e.Status )
+            if ( TaskCompletedStatus.Success != e.Status )
             {
                 if ( !this.production.IsInstalled )
                 {

@@ -102,7 +102,7 @@ namespace Syromex.AppFramework.Foundation
 		{
 			// Re-enabled on both success and failure.
 			this.btnChangePasswd.Enabled = true;
-			if (e.Status == TaskCompletedStatus.Successful)
+			if (e.Status == TaskCompletedStatus.Success)
 			{
 				// Clear the entries before the page switch so they are not shown again.
 				tbOldPasswd.Text = tbNewPasswd.Text = tbNewAgainPasswd.Text = string.Empty;

@@ -211,7 +211,7 @@ namespace Syromex.AppFramework.Foundation
 
         void OnSaveSendCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status == TaskCompletedStatus.Finished)
+            if (e.Status == TaskCompletedStatus.Success)
             {
                 wizardControl.ActivePage = wpSuccess;
                 // The success page stays for 2 s, then timer_Tick closes the dialog with

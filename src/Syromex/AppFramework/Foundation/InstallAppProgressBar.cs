@@ -92,7 +92,7 @@ namespace Syromex.AppFramework.Foundation
 
         private void OnSafeDownloadCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status == TaskCompletedStatus.RanToCompletion)
+            if (e.Status == TaskCompletedStatus.Success)
             {
                 progressBar.Value = 80;
                 // Only a download task can start an install; for other senders the bar stays at 80

@@ -332,7 +332,7 @@ namespace Syromex.AppFramework.Foundation
             AsyncTaskCompleted();
             // A failed task can still leave the production installed; the Install button returns
             // only when it is not.
-            if (e.Status != TaskCompletedStatus.Successful)
+            if (e.Status != TaskCompletedStatus.Success)
             {
                 //若安装不成功，安装按钮还原默认状态
                 if (!production.IsInstalled)

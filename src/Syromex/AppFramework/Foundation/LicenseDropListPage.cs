@@ -270,7 +270,7 @@ namespace Syromex.AppFramework.Foundation
     {
       // The list is rebuilt even when the load failed, so whatever data is present is still shown.
       LoadLicenseList();
-      if (e.Status != TaskCompletedStatus.Completed)
+      if (e.Status != TaskCompletedStatus.Success)
       {
         Trace.WriteLine(string.Format("ErrorCode:{0}, ErrorText:{1}", e.ErrorCode, e.ErrorText), "LicenseDropListPage.OnSafeCompleted");
       }

@@ -127,7 +127,7 @@ namespace Syromex.AppFramework.Foundation
                 linkLicense.Location = labTitlePoint;
 
                 // ================badge 授权空出小灰"授权"=================
-                if (license.Check(null) == AuthorizationStatus.Success)
+                if (license.Check(null) == AuthorizationStatus.OK)
                 {
                     linkLicense.BackgroundSkin = "ImageLicense(0)";
                     btnPay.BackgroundSkin = "ButtonBigWhite";
@@ -310,7 +310,7 @@ namespace Syromex.AppFramework.Foundation
                 {
                     string lic = null;
 
-                    if( license.Check( null ) != AuthorizationStatus.Success )
+                    if( license.Check( null ) != AuthorizationStatus.OK )
                         lic =  Languages.LicenseType_Invalid;
 
                     else

@@ -272,9 +272,9 @@ namespace Syromex.AppFramework.Foundation
                         {
                             IInAppPurchaseLicense license = member.Licenses[i];
 
-                            // Any status other than Valid counts as invalid. Licenses with
+                            // Any status other than OK counts as invalid. Licenses with
                             // AuthDisplay false are never listed.
-                            if (license.Check(string.Empty) != AuthorizationStatus.Valid && license.AuthDisplay)
+                            if (license.Check(string.Empty) != AuthorizationStatus.OK && license.AuthDisplay)
                             {
                                 InvalidItemControl item = new InvalidItemControl(license);
                                 this.listView.Controls.Add(item);
@@ -323,7 +323,7 @@ namespace Syromex.AppFramework.Foundation
                         {
                             IInAppPurchaseLicense license = member.Licenses[i];
 
-                            if (license.Check(string.Empty) == AuthorizationStatus.Valid && license.AuthDisplay)
+                            if (license.Check(string.Empty) == AuthorizationStatus.OK && license.AuthDisplay)
                             {
                                 ValidItemControl item = new ValidItemControl(license);
                                 this.listView.Controls.Add(item);

@@ -24,7 +24,7 @@ namespace Syromex.AppFramework.Foundation
     /// <summary>
     /// Returned by OrderManager.WaitOrderOk; StopTimingCheck ends its timed check.
     /// </summary>
-    internal interface IWaitOrderTask : IAsyncResult
+    internal interface IWaitOrderTask : Syromex.AppFramework.Tasks.IAsyncTask
     {
         void StopTimingCheck();
     }

@@ -449,11 +449,11 @@ namespace Syromex.AppFramework.Foundation
 
         private void OnSafeCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status == TaskCompletedStatus.Succeeded)
+            if (e.Status == TaskCompletedStatus.Success)
             {
                 IInAppPurchaseLicense license = production.Licenses[purchaseId];
                 // An authorised licence for the primary purchase id ends the dialog with OK.
-                if ((license != null) && (license.Check() == AuthorizationStatus.Authorized))
+                if ((license != null) && (license.Check() == AuthorizationStatus.OK))
                 {
                     DialogResult = DialogResult.OK;
                     this.Close();

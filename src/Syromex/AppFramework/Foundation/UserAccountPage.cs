@@ -667,7 +667,7 @@ namespace Syromex.AppFramework.Foundation
         {
             // A failed load hides the More apps tab; a success shows it only when at least one app
             // was listed.
-            isLoaded = (e.Status == TaskCompletedStatus.Successful);
+            isLoaded = (e.Status == TaskCompletedStatus.Success);
             if (!isLoaded)
             {
                 btnMoreApps.Hide();
@@ -709,7 +709,7 @@ namespace Syromex.AppFramework.Foundation
 
         void OnSafeCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status != TaskCompletedStatus.Successful)
+            if (e.Status != TaskCompletedStatus.Success)
             {
                 Trace.WriteLine(string.Format("ErrorCode:{0}, ErrorText:{1}", e.ErrorCode, e.ErrorText), "UserAccountPage.OnSafeCompleted");
             }
@@ -747,7 +747,7 @@ namespace Syromex.AppFramework.Foundation
         void OnLoadAdvert(object sender, AsyncTaskCompletedEventArgs e)
         {
             // A null argument is treated as success.
-            if (e == null || e.Status == TaskCompletedStatus.Successful)
+            if (e == null || e.Status == TaskCompletedStatus.Success)
             {
                 IProduction product = ServicesCenter.CurrenProduction;
                 this.ad = product.Advertisings.Find(AdvertisingLocation.Footer);
@@ -840,7 +840,7 @@ namespace Syromex.AppFramework.Foundation
 
         void OnLoadImageCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status != TaskCompletedStatus.Successful)
+            if (e.Status != TaskCompletedStatus.Success)
             {
                 // A failed image load drops the hand cursor; the link in adUrl still stays
                 // clickable.
@@ -967,7 +967,7 @@ namespace Syromex.AppFramework.Foundation
             }
             else
             {
-                LoginForm.ShowLoginDialog(this.FindForm());
+                LoginForm.ShowLoginDialog(this.FindForm(), LoginFormPage.Login, string.Empty, false);
             }
         }
 

@@ -153,7 +153,7 @@ namespace Syromex.AppFramework.Foundation
 
         private void OnSafeMemberStatusChanged(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status != TaskCompletedStatus.Succeeded)
+            if (e.Status != TaskCompletedStatus.Success)
             {
                 Loger.WriteLine(string.Format("ErrorCode:{0}, ErrorText:{1}", e.ErrorCode, e.ErrorText), LogLevel.Error);
             }

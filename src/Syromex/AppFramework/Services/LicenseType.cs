@@ -34,6 +34,11 @@ namespace Syromex.AppFramework.Services
         /// <summary>
         /// 单机台数
         /// </summary>
-        Computer    = 5
+        Computer    = 5,
+
+        /// <summary>
+        /// OEM授权：无需续费
+        /// </summary>
+        OEM         = 6
     }
 }
