@@ -1,7 +1,6 @@
 using System;
 
 using Syromex.AppFramework.Common;
-using Syromex.AppFramework.Net;
 using Syromex.AppFramework.Services;
 
 namespace Syromex.AppFramework.Foundation

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.Apis;
 using System.Windows.Forms.Controls.Controlers.Validation;
 using WUL.Ctrls;
 using WUL.Zip;

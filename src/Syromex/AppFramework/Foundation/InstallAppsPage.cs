@@ -9,7 +9,6 @@ using WUL.Ctrls;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Tasks;
-using WUL.Ctrls.Animation;
 using ItemPanel=WUL.Ctrls.ButtonPanel.ItemPanel;
 
 namespace Syromex.AppFramework.Foundation

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Syromex.AppFramework.Foundation;
-using WUL.Core;
 using WUL.Ctrls;
 using WUL.Localization;
 using Syromex.AppFramework.Services;

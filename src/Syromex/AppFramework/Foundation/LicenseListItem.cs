@@ -10,8 +10,6 @@ using Syromex.AppFramework.Services;
 
 using WUL.Ctrls;
 
-using WUL.Ctrls.Design;
-using WUL.Services;
 
 namespace Syromex.AppFramework.Foundation
 {

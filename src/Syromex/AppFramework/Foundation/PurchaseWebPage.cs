@@ -4,13 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Syromex.AppFramework.Forms;
 using WUL.Ctrls;
 using Syromex.AppFramework.Common;
 using System.Threading;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using WUL.Core;
 
 namespace Syromex.AppFramework.Foundation
 {

@@ -4,7 +4,6 @@ using WUL.Localization;
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using WUL.Core;
 using System.Security.Policy;
 
 namespace Syromex.AppFramework.Foundation
