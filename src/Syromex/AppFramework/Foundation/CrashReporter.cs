@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using System.Windows.Forms;
 using System.Security.Permissions;
-using Foundation;
 
 namespace Syromex.AppFramework.Foundation
 {
