@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Syromex.AppFramework.Tasks;
+
+namespace Syromex.AppFramework.Services
+{
+    /// <summary>
+    /// A member's licences. Only the local state can be read for now; loading from the member
+    /// server completes Failed.
+    /// </summary>
+    internal class InAppPurchaseLicenseCollection : IInAppPurchaseLicenseCollection
+    {
+        private readonly List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
+        public int Count
+        {
+            get
+            {
+                lock (items)
+                {
+                    return items.Count;
+                }
+            }
+        }
+
+        public IInAppPurchaseLicense this[int index]
+        {
+            get
+            {
+                lock (items)
+                {
+                    return items[index];
+                }
+            }
+        }
+
+        public IInAppPurchaseLicense this[string inAppPurchaseId]
+        {
+            get
+            {
+                lock (items)
+                {
+                    foreach (IInAppPurchaseLicense license in items)
+                    {
+                        IInAppPurchase iap = license.IAPInfo;
+                        if (iap != null && string.Equals(iap.Id, inAppPurchaseId, StringComparison.OrdinalIgnoreCase))
+                        {
+                            return license;
+                        }
+                    }
+                }
+                return null;
+            }
+        }
+
+        public IAsyncTask Load(SyncLoadKind kind, object userState = null)
+        {
+            if (kind == SyncLoadKind.LocalOnly)
+            {
+                return ServerTasks.Succeeded(userState);
+            }
+            return ServerTasks.Failed(ServerTasks.MemberServerMissing, userState);
+        }
+
+        internal void Clear()
+        {
+            lock (items)
+            {
+                items.Clear();
+            }
+        }
+    }
+}
