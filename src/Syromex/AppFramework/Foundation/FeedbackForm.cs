@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.Apis;
 using System.Windows.Forms.Controls.Controlers.Validation;
 using WUL.Ctrls;
 using WUL.Zip;
@@ -211,7 +210,7 @@ namespace Syromex.AppFramework.Foundation
 
         void OnSaveSendCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            if (e.Status == TaskCompletedStatus.Finished)
+            if (e.Status == TaskCompletedStatus.Success)
             {
                 wizardControl.ActivePage = wpSuccess;
                 // The success page stays for 2 s, then timer_Tick closes the dialog with

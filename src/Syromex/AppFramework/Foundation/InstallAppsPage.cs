@@ -9,7 +9,6 @@ using WUL.Ctrls;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Tasks;
-using WUL.Ctrls.Animation;
 using ItemPanel=WUL.Ctrls.ButtonPanel.ItemPanel;
 
 namespace Syromex.AppFramework.Foundation
@@ -332,7 +331,7 @@ namespace Syromex.AppFramework.Foundation
             AsyncTaskCompleted();
             // A failed task can still leave the production installed; the Install button returns
             // only when it is not.
-            if (e.Status != TaskCompletedStatus.Successful)
+            if (e.Status != TaskCompletedStatus.Success)
             {
                 //若安装不成功，安装按钮还原默认状态
                 if (!production.IsInstalled)

@@ -10,8 +10,6 @@ using Syromex.AppFramework.Services;
 
 using WUL.Ctrls;
 
-using WUL.Ctrls.Design;
-using WUL.Services;
 
 namespace Syromex.AppFramework.Foundation
 {
@@ -127,7 +125,7 @@ namespace Syromex.AppFramework.Foundation
                 linkLicense.Location = labTitlePoint;
 
                 // ================badge 授权空出小灰"授权"=================
-                if (license.Check(null) == AuthorizationStatus.Success)
+                if (license.Check(null) == AuthorizationStatus.OK)
                 {
                     linkLicense.BackgroundSkin = "ImageLicense(0)";
                     btnPay.BackgroundSkin = "ButtonBigWhite";
@@ -310,7 +308,7 @@ namespace Syromex.AppFramework.Foundation
                 {
                     string lic = null;
 
-                    if( license.Check( null ) != AuthorizationStatus.Success )
+                    if( license.Check( null ) != AuthorizationStatus.OK )
                         lic =  Languages.LicenseType_Invalid;
 
                     else
