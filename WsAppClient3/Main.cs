@@ -6,12 +6,13 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using System.Windows.Forms;
 using Syromex.AppFramework.Foundation;
+using Syromex.AppFramework.Services;
 
 namespace Syromex.AppFramework.Client
 {
     /// <summary>
     /// The WAF helper process: WsAppClient3.exe appId [startapp [langId]].
-    /// Publishes Program over an IpcChannel named from the appId and runs the message loop
+    /// Publishes Program and WAFServices over an IpcChannel named from the appId and runs the message loop
     /// that Program.MainDispatcher dispatches onto.
     /// </summary>
     internal static class WsAppClient
@@ -37,6 +38,7 @@ namespace Syromex.AppFramework.Client
             server.TypeFilterLevel = TypeFilterLevel.Full;
             ChannelServices.RegisterChannel(new IpcChannel(props, new BinaryClientFormatterSinkProvider(), server), false);
             RemotingServices.Marshal(program, "Program");
+            RemotingServices.Marshal(new WAFServices(), "WAFServices");
 
             Application.Run();
             return 0;
@@ -44,7 +46,7 @@ namespace Syromex.AppFramework.Client
 
         /// <summary>
         /// The IPC port of the helper for one product: a product app connects to
-        /// ipc://WsAppClient3_&lt;appId&gt;/Program.
+        /// ipc://WsAppClient3_&lt;appId&gt;/Program and .../WAFServices.
         /// </summary>
         internal static string PortName(string appId)
         {

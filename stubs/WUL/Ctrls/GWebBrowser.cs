@@ -223,17 +223,6 @@ namespace WUL.Ctrls
             get { return this.readyState; }
         }
 
-        public bool IsBusy
-        {
-            get { return this.readyState == WebBrowserReadyState.Loading; }
-        }
-
-        /// <summary>The source of the page shown (empty when none).</summary>
-        public string DocumentText
-        {
-            get { return this.documentText; }
-        }
-
         /// <summary>The page shown, or null before the first page completes.</summary>
         public WebDocument Document
         {
