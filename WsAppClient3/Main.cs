@@ -18,7 +18,7 @@ namespace Syromex.AppFramework.Client
     internal static class WsAppClient
     {
         [STAThread]
-        private static int Main(string[] args)
+        internal static int Main(string[] args)
         {
             if (args.Length < 1)
             {
