@@ -1,9 +1,7 @@
 using System;
-using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
 using Syromex.AppFramework.Foundation;
-using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Services;
 using Xunit;
 
@@ -13,37 +11,15 @@ namespace MinoVo.Tests
 {
     public class ServeTests
     {
-        /// <summary>
-        /// Starts the helper process's Main on its own STA thread, as WsAppClient3.exe runs it,
-        /// and returns the URL its objects are published under.
-        /// </summary>
-        internal static string StartHelper(string appId)
+        private static IWAFServices Services()
         {
-            Thread main = new Thread(() => Syromex.AppFramework.Client.WsAppClient.Main(new[] { appId, "main", "en-US" }));
-            main.SetApartmentState(ApartmentState.STA);
-            main.IsBackground = true;
-            main.Start();
-            string url = "ipc://" + Syromex.AppFramework.Client.WsAppClient.PortName(appId) + "/";
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    ((IComObjectAlive)Activator.GetObject(typeof(IComObjectAlive), url + "Program")).IsAlive();
-                    return url;
-                }
-                catch (Exception) when (i < 100)
-                {
-                    Thread.Sleep(100);
-                }
-            }
+            return (IWAFServices)Activator.GetObject(typeof(IWAFServices), Helper.Url + "WAFServices");
         }
 
         [Fact]
         public void FeedbackDialogServedOverIpcOpensAndClosesWithCancel()
         {
-            string url = StartHelper("com.test.serve");
-            IWAFServices services = (IWAFServices)Activator.GetObject(typeof(IWAFServices), url + "WAFServices");
-
+            IWAFServices services = Services();
             Thread closer = new Thread(() =>
             {
                 for (int i = 0; i < 100; i++)
@@ -67,7 +43,24 @@ namespace MinoVo.Tests
             });
             closer.Start();
 
-            Assert.Equal(ModalResult.Cancel, services.ShowFeedBackForm(IntPtr.Zero, "com.test.serve"));
+            Assert.Equal(ModalResult.Cancel, services.ShowFeedBackForm(IntPtr.Zero, Helper.AppId));
+        }
+
+        [Fact]
+        public void ProductAppSwitchesTheHelpersLanguage()
+        {
+            IWAFServices services = Services();
+            try
+            {
+                services.ActiveLanguage = "ja-JP";
+
+                Assert.Equal("ja-JP", services.ActiveLanguage);
+                Assert.Equal("ja-JP", ProductionManager.CurrentLanguage);
+            }
+            finally
+            {
+                services.ActiveLanguage = "en-US";
+            }
         }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.IO;
-using System.Threading;
-using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Foundation;
 using WUL.Localization;
 using Xunit;
@@ -11,14 +8,11 @@ namespace MinoVo.Tests
     public class StartTests
     {
         [Fact]
-        public void ProgramAsTheHelperCreatesItWritesItsLogAndLoadsEnglish()
+        public void HelperStartWritesItsLogUnderTheRootFolderAndLoadsEnglish()
         {
-            string log = Path.Combine(Config.RootFolder, "Log", "com.test.start_main.log");
-            File.Delete(log);
+            Assert.NotNull(Helper.Url);
 
-            Sta.Run(() => new Program("com.test.start", "main", null));
-
-            Assert.True(File.Exists(log));
+            Assert.Contains("MinoVo.InitApp", File.ReadAllText(Helper.LogFile));
             Assert.Equal("en-US", ML.ActiveLanguageId);
             Assert.True(File.Exists(Path.Combine(Program.resourePaths.LanguagesPath, "en-US.dat")));
         }
