@@ -22,6 +22,20 @@ namespace WUL.Forms
         }
 
         /// <summary>
+        /// Mono's Form.Show(owner) throws for an owner that is no control of this process (a
+        /// product app's window passed by handle); such a form is shown without an owner.
+        /// </summary>
+        public new void Show(IWin32Window owner)
+        {
+            if (owner != null && Control.FromHandle(owner.Handle) == null)
+            {
+                base.Show();
+                return;
+            }
+            base.Show(owner);
+        }
+
+        /// <summary>
         /// Text rendering for skinned text. Only stored; touches no window handle.
         /// </summary>
         public static TextRenderingHint DefaultTextRenderingHint { get; set; }
