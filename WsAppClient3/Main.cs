@@ -33,7 +33,6 @@ namespace Syromex.AppFramework.Client
 
             IDictionary props = new Hashtable();
             props["portName"] = PortName(appId);
-            props["authorizedGroup"] = "Everyone";
             BinaryServerFormatterSinkProvider server = new BinaryServerFormatterSinkProvider();
             server.TypeFilterLevel = TypeFilterLevel.Full;
             ChannelServices.RegisterChannel(new IpcChannel(props, new BinaryClientFormatterSinkProvider(), server), false);

@@ -29,6 +29,8 @@ namespace MinoVo.Tests
         {
             SystemAttributeUtils settings = SystemAttributeUtils.Instance;
             IWebProxy before = WebRequest.DefaultWebProxy;
+            int type = settings.ProxyType, port = settings.ProxyPort;
+            string server = settings.ProxyServer, user = settings.UserName, password = settings.Password, domain = settings.Domain;
             try
             {
                 settings.ProxyType = 1;
@@ -50,7 +52,12 @@ namespace MinoVo.Tests
             }
             finally
             {
-                settings.ProxyType = 0;
+                settings.ProxyType = type;
+                settings.ProxyPort = port;
+                settings.ProxyServer = server;
+                settings.UserName = user;
+                settings.Password = password;
+                settings.Domain = domain;
                 WebRequest.DefaultWebProxy = before;
             }
         }

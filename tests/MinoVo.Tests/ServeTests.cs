@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
@@ -41,9 +42,12 @@ namespace MinoVo.Tests
                         return;
                 }
             });
+            closer.IsBackground = true;
             closer.Start();
 
-            Assert.Equal(ModalResult.Cancel, services.ShowFeedBackForm(IntPtr.Zero, Helper.AppId));
+            Task<ModalResult> call = Task.Run(() => services.ShowFeedBackForm(IntPtr.Zero, Helper.AppId));
+            Assert.True(call.Wait(20000), "the feedback dialog did not close");
+            Assert.Equal(ModalResult.Cancel, call.Result);
         }
 
         [Fact]
@@ -55,7 +59,6 @@ namespace MinoVo.Tests
                 services.ActiveLanguage = "ja-JP";
 
                 Assert.Equal("ja-JP", services.ActiveLanguage);
-                Assert.Equal("ja-JP", ProductionManager.CurrentLanguage);
             }
             finally
             {

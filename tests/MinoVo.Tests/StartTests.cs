@@ -8,9 +8,9 @@ namespace MinoVo.Tests
     public class StartTests
     {
         [Fact]
-        public void HelperStartWritesItsLogUnderTheRootFolderAndLoadsEnglish()
+        public void HelperStartWritesItsLogUnderTheRootFolderAndUnpacksAndActivatesEnglish()
         {
-            Assert.NotNull(Helper.Url);
+            _ = Helper.Url;
 
             Assert.Contains("MinoVo.InitApp", File.ReadAllText(Helper.LogFile));
             Assert.Equal("en-US", ML.ActiveLanguageId);

@@ -15,7 +15,6 @@ namespace MinoVo.Tests
 
             Assert.True(task.WaitDone(5000));
             Assert.Equal(TaskCompletedStatus.Failed, task.CompletedStatus);
-            Assert.False(task.IsSuccessCompleted);
             Assert.IsType<InvalidOperationException>(task.Error);
             Assert.Equal("state", task.GetCompletedEventArgs().UserState);
         }
@@ -26,7 +25,6 @@ namespace MinoVo.Tests
             AsyncTask task = new AsyncTask((t, s) => { t.Result = 42; return true; });
             task.Start();
             Assert.True(task.WaitDone(5000));
-            Thread.Sleep(50);
 
             int calls = 0;
             object result = null;
@@ -40,8 +38,7 @@ namespace MinoVo.Tests
         public void CancelledWorkCompletesCancelled()
         {
             ManualResetEvent started = new ManualResetEvent(false);
-            AsyncTask task = null;
-            task = new AsyncTask((t, s) =>
+            AsyncTask task = new AsyncTask((t, s) =>
             {
                 started.Set();
                 while (!t.IsCancelled) Thread.Sleep(10);

@@ -23,11 +23,6 @@ namespace WUL.Ctrls
             set { useCompatibleTextRenderingDefault = value; }
         }
 
-        internal Control Target
-        {
-            get { return target; }
-        }
-
         /// <summary>
         /// True for a control that takes clicks (buttons, links, edit boxes, check and combo boxes,
         /// the browser, and images that take mouse input); false for labels, plain images and panels.

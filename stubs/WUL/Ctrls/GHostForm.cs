@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using WUL.Forms;
 
@@ -71,15 +69,7 @@ namespace WUL.Ctrls
                     return null;
                 }
             }
-            try
-            {
-                return method.DynamicInvoke(args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-                throw;
-            }
+            return WUL.Threading.Dispatcher.Call(method, args);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace WUL.Ctrls
             set
             {
                 this.skinName = value ?? string.Empty;
-                Image image = SkinPaint.GetImage(this.skinName);
+                Image image = WUL.Engine.SkinEngine.GetImage(this.skinName);
                 if (image != null)
                 {
                     this.skinImage = image;

@@ -12,24 +12,6 @@ namespace WUL.Ctrls
 
     public class GLinkLabelLinkClickedEventArgs : EventArgs
     {
-        private readonly LinkLabel.Link link;
-        private readonly MouseButtons button;
-
-        public GLinkLabelLinkClickedEventArgs(LinkLabel.Link link, MouseButtons button)
-        {
-            this.link = link;
-            this.button = button;
-        }
-
-        public LinkLabel.Link Link
-        {
-            get { return this.link; }
-        }
-
-        public MouseButtons Button
-        {
-            get { return this.button; }
-        }
     }
 
     public class GLinkLabel : LinkLabel
@@ -323,7 +305,7 @@ namespace WUL.Ctrls
             GLinkLabelLinkClickedEventHandler handler = this.LinkClicked;
             if (handler != null)
             {
-                handler(this, new GLinkLabelLinkClickedEventArgs(e.Link, e.Button));
+                handler(this, new GLinkLabelLinkClickedEventArgs());
             }
         }
     }

@@ -50,7 +50,6 @@ namespace WUL.Ctrls
                     {
                         this.pages.Add(value);
                     }
-                    value.Dock = DockStyle.Fill;
                     value.Visible = true;
                     value.BringToFront();
                 }
@@ -79,7 +78,7 @@ namespace WUL.Ctrls
         {
         }
 
-        protected virtual void OnPageChanged(EventArgs e)
+        private void OnPageChanged(EventArgs e)
         {
             EventHandler handler = this.PageChanged;
             if (handler != null)
@@ -108,10 +107,7 @@ namespace WUL.Ctrls
                     return;
                 }
                 this.list.Add(page);
-                if (page != this.owner.activePage)
-                {
-                    page.Visible = false;
-                }
+                page.Visible = page == this.owner.activePage;
                 page.Dock = DockStyle.Fill;
                 this.owner.Controls.Add(page);
             }

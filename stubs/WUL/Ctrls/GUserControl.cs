@@ -1,6 +1,5 @@
 // Stand-in for WUL.Ctrls.GUserControl: a UserControl with skin background, language and form-close hooks and safe marshalling.
 using System;
-using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -129,11 +128,11 @@ namespace WUL.Ctrls
             Control target = MarshalTarget();
             if (target == null)
             {
-                return Thread.CurrentThread.ManagedThreadId == this.ownerThreadId ? Call(method, args) : null;
+                return Thread.CurrentThread.ManagedThreadId == this.ownerThreadId ? WUL.Threading.Dispatcher.Call(method, args) : null;
             }
             if (!target.InvokeRequired)
             {
-                return Call(method, args);
+                return WUL.Threading.Dispatcher.Call(method, args);
             }
             object result = null;
             Exception error = null;
@@ -147,7 +146,7 @@ namespace WUL.Ctrls
                     }
                     try
                     {
-                        result = Call(method, args);
+                        result = WUL.Threading.Dispatcher.Call(method, args);
                     }
                     catch (Exception ex)
                     {
@@ -193,7 +192,7 @@ namespace WUL.Ctrls
                 {
                     if (!this.IsDisposed && !this.Disposing)
                     {
-                        Call(method, args);
+                        WUL.Threading.Dispatcher.Call(method, args);
                     }
                 }));
             }
@@ -220,19 +219,6 @@ namespace WUL.Ctrls
                 }
             }
             return null;
-        }
-
-        private static object Call(Delegate method, object[] args)
-        {
-            try
-            {
-                return method.DynamicInvoke(args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-                throw;
-            }
         }
     }
 }

@@ -19,39 +19,16 @@ namespace WUL.Ctrls
     public class WebBrowserNavigateErrorEventArgs : EventArgs
     {
         private readonly Uri url;
-        private readonly string frame;
-        private readonly int statusCode;
-        private bool cancel;
 
-        public WebBrowserNavigateErrorEventArgs(Uri url, string frame, int statusCode)
+        public WebBrowserNavigateErrorEventArgs(Uri url)
         {
             this.url = url;
-            this.frame = frame;
-            this.statusCode = statusCode;
         }
 
         /// <summary>The address that failed.</summary>
         public Uri Url
         {
             get { return this.url; }
-        }
-
-        public string Frame
-        {
-            get { return this.frame; }
-        }
-
-        /// <summary>The HTTP status, or 0 when no answer came (network failure, unsupported scheme).</summary>
-        public int StatusCode
-        {
-            get { return this.statusCode; }
-        }
-
-        /// <summary>True keeps the browser from showing its error text.</summary>
-        public bool Cancel
-        {
-            get { return this.cancel; }
-            set { this.cancel = value; }
         }
     }
 
@@ -98,7 +75,6 @@ namespace WUL.Ctrls
         private Uri url;
         private WebBrowserReadyState readyState = WebBrowserReadyState.Uninitialized;
         private WebDocument document;
-        private string documentText = string.Empty;
         private int navigationId;
         private HttpWebRequest request;
         private bool windowFloating;
@@ -212,7 +188,6 @@ namespace WUL.Ctrls
                 Stop();
                 this.url = null;
                 this.document = null;
-                this.documentText = string.Empty;
                 this.readyState = WebBrowserReadyState.Uninitialized;
                 ShowPage(string.Empty, new List<PageLink>());
             }
@@ -237,7 +212,11 @@ namespace WUL.Ctrls
         public void Navigate(string urlString)
         {
             Uri target;
-            if (!Uri.TryCreate(urlString, UriKind.Absolute, out target))
+            if (string.IsNullOrEmpty(urlString))
+            {
+                target = new Uri("about:blank");
+            }
+            else if (!Uri.TryCreate(urlString, UriKind.Absolute, out target))
             {
                 // Like a browser's address bar: a bare host name means http.
                 target = new Uri("http://" + urlString);
@@ -387,11 +366,9 @@ namespace WUL.Ctrls
             {
                 job.Failed = true;
                 job.Message = ex.Message;
-                HttpWebResponse response = ex.Response as HttpWebResponse;
-                if (response != null)
+                if (ex.Response != null)
                 {
-                    job.StatusCode = (int)response.StatusCode;
-                    response.Close();
+                    ex.Response.Close();
                 }
             }
             catch (Exception ex)
@@ -434,7 +411,7 @@ namespace WUL.Ctrls
             }
             if (job.Failed)
             {
-                WebBrowserNavigateErrorEventArgs error = new WebBrowserNavigateErrorEventArgs(job.Url, string.Empty, job.StatusCode);
+                WebBrowserNavigateErrorEventArgs error = new WebBrowserNavigateErrorEventArgs(job.Url);
                 WebBrowserNavigateErrorEventHandler errorHandler = this.NavigateError;
                 if (errorHandler != null)
                 {
@@ -445,31 +422,27 @@ namespace WUL.Ctrls
                     return;
                 }
                 this.readyState = WebBrowserReadyState.Complete;
-                if (!error.Cancel)
-                {
-                    this.document = null;
-                    this.documentText = string.Empty;
-                    ShowPage("This page cannot be displayed.\n\n" + job.Url.OriginalString + "\n" + job.Message, new List<PageLink>());
-                }
+                this.document = null;
+                ShowPage("This page cannot be displayed.\n\n" + job.Url.OriginalString + "\n" + job.Message, new List<PageLink>());
                 return;
             }
 
             this.url = job.Url;
-            this.documentText = job.Content ?? string.Empty;
+            string content = job.Content ?? string.Empty;
             List<PageLink> links = new List<PageLink>();
             string title = string.Empty;
             string text;
             if (job.ContentType.IndexOf("html", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                text = HtmlToText(this.documentText, links, out title);
+                text = HtmlToText(content, links, out title);
             }
             else if (job.ContentType.StartsWith("text/", StringComparison.OrdinalIgnoreCase) || job.ContentType.Length == 0)
             {
-                text = this.documentText;
+                text = content;
             }
             else
             {
-                text = "(" + job.ContentType + ", " + this.documentText.Length + " characters)";
+                text = "(" + job.ContentType + ", " + content.Length + " characters)";
             }
             if (title.Length > 0)
             {
@@ -862,7 +835,6 @@ namespace WUL.Ctrls
             public int Redirects;
             public Uri Redirect;
             public bool Failed;
-            public int StatusCode;
             public string Message;
             public string ContentType = string.Empty;
             public string Content;

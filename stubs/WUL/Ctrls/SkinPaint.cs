@@ -9,20 +9,8 @@ namespace WUL.Ctrls
     internal static class SkinPaint
     {
         /// <summary>
-        /// The skin image for a name, or null when the name is empty or the skin has no such image.
-        /// </summary>
-        internal static Image GetImage(string skinName)
-        {
-            if (string.IsNullOrEmpty(skinName))
-            {
-                return null;
-            }
-            return SkinEngine.GetImage(skinName);
-        }
-
-        /// <summary>
         /// The image for a state (0 normal, 1 hover, 2 pressed or checked, 3 disabled): "Name(state)"
-        /// when the name carries no index of its own and such an image exists, else "Name".
+        /// when the name carries no index of its own (SkinEngine falls back to "Name").
         /// </summary>
         internal static Image GetStateImage(string skinName, int state)
         {
@@ -30,20 +18,12 @@ namespace WUL.Ctrls
             {
                 return null;
             }
-            if (state > 0 && skinName.IndexOf('(') < 0)
-            {
-                Image image = SkinEngine.GetImage(skinName + "(" + state + ")");
-                if (image != null)
-                {
-                    return image;
-                }
-            }
-            return SkinEngine.GetImage(skinName);
+            return SkinEngine.GetImage(state > 0 && skinName.IndexOf('(') < 0 ? skinName + "(" + state + ")" : skinName);
         }
 
         internal static void DrawBackground(Graphics g, Rectangle bounds, string skinName)
         {
-            Image image = GetImage(skinName);
+            Image image = SkinEngine.GetImage(skinName);
             if (image != null)
             {
                 g.DrawImage(image, bounds);

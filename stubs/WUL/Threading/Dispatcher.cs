@@ -130,7 +130,10 @@ namespace WUL.Threading
             return marshal;
         }
 
-        private static object Call(Delegate method, object[] args)
+        /// <summary>
+        /// Calls the delegate, re-throwing what it throws rather than TargetInvocationException.
+        /// </summary>
+        internal static object Call(Delegate method, object[] args)
         {
             try
             {

@@ -2,9 +2,6 @@ namespace Syromex.AppFramework.Common
 {
     public enum LogLevel
     {
-        Debug,
-        Info,
-        Warning,
         Error
     }
 }

@@ -100,10 +100,10 @@ namespace Syromex.AppFramework.Foundation
 
         private void PostClose()
         {
-            // 0x10 is WM_CLOSE; it is posted rather than sent, so the form closes after the browser
-            // event returns.
+            // WM_CLOSE is posted rather than sent, so the form closes after the browser event
+            // returns.
             this.Hide();
-            Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), 0x10, IntPtr.Zero, IntPtr.Zero);
+            Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), (int)Win32NativeMethods.WindowsMessages.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
         }
 
         private void webBrowser_WindowClosing(object sender, CancelEventArgs e)

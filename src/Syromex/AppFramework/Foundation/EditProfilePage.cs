@@ -20,7 +20,6 @@ namespace Syromex.AppFramework.Foundation
         {
             InitializeComponent();
             member = ServicesCenter.CurrentMember;
-            LoadMember();
         }
 
         public event EventHandler PageIndex_Switch;

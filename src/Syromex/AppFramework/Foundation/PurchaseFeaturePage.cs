@@ -28,8 +28,6 @@ namespace Syromex.AppFramework.Foundation
             this.purchaseId = purchaseId ?? string.Empty;
             imgProduct.SkinName = string.Empty;
             LoadImageTask.Load(imgProduct, production.PictureUrl);
-            // The points cached so far are shown at once; OnLoad then refreshes them.
-            FillPurchasePoints();
         }
 
         internal bool ShowLinkSignin

@@ -22,7 +22,6 @@ namespace Syromex.AppFramework.Foundation
         string purchaseId;
         string key;
         IWin32Window owner;
-        IInAppPurchase purchase;
 
         static string GetKey(IProduction production, string purchaseId)
         {
@@ -69,6 +68,9 @@ namespace Syromex.AppFramework.Foundation
             this.purchaseId = purchaseId;
             this.owner = owner;
             this.key = GetKey(production, purchaseId);
+            // The window is created first, so a load that completes before Show still reaches
+            // the form through SafeInvoke.
+            _ = this.Handle;
             LoadPurchase(false);
         }
 
@@ -97,7 +99,7 @@ namespace Syromex.AppFramework.Foundation
             }
             // A comma list of ids is allowed, as in PurchaseForm; the first id is the one shown.
             string firstId = (purchaseId ?? string.Empty).Split(',')[0];
-            purchase = production.InAppPurchases.Find(firstId);
+            IInAppPurchase purchase = production.InAppPurchases.Find(firstId);
             if (purchase != null)
             {
                 lbTitle.Text = purchase.Name;

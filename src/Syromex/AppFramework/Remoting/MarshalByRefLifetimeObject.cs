@@ -7,13 +7,8 @@ namespace Syromex.AppFramework.Remoting
     /// Base of remoted service objects: infinite lease while alive, and Dispose disconnects the
     /// object so remote proxies stop reaching it.
     /// </summary>
-    public abstract class MarshalByRefLifetimeObject : MarshalByRefObject, IDisposable
+    public abstract class MarshalByRefLifetimeObject : RemotingObject, IDisposable
     {
-        public override object InitializeLifetimeService()
-        {
-            return null;
-        }
-
         public int IsAlive()
         {
             return 0;

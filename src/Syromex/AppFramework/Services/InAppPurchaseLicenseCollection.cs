@@ -13,39 +13,24 @@ namespace Syromex.AppFramework.Services
         private readonly List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
         public int Count
         {
-            get
-            {
-                lock (items)
-                {
-                    return items.Count;
-                }
-            }
+            get { return items.Count; }
         }
 
         public IInAppPurchaseLicense this[int index]
         {
-            get
-            {
-                lock (items)
-                {
-                    return items[index];
-                }
-            }
+            get { return items[index]; }
         }
 
         public IInAppPurchaseLicense this[string inAppPurchaseId]
         {
             get
             {
-                lock (items)
+                foreach (IInAppPurchaseLicense license in items)
                 {
-                    foreach (IInAppPurchaseLicense license in items)
+                    IInAppPurchase iap = license.IAPInfo;
+                    if (iap != null && string.Equals(iap.Id, inAppPurchaseId, StringComparison.OrdinalIgnoreCase))
                     {
-                        IInAppPurchase iap = license.IAPInfo;
-                        if (iap != null && string.Equals(iap.Id, inAppPurchaseId, StringComparison.OrdinalIgnoreCase))
-                        {
-                            return license;
-                        }
+                        return license;
                     }
                 }
                 return null;
@@ -54,19 +39,7 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            if (kind == SyncLoadKind.LocalOnly)
-            {
-                return ServerTasks.Succeeded(userState);
-            }
-            return ServerTasks.Failed(ServerTasks.MemberServerMissing, userState);
-        }
-
-        internal void Clear()
-        {
-            lock (items)
-            {
-                items.Clear();
-            }
+            return ServerTasks.Load(kind, ServerTasks.MemberServerMissing, userState);
         }
     }
 }

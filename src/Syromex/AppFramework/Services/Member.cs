@@ -61,17 +61,11 @@ namespace Syromex.AppFramework.Services
         {
             AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
             {
-                bool hadLicenses = licenses.Count > 0;
                 hasLogon = false;
-                licenses.Clear();
-                if (hadLicenses)
-                {
-                    OnLicenseChanged();
-                }
                 return true;
             }, userState);
-            task.Start();
             task.Completed += OnStatusChanged;
+            task.Start();
             return task;
         }
 
@@ -97,15 +91,6 @@ namespace Syromex.AppFramework.Services
             if (handler != null)
             {
                 handler(this, e);
-            }
-        }
-
-        internal void OnLicenseChanged()
-        {
-            EventHandler handler = LicenseChanged;
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
             }
         }
     }

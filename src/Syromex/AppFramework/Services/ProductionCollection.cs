@@ -19,14 +19,11 @@ namespace Syromex.AppFramework.Services
             {
                 return null;
             }
-            lock (items)
+            foreach (IProduction production in items)
             {
-                foreach (IProduction production in items)
+                if (string.Equals(production.Id, productionId, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (string.Equals(production.Id, productionId, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return production;
-                    }
+                    return production;
                 }
             }
             return null;
@@ -34,19 +31,12 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            if (kind == SyncLoadKind.LocalOnly)
-            {
-                return ServerTasks.Succeeded(userState);
-            }
-            return ServerTasks.Failed(ServerTasks.StoreServerMissing, userState);
+            return ServerTasks.Load(kind, ServerTasks.StoreServerMissing, userState);
         }
 
         public IEnumerator<IProduction> GetEnumerator()
         {
-            lock (items)
-            {
-                return new List<IProduction>(items).GetEnumerator();
-            }
+            return items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

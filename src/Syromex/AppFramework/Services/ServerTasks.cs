@@ -19,11 +19,19 @@ namespace Syromex.AppFramework.Services
             return task;
         }
 
-        internal static IAsyncTask Succeeded(object userState)
+        /// <summary>
+        /// A collection load: LocalOnly succeeds with what is held locally, any other kind needs
+        /// the server.
+        /// </summary>
+        internal static IAsyncTask Load(SyncLoadKind kind, string errorText, object userState)
         {
-            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s) { return true; }, userState);
-            task.Start();
-            return task;
+            if (kind == SyncLoadKind.LocalOnly)
+            {
+                AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s) { return true; }, userState);
+                task.Start();
+                return task;
+            }
+            return Failed(errorText, userState);
         }
     }
 }

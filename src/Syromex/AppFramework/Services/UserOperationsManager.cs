@@ -11,7 +11,6 @@ namespace Syromex.AppFramework.Services
     {
         private static readonly UserOperationsManager instance = new UserOperationsManager();
         private readonly BubblePopCollection bubblePops = new BubblePopCollection();
-        private volatile bool systemPopForbidden;
 
         private UserOperationsManager()
         {
@@ -40,15 +39,14 @@ namespace Syromex.AppFramework.Services
 
         public IBubblePopCollection BubblePops
         {
-            get { return systemPopForbidden ? new BubblePopCollection() : bubblePops; }
+            get { return bubblePops; }
         }
 
         /// <summary>
-        /// 禁止气泡弹窗
+        /// 禁止气泡弹窗 (there are no bubbles yet, so nothing to forbid)
         /// </summary>
         public void ForbidSystemPop()
         {
-            systemPopForbidden = true;
         }
 
         private class BubblePopCollection : IBubblePopCollection

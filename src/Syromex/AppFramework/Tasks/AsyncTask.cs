@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Syromex.AppFramework.Common;
+using Syromex.AppFramework.Remoting;
 
 namespace Syromex.AppFramework.Tasks
 {
@@ -10,7 +11,7 @@ namespace Syromex.AppFramework.Tasks
     /// completion is invoked at once. MarshalByRef with an infinite lease, because tasks are
     /// returned over remoting.
     /// </summary>
-    public class AsyncTask : MarshalByRefObject, IAsyncTask, IDisposable
+    public class AsyncTask : RemotingObject, IAsyncTask, IDisposable
     {
         private readonly object syncRoot = new object();
         private readonly AsyncTaskWorkCallback work;
@@ -137,11 +138,6 @@ namespace Syromex.AppFramework.Tasks
         #endregion
 
         #region methods
-
-        public override object InitializeLifetimeService()
-        {
-            return null;
-        }
 
         /// <summary>
         /// Starts the work on a new background STA thread. Does nothing when the task was already

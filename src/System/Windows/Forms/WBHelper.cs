@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using Microsoft.Win32;
+using Syromex.AppFramework.Common;
 
 namespace System.Windows.Forms
 {
@@ -50,7 +51,7 @@ namespace System.Windows.Forms
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex, "WBHelper.InitBrowser");
+                Loger.Write("WBHelper.InitBrowser", ex);
             }
         }
 
@@ -69,7 +70,7 @@ namespace System.Windows.Forms
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex, "WBHelper.OpenUrl");
+                Loger.Write("WBHelper.OpenUrl", ex);
             }
         }
 
@@ -95,7 +96,7 @@ namespace System.Windows.Forms
                 }
                 catch (Exception ex)
                 {
-                    Trace.WriteLine(ex, "WBHelper.OperUrlHidden");
+                    Loger.Write("WBHelper.OperUrlHidden", ex);
                 }
             }, url);
         }
@@ -109,10 +110,6 @@ namespace System.Windows.Forms
             if (string.IsNullOrEmpty(query))
             {
                 return new NameValueCollection();
-            }
-            if (query[0] == '?')
-            {
-                query = query.Substring(1);
             }
             return HttpUtility.ParseQueryString(query, encoding ?? Encoding.UTF8);
         }
