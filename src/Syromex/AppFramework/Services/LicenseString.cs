@@ -68,6 +68,9 @@ namespace Syromex.AppFramework.Services
             return string.Format("{0}: {1} {2}", caption, number, UnitConvert.LicenseUnitToString(Unit));
         }
 
+        /// <summary>
+        /// Days, devices, or times for everything else, as LicenseListItem words it.
+        /// </summary>
         private LicenseUnit Unit
         {
             get
@@ -78,8 +81,6 @@ namespace Syromex.AppFramework.Services
                         return LicenseUnit.Day;
                     case LicenseType.Devices:
                         return LicenseUnit.Device;
-                    case LicenseType.Computer:
-                        return LicenseUnit.Computer;
                     default:
                         return LicenseUnit.Time;
                 }
