@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Syromex.AppFramework.Common;
+using WasServer;
+using Xunit;
+
+namespace MinoVo.Tests
+{
+    /// <summary>
+    /// The WAS stand-in started for the test run on a free port with a new data folder, and the
+    /// helper's login-server setting pointed at it (saved, so a helper process started later
+    /// reaches it too). The settings are restored at the end.
+    /// </summary>
+    public sealed class WasServerFixture : IDisposable
+    {
+        private readonly int serverType, serverPort;
+        private readonly string serverAddr;
+
+        public WasServerFixture()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            DataFolder = Path.Combine(Path.GetTempPath(), "was-" + Guid.NewGuid().ToString("N"));
+            new Server(DataFolder).Start(Port);
+
+            SystemAttributeUtils settings = SystemAttributeUtils.Instance;
+            serverType = settings.ServerType;
+            serverAddr = settings.ServerAddr;
+            serverPort = settings.ServerPort;
+            settings.ServerType = 1;
+            settings.ServerAddr = "127.0.0.1";
+            settings.ServerPort = Port;
+            settings.Save();
+        }
+
+        public int Port { get; private set; }
+
+        public string DataFolder { get; private set; }
+
+        public void Dispose()
+        {
+            SystemAttributeUtils settings = SystemAttributeUtils.Instance;
+            settings.ServerType = serverType;
+            settings.ServerAddr = serverAddr;
+            settings.ServerPort = serverPort;
+            settings.Save();
+        }
+    }
+
+    [CollectionDefinition("WasServer")]
+    public class WasServerCollection : ICollectionFixture<WasServerFixture>
+    {
+    }
+}
