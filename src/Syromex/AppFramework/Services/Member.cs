@@ -34,6 +34,11 @@ namespace Syromex.AppFramework.Services
         public bool IsThirdPartyLogin { get; private set; }
         public bool Blacklist { get; private set; }
 
+        /// <summary>
+        /// The WAS server's sign-in token, sent as "token" with every call made for the member.
+        /// </summary>
+        internal string Token { get; private set; }
+
         public string ForumLoginUrl
         {
             get { return string.Empty; }
