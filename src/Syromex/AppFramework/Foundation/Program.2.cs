@@ -44,6 +44,10 @@ namespace Syromex.AppFramework.Foundation
             // install folders this fills.
             CopyWsAppClient(appId);
             InitConfig(appId, langId);
+            // The catalogue's first load and the bubbles start off the UI thread, so the dialogs
+            // find the current product and the bubbles pop once.
+            Services.ProductionManager.Instance.FirstLoad();
+            ThreadPool.QueueUserWorkItem(delegate { BubblePop.BeginBubble(); });
             // Exceptions on the UI thread are logged by the handler below instead of ending the
             // process.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);

@@ -1,16 +1,20 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
 {
     /// <summary>
-    /// A member's licences. Only the local state can be read for now; loading from the member
-    /// server completes Failed.
+    /// The member's licences, from the server's `member.licenses` reply for its token; a member
+    /// who is not signed in has none. LocalOnly keeps what is held. A load that changes them
+    /// raises the member's LicenseChanged.
     /// </summary>
     internal class InAppPurchaseLicenseCollection : IInAppPurchaseLicenseCollection
     {
-        private readonly List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
+        private List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
+        private string reply = "[]";
+
         public int Count
         {
             get { return items.Count; }
@@ -39,7 +43,125 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            return ServerTasks.Load(kind, ServerTasks.MemberServerMissing, userState);
+            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
+            {
+                if (kind == SyncLoadKind.LocalOnly)
+                {
+                    return true;
+                }
+                Member member = (Member)MemberServices.CurrentMember;
+                try
+                {
+                    JArray licenses = new JArray();
+                    if (member.HasLogon)
+                    {
+                        licenses = (JArray)WasClient.Call("member.licenses", new Dictionary<string, string> { { "token", member.Token } });
+                    }
+                    Set(licenses, member);
+                    return true;
+                }
+                catch (WasException ex)
+                {
+                    t.ErrorCode = ex.Code;
+                    t.ErrorText = ex.Message;
+                    return false;
+                }
+            }, userState);
+            task.Start();
+            return task;
+        }
+
+        /// <summary>
+        /// Takes the licences of a reply, leaving out those whose purchase the catalogue does not
+        /// hold; raises LicenseChanged when the reply differs from the last one.
+        /// </summary>
+        private void Set(JArray licenses, Member member)
+        {
+            string text = licenses.ToString();
+            if (text == reply)
+            {
+                return;
+            }
+            List<IInAppPurchaseLicense> list = new List<IInAppPurchaseLicense>();
+            foreach (JObject data in licenses)
+            {
+                IProduction production = ProductionManager.Instance.GetProduction(ProductionCategory.Ws, (string)data["productId"]);
+                IInAppPurchase purchase = production != null ? production.InAppPurchases.Find((string)data["purchaseId"]) : null;
+                if (purchase != null)
+                {
+                    list.Add(new InAppPurchaseLicense(purchase, data));
+                }
+            }
+            items = list;
+            reply = text;
+            member.OnLicenseChanged();
+        }
+    }
+
+    /// <summary>
+    /// A licence of the member, from one entry of the server's licence list. Check works its state
+    /// out locally from the expiry date and the remaining number; the numbers are days for a
+    /// Period licence, devices for a Devices licence and times for the others.
+    /// </summary>
+    internal class InAppPurchaseLicense : IInAppPurchaseLicense
+    {
+        private readonly JObject data;
+
+        internal InAppPurchaseLicense(IInAppPurchase purchase, JObject data)
+        {
+            IAPInfo = purchase;
+            this.data = data;
+        }
+
+        public IInAppPurchase IAPInfo { get; private set; }
+        public string ProductionId { get { return (string)data["productId"]; } }
+        public LicenseType LicenseType { get { return (LicenseType)Enum.Parse(typeof(LicenseType), (string)data["type"]); } }
+        public string LicenseTypeName { get { return (string)data["typeName"]; } }
+        public int UsableNumber { get { return (int)data["usableNumber"]; } }
+        public int UsedNumber { get { return (int)data["usedNumber"]; } }
+        public string[] UsedDevices { get { return Production.Strings(data["usedDevices"]); } }
+        public bool AuthDisplay { get { return (bool)data["authDisplay"]; } }
+
+        /// <summary>
+        /// DateTime.MaxValue for a licence without an expiry date.
+        /// </summary>
+        public DateTime ExpireDate
+        {
+            get { return data["expireDate"].Type == JTokenType.Null ? DateTime.MaxValue : ((DateTime)data["expireDate"]).ToLocalTime(); }
+        }
+
+        /// <summary>
+        /// Whole days left until the expiry date; 0 without one, or once it has passed.
+        /// </summary>
+        public int RemainingDays
+        {
+            get { return ExpireDate == DateTime.MaxValue ? 0 : Math.Max(0, (int)Math.Ceiling((ExpireDate - DateTime.Now).TotalDays)); }
+        }
+
+        public int RemainingNumber
+        {
+            get { return Math.Max(0, UsableNumber - UsedNumber); }
+        }
+
+        /// <summary>
+        /// Expired once the expiry date has passed; a used-up Devices or Computer licence exceeds
+        /// its devices, a used-up Number licence its times; otherwise OK.
+        /// </summary>
+        public AuthorizationStatus Check(string functionId = null)
+        {
+            if (ExpireDate <= DateTime.Now)
+            {
+                return AuthorizationStatus.Expired;
+            }
+            if (RemainingNumber <= 0 && (LicenseType == LicenseType.Devices || LicenseType == LicenseType.Computer))
+            {
+                return AuthorizationStatus.ExceedDevices;
+            }
+            if (RemainingNumber <= 0 && LicenseType == LicenseType.Number)
+            {
+                return AuthorizationStatus.ExceedTimes;
+            }
+            return AuthorizationStatus.OK;
         }
     }
 }

@@ -90,6 +90,18 @@ namespace Syromex.AppFramework.Services
         public event EventHandler InfoChanged;
         public event EventHandler LicenseChanged;
 
+        /// <summary>
+        /// Raised by the licence collection when a load changes the member's licences.
+        /// </summary>
+        internal void OnLicenseChanged()
+        {
+            EventHandler handler = LicenseChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         private void OnStatusChanged(object sender, AsyncTaskCompletedEventArgs e)
         {
             AsyncTaskCompletedEventHandler handler = StatusChanged;

@@ -1,13 +1,18 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
 {
     /// <summary>
-    /// The product catalogue. It comes from the store server, so for now it stays empty and a load
-    /// from the server completes Failed.
+    /// The product catalogue of the store server (`store.products`) in ProductionManager's
+    /// language, kept in a cache file under Config.RootFolder. A reload updates the products it
+    /// holds in place, adds the new ones and drops the ones gone, raising ProductionAdded and
+    /// ProductionRemoved.
     /// </summary>
     internal class ProductionCollection : IProductionCollection
     {
@@ -19,24 +24,137 @@ namespace Syromex.AppFramework.Services
             {
                 return null;
             }
-            foreach (IProduction production in items)
+            lock (items)
             {
-                if (string.Equals(production.Id, productionId, StringComparison.OrdinalIgnoreCase))
+                foreach (IProduction production in items)
                 {
-                    return production;
+                    if (string.Equals(production.Id, productionId, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return production;
+                    }
                 }
             }
             return null;
         }
 
+        /// <summary>
+        /// The cache file of the catalogue in the current language.
+        /// </summary>
+        internal static string CacheFile
+        {
+            get { return Path.Combine(Config.RootFolder, "Store", "products." + Language + ".json"); }
+        }
+
+        internal static string Language
+        {
+            get
+            {
+                string language = ProductionManager.CurrentLanguage;
+                return string.IsNullOrEmpty(language) ? WUL.Localization.ML.ActiveLanguageId ?? "en-US" : language;
+            }
+        }
+
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            return ServerTasks.Load(kind, ServerTasks.StoreServerMissing, userState);
+            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
+            {
+                try
+                {
+                    LoadNow(kind);
+                    return true;
+                }
+                catch (WasException ex)
+                {
+                    t.ErrorCode = ex.Code;
+                    t.ErrorText = ex.Message;
+                    return false;
+                }
+            }, userState);
+            task.Start();
+            return task;
+        }
+
+        /// <summary>
+        /// Reads the cache for LocalOnly (keeping what is held when there is none), and for
+        /// Default and AutoLoad when the cache exists; otherwise asks the server and rewrites the
+        /// cache. Throws WasException when the server call fails.
+        /// </summary>
+        internal void LoadNow(SyncLoadKind kind)
+        {
+            string file = CacheFile;
+            JObject catalog;
+            if (kind == SyncLoadKind.LocalOnly || ((kind == SyncLoadKind.Default || kind == SyncLoadKind.AutoLoad) && File.Exists(file)))
+            {
+                if (!File.Exists(file))
+                {
+                    return;
+                }
+                catalog = JObject.Parse(File.ReadAllText(file));
+            }
+            else
+            {
+                catalog = (JObject)WasClient.Call("store.products", new Dictionary<string, string> { { "lang", Language } });
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, catalog.ToString());
+            }
+            Update((JArray)catalog["products"]);
+        }
+
+        private void Update(JArray products)
+        {
+            List<IProduction> added = new List<IProduction>();
+            List<IProduction> removed = new List<IProduction>();
+            lock (items)
+            {
+                List<IProduction> kept = new List<IProduction>();
+                foreach (JObject data in products)
+                {
+                    Production production = (Production)Find((string)data["id"]);
+                    if (production != null)
+                    {
+                        production.Data = data;
+                    }
+                    else
+                    {
+                        production = new Production(data);
+                        added.Add(production);
+                    }
+                    kept.Add(production);
+                }
+                foreach (IProduction production in items)
+                {
+                    if (!kept.Contains(production))
+                    {
+                        removed.Add(production);
+                    }
+                }
+                items.Clear();
+                items.AddRange(kept);
+            }
+            foreach (IProduction production in added)
+            {
+                OnChanged(ProductionAdded, production);
+            }
+            foreach (IProduction production in removed)
+            {
+                OnChanged(ProductionRemoved, production);
+            }
+        }
+
+        private void OnChanged(IProductionEventHandler handler, IProduction production)
+        {
+            if (handler != null)
+            {
+                handler(this, new ProductionEventArgs(production));
+            }
         }
 
         public IEnumerator<IProduction> GetEnumerator()
         {
-            return items.GetEnumerator();
+            lock (items)
+            {
+                return new List<IProduction>(items).GetEnumerator();
+            }
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -46,5 +164,15 @@ namespace Syromex.AppFramework.Services
 
         public event IProductionEventHandler ProductionAdded;
         public event IProductionEventHandler ProductionRemoved;
+
+        private class ProductionEventArgs : IProductionEventArgs
+        {
+            public ProductionEventArgs(IProduction production)
+            {
+                Production = production;
+            }
+
+            public IProduction Production { get; private set; }
+        }
     }
 }

@@ -1,3 +1,5 @@
+using Syromex.AppFramework.Tasks;
+
 namespace Syromex.AppFramework.Services
 {
     public static class ProductionManager
@@ -18,6 +20,7 @@ namespace Syromex.AppFramework.Services
     public class ProductionManagerImp
     {
         private readonly ProductionCollection productions = new ProductionCollection();
+        private IAsyncTask firstLoad;
 
         internal ProductionManagerImp()
         {
@@ -29,10 +32,27 @@ namespace Syromex.AppFramework.Services
         }
 
         /// <summary>
-        /// null for an unknown id
+        /// The catalogue's first load (the cache, else the server), started once: when the helper
+        /// starts, or when a product is first asked for.
+        /// </summary>
+        internal IAsyncTask FirstLoad()
+        {
+            lock (productions)
+            {
+                if (firstLoad == null)
+                {
+                    firstLoad = productions.Load(SyncLoadKind.Default);
+                }
+                return firstLoad;
+            }
+        }
+
+        /// <summary>
+        /// null for an unknown id; waits for the catalogue's first load.
         /// </summary>
         public IProduction GetProduction(ProductionCategory category, string productionId)
         {
+            FirstLoad().WaitDone();
             return productions.Find(productionId);
         }
     }

@@ -1,16 +1,18 @@
-using System.Collections;
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Common;
+using Syromex.AppFramework.Foundation;
 
 namespace Syromex.AppFramework.Services
 {
     /// <summary>
-    /// 运营配置（启动弹窗、卸载调查、气泡）。The configuration comes from the operations server,
-    /// so for now there is no pop-up and no bubble.
+    /// 运营配置（启动弹窗、卸载调查、气泡）, asked of the operations server (`operations.popup`,
+    /// `operations.bubbles`) in ProductionManager's language. A failed call means no pop-up.
     /// </summary>
     public class UserOperationsManager
     {
         private static readonly UserOperationsManager instance = new UserOperationsManager();
-        private readonly BubblePopCollection bubblePops = new BubblePopCollection();
+        private volatile bool forbidden;
 
         private UserOperationsManager()
         {
@@ -22,11 +24,11 @@ namespace Syromex.AppFramework.Services
         }
 
         /// <summary>
-        /// 产品启动时显示的弹窗，没有时为 null
+        /// 产品启动时显示的弹窗，没有时为 null (always null once ForbidSystemPop was called)
         /// </summary>
         public IPopUp GetStartPopUp(string appId)
         {
-            return null;
+            return forbidden ? null : GetPopUp(appId, "start");
         }
 
         /// <summary>
@@ -34,39 +36,95 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         public IPopUp GetUnInstallPopUp(string appId)
         {
-            return null;
-        }
-
-        public IBubblePopCollection BubblePops
-        {
-            get { return bubblePops; }
+            return GetPopUp(appId, "uninstall");
         }
 
         /// <summary>
-        /// 禁止气泡弹窗 (there are no bubbles yet, so nothing to forbid)
+        /// The bubbles to pop, in order; none once ForbidSystemPop was called.
+        /// </summary>
+        public IBubblePopCollection BubblePops
+        {
+            get
+            {
+                BubblePopCollection bubblePops = new BubblePopCollection();
+                JToken data = forbidden ? null : Call("operations.bubbles", new Dictionary<string, string> { { "lang", ProductionCollection.Language } });
+                if (data != null)
+                {
+                    foreach (JObject bubble in data)
+                    {
+                        bubblePops.Add(new BubblePopItem(bubble));
+                    }
+                }
+                return bubblePops;
+            }
+        }
+
+        /// <summary>
+        /// 禁止气泡弹窗: stops the bubbles under way and the start-up pop-ups.
         /// </summary>
         public void ForbidSystemPop()
         {
+            forbidden = true;
+            BubblePop.Instance.StopSystemPop();
         }
 
-        private class BubblePopCollection : IBubblePopCollection
+        private static IPopUp GetPopUp(string appId, string kind)
         {
-            private readonly List<IBubblePop> items = new List<IBubblePop>();
+            JToken data = Call("operations.popup", new Dictionary<string, string> { { "app", appId }, { "kind", kind }, { "lang", ProductionCollection.Language } });
+            return data != null && data.Type != JTokenType.Null ? new PopUp(data) : null;
+        }
 
-            public int Count
+        private static JToken Call(string method, Dictionary<string, string> parameters)
+        {
+            try
             {
-                get { return items.Count; }
+                return WasClient.Call(method, parameters);
+            }
+            catch (WasException ex)
+            {
+                Loger.WriteLine(method + ": " + ex.Message, LogLevel.Error);
+                return null;
+            }
+        }
+
+        private class PopUp : IPopUp
+        {
+            internal PopUp(JToken data)
+            {
+                ID = (int)data["id"];
+                TITLE = (string)data["title"];
+                URL = (string)data["url"];
             }
 
-            public IEnumerator<IBubblePop> GetEnumerator()
+            public int ID { get; private set; }
+            public string TITLE { get; private set; }
+            public string URL { get; private set; }
+        }
+
+        private class BubblePopItem : IBubblePop
+        {
+            internal BubblePopItem(JToken data)
             {
-                return items.GetEnumerator();
+                ID = (int)data["id"];
+                TITLE = (string)data["title"];
+                URL = (string)data["url"];
+                Width = (int)data["width"];
+                Height = (int)data["height"];
+                Duration = (int)data["duration"];
+                Before = (int)data["before"];
             }
 
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
+            public int ID { get; private set; }
+            public string TITLE { get; private set; }
+            public string URL { get; private set; }
+            public int Width { get; private set; }
+            public int Height { get; private set; }
+            public int Duration { get; private set; }
+            public int Before { get; private set; }
+        }
+
+        private class BubblePopCollection : List<IBubblePop>, IBubblePopCollection
+        {
         }
     }
 }
