@@ -18,7 +18,7 @@ namespace WasServer
         private JObject Catalog(string lang, out string language)
         {
             if (catalog == null)
-                catalog = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "catalog.json")));
+                catalog = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.json")));
             language = !string.IsNullOrEmpty(lang) && catalog[lang] != null ? lang : DefaultLanguage;
             return (JObject)catalog[language];
         }
