@@ -1,4 +1,5 @@
 // Stand-in for the vendor's WAS server: its member accounts and sign-in tokens (see Program.cs).
+// As a licence server it always refuses a registration code.
 using System;
 using System.Collections.Generic;
 
@@ -23,6 +24,8 @@ namespace WasServer
         public List<Account> Accounts = new List<Account>();
         /// <summary>Token issued at sign-in → member id; sign-out removes it.</summary>
         public Dictionary<string, string> Tokens = new Dictionary<string, string>();
+        /// <summary>One-time codes of the provider pages → "&lt;ThirdPartyLoginType&gt;/&lt;provider user&gt;".</summary>
+        public Dictionary<string, string> ThirdPartyCodes = new Dictionary<string, string>();
     }
 
     public partial class Server
@@ -41,6 +44,118 @@ namespace WasServer
                     return account;
             }
             throw new WasError(401, "Your sign-in has expired. Please sign in again.");
+        }
+
+        private static Account FindByEmail(AccountsState state, string email)
+        {
+            return state.Accounts.Find(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>A new account, kept in state (not yet saved).</summary>
+        private static Account AddAccount(AccountsState state, string email, string password, string thirdParty)
+        {
+            Account account = new Account { Id = (++state.LastId).ToString(), Email = email, Password = password, ThirdParty = thirdParty };
+            state.Accounts.Add(account);
+            return account;
+        }
+
+        /// <summary>Issues a token for the account, saves the state and answers the member.</summary>
+        private object SignIn(Request request, AccountsState state, Account account)
+        {
+            string token = Guid.NewGuid().ToString("N");
+            state.Tokens[token] = account.Id;
+            Save(AccountsFile, state);
+            return MemberReply(request, account, token);
+        }
+
+        private static object MemberReply(Request request, Account account, string token)
+        {
+            return new
+            {
+                id = account.Id,
+                email = account.Email,
+                username = account.Email,
+                nickname = account.NickName,
+                firstname = account.FirstName,
+                lastname = account.LastName,
+                avatar = ImageUrl(request, 80, 80, "avatar-" + account.Id),
+                thirdparty = account.ThirdParty,
+                blacklist = account.Blacklist,
+                token = token
+            };
+        }
+
+        [Method("member.register")]
+        private object Register(Request request)
+        {
+            string email = request.Required("email").Trim();
+            string password = request.Required("password");
+            AccountsState state = Load<AccountsState>(AccountsFile);
+            if (FindByEmail(state, email) != null)
+                throw new WasError(409, "This e-mail address is already registered. Please sign in.");
+            Account account = AddAccount(state, email, password, null);
+            account.NickName = request["nickname"];
+            return SignIn(request, state, account);
+        }
+
+        /// <summary>E-mail and password, or e-mail and registration code (always refused).</summary>
+        [Method("member.login")]
+        private object Login(Request request)
+        {
+            string email = request.Required("email").Trim();
+            if (!string.IsNullOrEmpty(request["regcode"]))
+                throw new WasError(471, "The registration code was not accepted.");
+            string password = request.Required("password");
+            AccountsState state = Load<AccountsState>(AccountsFile);
+            Account account = FindByEmail(state, email);
+            if (account == null)
+                throw new WasError(460, "No account is registered with this e-mail address.");
+            if (account.Password != password)
+                throw new WasError(461, "The password is wrong.");
+            return SignIn(request, state, account);
+        }
+
+        [Method("member.login.token")]
+        private object LoginWithToken(Request request)
+        {
+            return MemberReply(request, MemberOf(request), request["token"]);
+        }
+
+        [Method("member.logout")]
+        private object Logout(Request request)
+        {
+            MemberOf(request);
+            AccountsState state = Load<AccountsState>(AccountsFile);
+            state.Tokens.Remove(request["token"]);
+            Save(AccountsFile, state);
+            return null;
+        }
+
+        [Method("member.password")]
+        private object ChangePassword(Request request)
+        {
+            string memberId = MemberOf(request).Id;
+            string newPassword = request.Required("new");
+            AccountsState state = Load<AccountsState>(AccountsFile);
+            Account account = state.Accounts.Find(a => a.Id == memberId);
+            if (account.Password != request["old"])
+                throw new WasError(462, "The old password is wrong.");
+            account.Password = newPassword;
+            Save(AccountsFile, state);
+            return null;
+        }
+
+        [Method("member.profile")]
+        private object UpdateProfile(Request request)
+        {
+            string memberId = MemberOf(request).Id;
+            AccountsState state = Load<AccountsState>(AccountsFile);
+            Account account = state.Accounts.Find(a => a.Id == memberId);
+            account.NickName = request["nickname"];
+            account.FirstName = request["firstname"];
+            account.LastName = request["lastname"];
+            Save(AccountsFile, state);
+            return MemberReply(request, account, request["token"]);
         }
     }
 }
