@@ -75,9 +75,7 @@ namespace Syromex.AppFramework.Foundation
             // Disabled until the completion handler runs, so a second click cannot start another
             // request.
             this.btnSave.Enabled = false;
-            // The member service has no profile-update call yet, so this ends as the member
-            // server's "not available" failure and the fail page.
-            IAsyncTask task = ServerTasks.Failed(ServerTasks.MemberServerMissing, null);
+            IAsyncTask task = ServicesCenter.MemberService.UpdateProfile(this.tbNickName.Text.Trim(), this.tbFirstName.Text.Trim(), this.tbLastName.Text.Trim(), null);
             task.Completed += new AsyncTaskCompletedEventHandler(UpdateProfileCompleted);
         }
 

@@ -89,10 +89,7 @@ namespace Syromex.AppFramework.Foundation
 
             LoginForm.IsLoading = true;
             LoginForm.ShowProcessing();
-            // The member service offers only the third-party Login(authCode) so far; there is no
-            // e-mail and password (or registration code) sign-in call yet, so this ends as the
-            // member server's "not available" failure.
-            IAsyncTask task = ServerTasks.Failed(ServerTasks.MemberServerMissing, null);
+            IAsyncTask task = ServicesCenter.MemberService.Login(tbEmail.Text.Trim(), tbPassword.Text, null);
             task.Completed += new AsyncTaskCompletedEventHandler(task_LoginCompleted);
         }
 
@@ -124,9 +121,7 @@ namespace Syromex.AppFramework.Foundation
         /// </summary>
         internal IAsyncTask AutoLogin(IWin32Window owner)
         {
-            // The member service has no sign-in with the remembered account yet, so this ends as
-            // the member server's "not available" failure.
-            IAsyncTask task = ServerTasks.Failed(ServerTasks.MemberServerMissing, null);
+            IAsyncTask task = ServicesCenter.MemberService.AutoLogin(null);
             task.Completed += new AsyncTaskCompletedEventHandler(task_AutoLoginCompleted);
             return task;
         }

@@ -117,9 +117,7 @@ namespace Syromex.AppFramework.Foundation
             btnRegister.Enabled = false;
             LoginForm.IsLoading = true;
             LoginForm.ShowProcessing();
-            // The member service has no registration call yet, so this ends as the member server's
-            // "not available" failure.
-            IAsyncTask task = ServerTasks.Failed(ServerTasks.MemberServerMissing, null);
+            IAsyncTask task = ServicesCenter.MemberService.Register(tbEmail.Text.Trim(), tbPassword.Text, null);
             task.Completed += new AsyncTaskCompletedEventHandler(task_RegisterCompleted);
         }
 

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
@@ -38,7 +41,9 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         public IAsyncTask Login(string authCode, object userState)
         {
-            return ServerTasks.Failed(ServerTasks.MemberServerMissing, userState);
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["code"] = authCode;
+            return SignIn("member.thirdparty.login", parameters, userState);
         }
 
         /// <summary>
@@ -46,7 +51,86 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         public IAsyncTask GetLoginLinkUri(ThirdPartyLoginType type, object userState)
         {
-            return ServerTasks.Failed(ServerTasks.MemberServerMissing, userState);
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["type"] = type.ToString();
+            return WasClient.Start("member.thirdparty.link", parameters, delegate(JToken data) { return (string)data; }, userState);
+        }
+
+        /// <summary>
+        /// Sign-in with the e-mail and what the sign-in box holds: a password, or a registration
+        /// code (see IsRegistrationCode). Result is the IMember.
+        /// </summary>
+        public IAsyncTask Login(string email, string passwordOrCode, object userState)
+        {
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["email"] = email;
+            parameters[IsRegistrationCode(passwordOrCode) ? "regcode" : "password"] = passwordOrCode;
+            return SignIn("member.login", parameters, userState);
+        }
+
+        /// <summary>
+        /// Creates the account and signs it in. Result is the IMember.
+        /// </summary>
+        public IAsyncTask Register(string email, string password, object userState)
+        {
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["email"] = email;
+            parameters["password"] = password;
+            return SignIn("member.register", parameters, userState);
+        }
+
+        /// <summary>
+        /// Signs the remembered account in with its token. Result is the IMember.
+        /// </summary>
+        public IAsyncTask AutoLogin(object userState)
+        {
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["token"] = currentMember.Token;
+            return SignIn("member.login.token", parameters, userState);
+        }
+
+        /// <summary>
+        /// Saves the signed-in member's nickname, first and last name; InfoChanged follows a
+        /// success. Result is the IMember.
+        /// </summary>
+        public IAsyncTask UpdateProfile(string nickName, string firstName, string lastName, object userState)
+        {
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["token"] = currentMember.Token;
+            parameters["nickname"] = nickName;
+            parameters["firstname"] = firstName;
+            parameters["lastname"] = lastName;
+            IAsyncTask task = WasClient.Start("member.profile", parameters, delegate(JToken data)
+            {
+                currentMember.Fill(data);
+                return currentMember;
+            }, userState);
+            task.Completed += currentMember.OnProfileCompleted;
+            return task;
+        }
+
+        /// <summary>
+        /// A registration code is dash-separated groups of at least four letters or digits (such
+        /// as ABCD-1234-EFGH-5678); anything else in the sign-in box is a password.
+        /// </summary>
+        internal static bool IsRegistrationCode(string text)
+        {
+            return Regex.IsMatch(text, "^[A-Za-z0-9]{4,}(-[A-Za-z0-9]{4,}){2,}$");
+        }
+
+        /// <summary>
+        /// A sign-in call whose reply is the member: the member takes it, and StatusChanged
+        /// follows a success.
+        /// </summary>
+        private IAsyncTask SignIn(string method, Dictionary<string, string> parameters, object userState)
+        {
+            IAsyncTask task = WasClient.Start(method, parameters, delegate(JToken data)
+            {
+                currentMember.SignIn(data);
+                return currentMember;
+            }, userState);
+            task.Completed += currentMember.OnSignInCompleted;
+            return task;
         }
     }
 }
