@@ -94,6 +94,8 @@ namespace MinoVo.Tests
                 IAsyncTask wrong = Done(Service.Login(email, "Wrong42", null));
                 IAsyncTask code = Done(Service.Login(email, "ABCD-1234-EFGH-5678", null));
                 IAsyncTask right = Done(Service.Login(email.ToUpperInvariant(), Password, null));
+                // Completed (and so StatusChanged) is raised just after the wait handle is set.
+                SpinWait.SpinUntil(() => statusChanges > 0, 5000);
 
                 Assert.Equal(TaskCompletedStatus.Failed, wrong.CompletedStatus);
                 Assert.Equal("The password is wrong.", wrong.ErrorText);
@@ -148,6 +150,7 @@ namespace MinoVo.Tests
             {
                 Assert.True(Done(Service.UpdateProfile("Nick", "Ann", "Lee", null)).IsSuccessCompleted);
                 IMember member = (IMember)Done(Service.AutoLogin(null)).Result;
+                SpinWait.SpinUntil(() => infoChanges > 0, 5000);
 
                 Assert.Equal(1, infoChanges);
                 Assert.Equal("Nick", member.NickName);
@@ -179,7 +182,9 @@ namespace MinoVo.Tests
             _ = Helper.Url;
             string email = NewEmail();
             Done(Service.Register(email, Password, null));
-            const string appId = "com.test.autologin";
+            // A helper deletes the install folders of the appIds whose names are not part of its
+            // own install path (Program.DeleOldDir); this name keeps the in-process helper's.
+            const string appId = Helper.AppId + ".autologin";
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WsAppClient3.exe") + "\" " + appId + " main en-US");
             start.UseShellExecute = false;
             using (Process helper = Process.Start(start))
