@@ -40,6 +40,7 @@ namespace MinoVo.Tests
         /// </summary>
         private static Task<string> CloseWhenShown(Func<Form, bool> match, int milliseconds = 20000)
         {
+            Assert.NotNull(Helper.Url);
             return Task.Run(() =>
             {
                 for (int waited = 0; waited < milliseconds; waited += 100)
