@@ -66,7 +66,7 @@ namespace Syromex.AppFramework.Foundation
             if ( !string.IsNullOrEmpty(pid) )
             {
                 var p = ServicesCenter.GetProduction(pid);
-                if ( p != null )
+                if ( p != null && p.IsInstalled )
                 {
                     p.Execute(IntPtr.Zero, ExecuteWait.None);
                     launched = true;
@@ -75,7 +75,7 @@ namespace Syromex.AppFramework.Foundation
             else if ( pendingOrders.TryGetValue(orderId, out OrderInfo info))
             {
                 var p = ServicesCenter.GetProduction(info.PID);
-                if ( p != null )
+                if ( p != null && p.IsInstalled )
                 {
                     p.Execute(IntPtr.Zero, ExecuteWait.None);
                     launched = true;

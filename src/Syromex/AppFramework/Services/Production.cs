@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Tasks;
@@ -18,11 +21,15 @@ namespace Syromex.AppFramework.Services
         private ProductionAdvertisingCollection advertisings;
         private ProductRecommendCollection recommends;
         private readonly ProductLicenseCollection licenses;
+        private string programPath;
+        private DateTime installDate;
+        private bool installed;
 
         internal Production(JObject data)
         {
             licenses = new ProductLicenseCollection(this);
             Data = data;
+            ReadInstallState();
         }
 
         internal JObject Data
@@ -47,14 +54,22 @@ namespace Syromex.AppFramework.Services
         public bool IsCustomized { get { return (bool)data["customized"]; } }
         public string[] MutexProductions { get { return Strings(data["mutexProducts"]); } }
 
+        /// <summary>
+        /// The catalogue's URL of the product's installer.
+        /// </summary>
+        internal string InstallerUrl { get { return (string)data["installerUrl"]; } }
+
+        /// <summary>
+        /// As last read (see Refresh): the program recorded by the installer is there.
+        /// </summary>
         public bool IsInstalled
         {
-            get { return false; }
+            get { return installed; }
         }
 
         public DateTime InstallDate
         {
-            get { return DateTime.MinValue; }
+            get { return installDate; }
         }
 
         public IInAppPurchaseCollection InAppPurchases { get { return inAppPurchases; } }
@@ -83,17 +98,35 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Download(bool silent, object userState)
         {
-            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
-            {
-                t.ErrorText = "Downloading products is not available yet.";
-                return false;
-            }, userState);
+            InstallerDownloadTask task = new InstallerDownloadTask(this, silent, userState);
             task.Start();
             return task;
         }
 
+        /// <summary>
+        /// Starts the installed product's program; a product that is not installed starts nothing.
+        /// </summary>
         public void Execute(IntPtr hwnd, ExecuteWait wait = ExecuteWait.None)
         {
+            if (!installed)
+            {
+                return;
+            }
+            Process process = Start(programPath, string.Empty);
+            if (wait == ExecuteWait.None)
+            {
+                process.WaitForInputIdle();
+            }
+        }
+
+        /// <summary>
+        /// Starts a program; under Mono a managed .exe starts with "mono".
+        /// </summary>
+        internal static Process Start(string fileName, string arguments)
+        {
+            ProcessStartInfo info = Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("mono", "\"" + fileName + "\" " + arguments) : new ProcessStartInfo(fileName, arguments);
+            info.UseShellExecute = false;
+            return Process.Start(info);
         }
 
         /// <summary>
@@ -108,8 +141,37 @@ namespace Syromex.AppFramework.Services
         {
         }
 
+        /// <summary>
+        /// Rereads the install state; raises Install or Remove when it changed.
+        /// </summary>
         public void Refresh()
         {
+            bool wasInstalled = installed;
+            ReadInstallState();
+            EventHandler handler = installed ? Install : Remove;
+            if (installed != wasInstalled && handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The install state the product's installer records under HKLM\Software\Syromex&lt;PID&gt;:
+        /// "Path" of the program, "Version" and "InstallDate"; installed when that program is there.
+        /// </summary>
+        private void ReadInstallState()
+        {
+            programPath = null;
+            installDate = DateTime.MinValue;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey("Software\\Syromex" + PID, false))
+            {
+                if (key != null)
+                {
+                    programPath = key.GetValue("Path") as string;
+                    DateTime.TryParse(key.GetValue("InstallDate") as string, CultureInfo.InvariantCulture, DateTimeStyles.None, out installDate);
+                }
+            }
+            installed = !string.IsNullOrEmpty(programPath) && File.Exists(programPath);
         }
 
         public event EventHandler LastExit;

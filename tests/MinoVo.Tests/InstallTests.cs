@@ -1,0 +1,105 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Microsoft.Win32;
+using Syromex.AppFramework.Foundation;
+using Syromex.AppFramework.Services;
+using Syromex.AppFramework.Tasks;
+using Xunit;
+
+namespace MinoVo.Tests
+{
+    /// <summary>
+    /// Download, install through the installer stand-in, and start of a catalogue product that no
+    /// other test installs (com.syromex.video); its key in the machine-wide registry goes at the end.
+    /// </summary>
+    [Collection("WasServer")]
+    public class InstallTests
+    {
+        private const string Key = @"Software\Syromex1004";
+
+        public InstallTests(WasServerFixture fixture)
+        {
+        }
+
+        private static IProduction Video()
+        {
+            Assert.NotNull(Helper.Url);
+            ProductionManager.Instance.Productions.Load(SyncLoadKind.Force).WaitDone();
+            return ServicesCenter.GetProduction("com.syromex.video");
+        }
+
+        [Fact]
+        public void ProductDownloadsInstallsAndStarts()
+        {
+            IProduction video = Video();
+            Process product = null;
+            try
+            {
+                IAsyncTask download = video.Download(true, "state");
+                Assert.True(download.WaitDone(30000));
+                Assert.Equal(TaskCompletedStatus.Success, download.CompletedStatus);
+                IAsyncTask install = ((IDownloadAsyncTask)download).Install(null);
+                Assert.True(install.WaitDone(60000));
+                Assert.Equal(TaskCompletedStatus.Success, install.CompletedStatus);
+                Assert.True(video.IsInstalled);
+                Assert.Equal(DateTime.Today, video.InstallDate.Date);
+
+                video.Execute(IntPtr.Zero, ExecuteWait.None);
+                string program = (string)Registry.LocalMachine.OpenSubKey(Key).GetValue("Path");
+                product = Process.GetProcesses().FirstOrDefault(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(program));
+                Assert.NotNull(product);
+                // Started as the product it shows its window and stays; as an installer it would end.
+                Thread.Sleep(2000);
+                Assert.False(product.HasExited);
+            }
+            finally
+            {
+                if (product != null)
+                    product.Kill();
+                Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+                video.Refresh();
+            }
+        }
+
+        [Fact]
+        public void CancelledDownloadLeavesTheProductNotInstalled()
+        {
+            IProduction video = Video();
+            IAsyncTask download = video.Download(true, null);
+            download.Cancel();
+
+            Assert.True(download.WaitDone(30000));
+            Assert.Equal(TaskCompletedStatus.Cancelled, download.CompletedStatus);
+            video.Refresh();
+            Assert.False(video.IsInstalled);
+        }
+
+        [Fact]
+        public void RefreshRaisesInstallOnceAndRemoveWhenTheKeyGoes()
+        {
+            IProduction video = Video();
+            int installs = 0, removes = 0;
+            video.Install += (s, e) => installs++;
+            video.Remove += (s, e) => removes++;
+            try
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Key))
+                    key.SetValue("Path", typeof(InstallTests).Assembly.Location);
+                video.Refresh();
+                video.Refresh();
+                Assert.Equal(1, installs);
+                Assert.True(video.IsInstalled);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+            }
+            video.Refresh();
+            Assert.Equal(1, removes);
+            Assert.False(video.IsInstalled);
+        }
+    }
+}
