@@ -28,7 +28,9 @@ namespace Installer
             {
                 if (self == key.GetValue("Path") as string)
                 {
-                    Application.Run(new Form { Text = name });
+                    Form window = new Form { Text = name };
+                    window.Controls.Add(new Label { Text = name, Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
+                    Application.Run(window);
                     return;
                 }
                 if (Array.IndexOf(args, "/S") < 0)
