@@ -128,7 +128,11 @@ namespace Syromex.AppFramework.Services
         /// <param name="orderId"></param>
         public void LaunchProduction(string pid, int orderId)
         {
-            OrderManager.LaunchProduction(pid, orderId);
+            if (!string.IsNullOrEmpty(pid))
+            {
+                ServicesCenter.CurrenProductionId = pid;
+            }
+            Program.MainDispatcher.Invoke(DispatcherPriority.Normal, new Func<string, int, bool>(OrderManager.LaunchProduction), pid, orderId);
         }
         #endregion
 
