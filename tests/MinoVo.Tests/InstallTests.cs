@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Win32;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
@@ -49,7 +50,11 @@ namespace MinoVo.Tests
 
                 video.Execute(IntPtr.Zero, ExecuteWait.None);
                 string program = (string)Registry.LocalMachine.OpenSubKey(Key).GetValue("Path");
-                product = Process.GetProcesses().FirstOrDefault(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(program));
+                for (int i = 0; i < 50 && product == null; i++)
+                {
+                    Thread.Sleep(100);
+                    product = Process.GetProcesses().FirstOrDefault(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(program));
+                }
                 Assert.NotNull(product);
                 // Started as the product it shows its window and stays; as an installer it would end.
                 Thread.Sleep(2000);
@@ -62,6 +67,15 @@ namespace MinoVo.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(Key, false);
                 video.Refresh();
             }
+        }
+
+        [Fact]
+        public void LaunchingAProductNotInstalledOpensTheLicenceForm()
+        {
+            Assert.False(Video().IsInstalled);
+            Task<string> closed = StoreTests.CloseWhenShown(form => form is LicenseStateForm);
+            ((IWAFServices)Activator.GetObject(typeof(IWAFServices), Helper.Url + "WAFServices")).LaunchProduction("com.syromex.video", 0);
+            Assert.StartsWith("LicenseStateForm", closed.Result);
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace MinoVo.Tests
         /// Closes the first visible form that matches once it shows: its type, title and size, or
         /// null when none showed within the time.
         /// </summary>
-        private static Task<string> CloseWhenShown(Func<Form, bool> match, int milliseconds = 20000)
+        internal static Task<string> CloseWhenShown(Func<Form, bool> match, int milliseconds = 20000)
         {
             return Task.Run(() =>
             {
