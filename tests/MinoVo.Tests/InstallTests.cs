@@ -39,7 +39,7 @@ namespace MinoVo.Tests
             Process product = null;
             try
             {
-                IAsyncTask download = video.Download(true, "state");
+                IAsyncTask download = video.Download(true, null);
                 Assert.True(download.WaitDone(30000));
                 Assert.Equal(TaskCompletedStatus.Success, download.CompletedStatus);
                 IAsyncTask install = ((IDownloadAsyncTask)download).Install(null);
@@ -49,7 +49,9 @@ namespace MinoVo.Tests
                 Assert.Equal(DateTime.Today, video.InstallDate.Date);
 
                 video.Execute(IntPtr.Zero, ExecuteWait.None);
-                string program = (string)Registry.LocalMachine.OpenSubKey(Key).GetValue("Path");
+                string program;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Key))
+                    program = (string)key.GetValue("Path");
                 for (int i = 0; i < 50 && product == null; i++)
                 {
                     Thread.Sleep(100);
