@@ -17,6 +17,9 @@ namespace System.Windows.Forms.Controls.Controlers.Validation
             this.AutoSize = true;
             this.Padding = new Padding(4, 2, 4, 2);
             this.BorderStyle = BorderStyle.FixedSingle;
+            // Mono's Label leaves the border out of its auto size unless it renders compatibly
+            // (the helper turns that off for the process), and then draws no line that is cut.
+            this.UseCompatibleTextRendering = true;
             this.Text = text;
             if (color == TipsColor.Red)
             {
