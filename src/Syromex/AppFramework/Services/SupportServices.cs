@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Tasks;
@@ -8,10 +10,25 @@ namespace Syromex.AppFramework.Services
     {
         /// <summary>
         /// 上传反馈（文字、截图、日志）到支持服务器
+        /// The image and the log go along when their files exist; production is null when the
+        /// helper has no current product.
         /// </summary>
         public IAsyncTask SendFeedBack(IProduction production, string email, string description, string imagePath, string logPath, object userState)
         {
-            return ServerTasks.Failed(ServerTasks.SupportServerMissing, userState);
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["product"] = production != null ? production.Id : string.Empty;
+            parameters["email"] = email;
+            parameters["description"] = description;
+            Dictionary<string, string> files = new Dictionary<string, string>();
+            if (File.Exists(imagePath))
+            {
+                files["image"] = imagePath;
+            }
+            if (File.Exists(logPath))
+            {
+                files["log"] = logPath;
+            }
+            return WasClient.Start("support.feedback", parameters, null, userState, files);
         }
 
         /// <summary>
