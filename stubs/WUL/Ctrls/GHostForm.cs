@@ -84,6 +84,16 @@ namespace WUL.Ctrls
             OnLanguageChanged(EventArgs.Empty);
         }
 
+        /// <summary>
+        /// WUL paints a form's G-widgets in the order they are added, the last on top (a menu
+        /// added after the pages shows over them); WinForms puts a later control underneath.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            e.Control.BringToFront();
+            base.OnControlAdded(e);
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             OnLanguageChanged(EventArgs.Empty);
