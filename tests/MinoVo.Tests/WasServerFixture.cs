@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Syromex.AppFramework.Common;
+using Syromex.AppFramework.Services;
 using WasServer;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace MinoVo.Tests
     /// <summary>
     /// The WAS stand-in started for the test run on a free port with a new data folder, and the
     /// helper's login-server setting pointed at it (saved, so a helper process started later
-    /// reaches it too). The settings are restored at the end.
+    /// reaches it too), and the catalogue loaded from it. The settings are restored at the end.
     /// </summary>
     public sealed class WasServerFixture : IDisposable
     {
@@ -35,6 +36,8 @@ namespace MinoVo.Tests
             settings.ServerAddr = "127.0.0.1";
             settings.ServerPort = Port;
             settings.Save();
+            // A catalogue cached from an earlier stand-in names that one's pages and files.
+            ProductionManager.Instance.Productions.Load(SyncLoadKind.Force).WaitDone();
         }
 
         public int Port { get; private set; }
