@@ -110,6 +110,19 @@ namespace Syromex.AppFramework.Services
         }
 
         /// <summary>
+        /// Creates the signed-in member's order for a purchase point; the server refuses a member
+        /// who is not signed in. Result is the IBuyOrder.
+        /// </summary>
+        public IAsyncTask CreateOrder(IInAppPurchase purchase, object userState)
+        {
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
+            parameters["token"] = currentMember.HasLogon ? currentMember.Token : string.Empty;
+            parameters["productId"] = purchase.OwnerProduction.Id;
+            parameters["purchaseId"] = purchase.Id;
+            return WasClient.Start("order.create", parameters, delegate(JToken data) { return new BuyOrder((JObject)data); }, userState);
+        }
+
+        /// <summary>
         /// A registration code is dash-separated groups of at least four letters or digits (such
         /// as ABCD-1234-EFGH-5678); anything else in the sign-in box is a password.
         /// </summary>
