@@ -221,15 +221,14 @@ namespace Syromex.AppFramework.Foundation
         /// </summary>
         internal void Buy(AsyncTaskCompletedEventHandler onCompleted, PayWay payWay, object userState)
         {
-            // No order call exists in the service layer yet (there is no contract method that
-            // creates an IBuyOrder), so the order ends as the store's "not available" failure.
-            IAsyncTask task = ServerTasks.Failed(ServerTasks.StoreServerMissing, userState);
+            IAsyncTask task = MemberServices.Instance.CreateOrder(selectedPoint, userState);
             task.Completed += onCompleted;
         }
 
         private void btnBuy_Click(object sender, EventArgs e)
         {
-            if (selectedPoint == null)
+            // An order is the member's: one who is not signed in is asked to sign in first.
+            if (selectedPoint == null || !PurchaseForm.CheckUserIsLogin(LoginFormPage.Login))
                 return;
 
             // Disabled until the order comes back, so a second click cannot create another order.
