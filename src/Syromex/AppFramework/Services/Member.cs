@@ -138,6 +138,8 @@ namespace Syromex.AppFramework.Services
 
         private void OnStatusChanged(object sender, AsyncTaskCompletedEventArgs e)
         {
+            // The licences follow the member: loaded after a sign-in, emptied after a sign-out.
+            licenses.Load(SyncLoadKind.Force);
             AsyncTaskCompletedEventHandler handler = StatusChanged;
             if (handler != null)
             {
