@@ -20,7 +20,7 @@ namespace MinoVo.Tests
     [Collection("WasServer")]
     public sealed class AccountTests : IDisposable
     {
-        private const string Password = "Secret42";
+        internal const string Password = "Secret42";
         private static readonly string AccountFile = Path.Combine(Config.RootFolder, "Member.ini");
         private readonly string savedAccount;
 
@@ -42,7 +42,7 @@ namespace MinoVo.Tests
             get { return MemberServices.Instance; }
         }
 
-        private static IAsyncTask Done(IAsyncTask task)
+        internal static IAsyncTask Done(IAsyncTask task)
         {
             Assert.True(task.WaitDone(20000), "the task did not complete");
             return task;
@@ -54,7 +54,7 @@ namespace MinoVo.Tests
         }
 
         /// <summary>A new account, signed out again.</summary>
-        private static string Registered()
+        internal static string Registered()
         {
             string email = NewEmail();
             Assert.True(Done(Service.Register(email, Password, null)).IsSuccessCompleted);

@@ -29,7 +29,7 @@ namespace MinoVo.Tests
         {
         }
 
-        private static IWAFServices Services()
+        internal static IWAFServices Services()
         {
             return (IWAFServices)Activator.GetObject(typeof(IWAFServices), Helper.Url + "WAFServices");
         }

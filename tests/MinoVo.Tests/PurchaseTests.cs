@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Foundation;
+using Syromex.AppFramework.Services;
+using Syromex.AppFramework.Tasks;
+using Xunit;
+
+namespace MinoVo.Tests
+{
+    /// <summary>
+    /// Orders of the demo product's purchases through the member service and the WAS stand-in,
+    /// which leaves every order unpaid until a test pays it.
+    /// </summary>
+    [Collection("WasServer")]
+    public sealed class PurchaseTests
+    {
+        private const string Demo = "com.syromex.demo";
+        private const string Year = "com.syromex.demo.year";
+        private readonly WasServerFixture fixture;
+
+        public PurchaseTests(WasServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static MemberServicesImp Service
+        {
+            get { return MemberServices.Instance; }
+        }
+
+        private static IInAppPurchase YearPurchase
+        {
+            get { return ProductionManager.Instance.GetProduction(ProductionCategory.Ws, Demo).InAppPurchases.Find(Year); }
+        }
+
+        private static IAsyncTask Done(IAsyncTask task)
+        {
+            return AccountTests.Done(task);
+        }
+
+        [Fact]
+        public void AnOrderChecksUnpaidUntilATestPaysItAndThenTheMembersLicenceAuthorises()
+        {
+            string email = AccountTests.Registered();
+            Done(Service.Login(email, AccountTests.Password, null));
+            IInAppPurchaseLicenseCollection licenses = YearPurchase.OwnerProduction.Licenses;
+
+            IBuyOrder order = (IBuyOrder)Done(Service.CreateOrder(YearPurchase, null)).Result;
+            IAsyncTask unpaid = Done(order.Check(null));
+            new WebClient().DownloadString(string.Format("http://127.0.0.1:{0}/v1/?method=test.order.pay&id={1}", fixture.Port, order.OrderId));
+            IAsyncTask paid = Done(order.Check(null));
+            // The licences follow the member: loaded by a sign-in, emptied by a sign-out.
+            Done(Service.Login(email, AccountTests.Password, null));
+            SpinWait.SpinUntil(() => licenses[Year] != null, 5000);
+            AuthorizationStatus status = licenses[Year].Check();
+            Done(Service.CurrentMember.Logout(null));
+            bool emptied = SpinWait.SpinUntil(() => licenses[Year] == null, 5000);
+
+            Assert.Equal(email, order.UserEmail);
+            Assert.Equal(new[] { Year + " Demo Pro (1 year) - Yearly" }, order.OrderItems.Select(i => i.Id + " " + i.Name + " - " + i.LicenseName));
+            Assert.Equal(402, unpaid.ErrorCode);
+            Assert.True(paid.IsSuccessCompleted);
+            Assert.Equal(AuthorizationStatus.OK, status);
+            Assert.True(emptied, "the sign-out left the licence");
+        }
+
+        [Fact]
+        public void AnOrderForAnUnknownPurchaseIsRefusedAndAnUnknownOrderFailsItsCheck()
+        {
+            Done(Service.Login(AccountTests.Registered(), AccountTests.Password, null));
+            IInAppPurchase unknown = new InAppPurchase(YearPurchase.OwnerProduction, new JObject { { "id", Demo + ".none" } });
+
+            IAsyncTask refused = Done(Service.CreateOrder(unknown, null));
+            IAsyncTask check = Done(new BuyOrder(new JObject { { "id", 99999 }, { "items", new JArray() } }).Check(null));
+
+            Assert.Equal(404, refused.ErrorCode);
+            Assert.Equal(404, check.ErrorCode);
+        }
+
+        [Fact]
+        public void AnUnsignedMemberIsAskedToSignInOnBuyAndTheServerRefusesTheirOrder()
+        {
+            Done(Service.CurrentMember.Logout(null));
+            IAsyncTask refused = Done(Service.CreateOrder(YearPurchase, null));
+            Task<string> login = Task.Run(() =>
+            {
+                Task<string> shown = StoreTests.CloseWhenShown(form => form is LoginForm);
+                Form purchase = null;
+                for (int i = 0; i < 200 && purchase == null; i++)
+                {
+                    Thread.Sleep(100);
+                    purchase = (Form)Program.MainDispatcher.Invoke(new Func<Form>(() => Application.OpenForms.OfType<PurchaseForm>().FirstOrDefault(f => f.Visible)));
+                }
+                Program.MainDispatcher.BeginInvoke(new Action(() => ((Button)purchase.Controls.Find("btnBuy", true)[0]).PerformClick()));
+                string text = shown.Result;
+                StoreTests.CloseWhenShown(form => form is PurchaseForm).Wait();
+                return text;
+            });
+
+            ModalResult result = StoreTests.Services().ShowPurchaseForm(IntPtr.Zero, Demo, Year);
+
+            Assert.Equal(401, refused.ErrorCode);
+            Assert.StartsWith("LoginForm", login.Result);
+            Assert.Equal(ModalResult.Cancel, result);
+        }
+    }
+}
