@@ -1,7 +1,13 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
+using System.Threading;
 using System.Windows.Forms;
 
 using Syromex.AppFramework.Common;
@@ -17,7 +23,7 @@ namespace Syromex.AppFramework.Foundation
         /// 远程事件
         /// </summary>
         #region 远程事件
-        private sealed class RemotingEventHelper : RemotingObject
+        internal sealed class RemotingEventHelper : RemotingObject
         {
             /// <summary>
             /// 会员状态改变
@@ -59,5 +65,76 @@ namespace Syromex.AppFramework.Foundation
         }
         #endregion
 
+        private static IMember member;
+        private static string productionId;
+
+        /// <summary>
+        /// Connects the product app to the running helper process of appId over the IPC port the
+        /// helper publishes (ipc://WsAppClient3_&lt;appId&gt;/WAFServices) and hands the helper this
+        /// app's RemotingEventHelper, which the helper calls back through this app's own IPC port.
+        /// IsExited is set once the helper no longer answers.
+        /// </summary>
+        /// <returns>The helper's services.</returns>
+        public static IWAFServices Start(string appId)
+        {
+            int processId = Process.GetCurrentProcess().Id;
+            IDictionary props = new Hashtable();
+            props["name"] = props["portName"] = "WAF_" + appId + "_" + processId;
+            BinaryServerFormatterSinkProvider server = new BinaryServerFormatterSinkProvider();
+            server.TypeFilterLevel = TypeFilterLevel.Full;
+            ChannelServices.RegisterChannel(new IpcChannel(props, new BinaryClientFormatterSinkProvider(), server), false);
+
+            IWAFServices services = (IWAFServices)Activator.GetObject(typeof(IWAFServices), "ipc://WsAppClient3_" + appId + "/WAFServices");
+            member = services.AddEventHelper(appId, new RemotingEventHelper(), processId);
+            productionId = appId;
+            IsExited = false;
+            Thread watch = new Thread(delegate()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        Thread.Sleep(500);
+                        ((IComObjectAlive)services).IsAlive();
+                    }
+                }
+                catch (Exception)
+                {
+                    IsExited = true;
+                }
+            });
+            watch.IsBackground = true;
+            watch.Start();
+            return services;
+        }
+
+        /// <summary>
+        /// The member signed in to the helper, or null when none is.
+        /// </summary>
+        public static WAFMemberInfo MemberInfo
+        {
+            get { return member.HasLogon ? new WAFMemberInfo(member) : null; }
+        }
+
+        /// <summary>
+        /// The member's licences of the product (none when no member is signed in).
+        /// </summary>
+        public static WAFLicenseInfo[] LicenseInfos
+        {
+            get
+            {
+                List<WAFLicenseInfo> infos = new List<WAFLicenseInfo>();
+                IInAppPurchaseLicenseCollection licenses = member.Licenses;
+                for (int i = 0; i < licenses.Count; i++)
+                {
+                    IInAppPurchaseLicense license = licenses[i];
+                    if (string.Equals(license.ProductionId, productionId, StringComparison.OrdinalIgnoreCase))
+                    {
+                        infos.Add(new WAFLicenseInfo(license));
+                    }
+                }
+                return infos.ToArray();
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
@@ -31,5 +32,9 @@ namespace Syromex.AppFramework.Services
         ModalResult ShowRecommendForm(IntPtr hwnd, string productionId, string recommondLocation);
         void IsHandleFeatureShowing(string productionId, bool ishandle);
         void SetColor(string productionId, Color color);
+        /// <summary>
+        /// 产品端 WAF.Start 交来它的 RemotingEventHelper 与进程号；返回会员
+        /// </summary>
+        IMember AddEventHelper(string productionId, RemotingObject eventHelper, int processId);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
@@ -8,9 +9,10 @@ namespace Syromex.AppFramework.Services
     /// <summary>
     /// The member's licences, from the server's `member.licenses` reply for its token; a member
     /// who is not signed in has none. LocalOnly keeps what is held. A load that changes them
-    /// raises the member's LicenseChanged.
+    /// raises the member's LicenseChanged. Marshalled by reference, with its licences, as product
+    /// apps read them (WAF.LicenseInfos).
     /// </summary>
-    internal class InAppPurchaseLicenseCollection : IInAppPurchaseLicenseCollection
+    internal class InAppPurchaseLicenseCollection : RemotingObject, IInAppPurchaseLicenseCollection
     {
         private List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
         private string reply = "[]";
@@ -67,6 +69,7 @@ namespace Syromex.AppFramework.Services
                     return false;
                 }
             }, userState);
+            task.Completed += WAFServices.OnLoadLicenseCompleted;
             task.Start();
             return task;
         }
@@ -103,7 +106,7 @@ namespace Syromex.AppFramework.Services
     /// out locally from the expiry date and the remaining number; the numbers are days for a
     /// Period licence, devices for a Devices licence and times for the others.
     /// </summary>
-    internal class InAppPurchaseLicense : IInAppPurchaseLicense
+    internal class InAppPurchaseLicense : RemotingObject, IInAppPurchaseLicense
     {
         private readonly JObject data;
 

@@ -5,7 +5,10 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using Microsoft.Win32;
+using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Foundation;
+using Syromex.AppFramework.Remoting;
 using Syromex.AppFramework.Tasks;
 
 namespace Syromex.AppFramework.Services
@@ -80,7 +83,8 @@ namespace Syromex.AppFramework.Services
         /// <summary>
         /// Asks the server for a version newer than the installed one (the "Version" value the
         /// product's installer writes under HKLM\Software\Syromex&lt;PID&gt;); Result is the newer
-        /// version, or null when there is none.
+        /// version, or null when there is none. The product's connected apps hear of a newer
+        /// version (Updating); one that cancels stops the update, and Result is null.
         /// </summary>
         public IAsyncTask CheckUpdate(CheckUpdateRange range, object userState)
         {
@@ -93,7 +97,16 @@ namespace Syromex.AppFramework.Services
                 }
             }
             Dictionary<string, string> parameters = new Dictionary<string, string> { { "id", Id }, { "version", installed } };
-            return WasClient.Start("store.update", parameters, delegate(JToken version) { return (string)version; }, userState);
+            return WasClient.Start("store.update", parameters, delegate(JToken version)
+            {
+                string newer = (string)version;
+                RemotingCancelEventArgs updating = new RemotingCancelEventArgs();
+                if (newer != null)
+                {
+                    WAFServices.CallEventHelpers(Id, delegate(WAF.RemotingEventHelper helper) { helper.OnUpdating(null, updating); });
+                }
+                return updating.Cancel ? null : newer;
+            }, userState);
         }
 
         public IAsyncTask Download(bool silent, object userState)
@@ -105,9 +118,14 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// Starts the installed product's program; a product that is not installed starts nothing.
+        /// A product whose app is connected is running: its app is told (Execute) instead.
         /// </summary>
         public void Execute(IntPtr hwnd, ExecuteWait wait = ExecuteWait.None)
         {
+            if (WAFServices.CallEventHelpers(Id, delegate(WAF.RemotingEventHelper helper) { helper.OnExecute(null, EventArgs.Empty); }))
+            {
+                return;
+            }
             if (!installed)
             {
                 return;
@@ -137,8 +155,22 @@ namespace Syromex.AppFramework.Services
             return (string)data["links"][type.ToString()] ?? string.Empty;
         }
 
+        /// <summary>
+        /// The product's connected apps are asked to show the feature themselves (FeatureShowing);
+        /// unless one cancels, the purchase dialog opens on the feature's page.
+        /// </summary>
         public void OnFeatureShowing(IntPtr hwnd, string functionId)
         {
+            RemotingCancelEventArgs showing = new RemotingCancelEventArgs();
+            WAFServices.CallEventHelpers(Id, delegate(WAF.RemotingEventHelper helper) { helper.OnFeatureShowing(hwnd, functionId, showing); });
+            if (!showing.Cancel)
+            {
+                using (PurchaseForm form = new PurchaseForm(this, functionId, false, false, null, PurchaseFormPage.FeaturePage))
+                {
+                    form.owner = new Win32Window(hwnd);
+                    form.ShowDialog(form.owner);
+                }
+            }
         }
 
         /// <summary>
@@ -174,6 +206,18 @@ namespace Syromex.AppFramework.Services
             installed = !string.IsNullOrEmpty(programPath) && File.Exists(programPath);
         }
 
+        /// <summary>
+        /// Raises LastExit: the product's last connected app has ended.
+        /// </summary>
+        internal void OnLastExit()
+        {
+            EventHandler handler = LastExit;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         public event EventHandler LastExit;
         public event EventHandler Install;
         public event EventHandler Remove;
@@ -184,7 +228,7 @@ namespace Syromex.AppFramework.Services
         }
     }
 
-    internal class InAppPurchase : IInAppPurchase
+    internal class InAppPurchase : RemotingObject, IInAppPurchase
     {
         private readonly JObject data;
 

@@ -513,6 +513,109 @@ namespace Syromex.AppFramework.Services
         }
         #endregion
 
+        #region Product apps
+        /// <summary>
+        /// The event helpers handed in by the connected product apps, each with its product's id;
+        /// compared by reference only, as Equals on a proxy would be a call to its app.
+        /// </summary>
+        private static readonly List<KeyValuePair<WAF.RemotingEventHelper, string>> eventHelpers = new List<KeyValuePair<WAF.RemotingEventHelper, string>>();
+
+        /// <summary>
+        /// The member's events reach every connected product app.
+        /// </summary>
+        static WAFServices()
+        {
+            IMember member = MemberServices.CurrentMember;
+            member.StatusChanged += delegate(object sender, AsyncTaskCompletedEventArgs e)
+            {
+                CallEventHelpers(null, delegate(WAF.RemotingEventHelper helper) { helper.OnMemberStatusChanged(sender, e); });
+            };
+            member.InfoChanged += delegate(object sender, EventArgs e)
+            {
+                CallEventHelpers(null, delegate(WAF.RemotingEventHelper helper) { helper.OnMemberInfoChanged(sender, e); });
+            };
+            member.LicenseChanged += delegate(object sender, EventArgs e)
+            {
+                CallEventHelpers(null, delegate(WAF.RemotingEventHelper helper) { helper.OnMemberLicenseChanged(sender, e); });
+            };
+        }
+
+        /// <summary>
+        /// Takes a product app's event helper (see WAF.Start). When the app's process ends, its
+        /// helper goes, and the product's LastExit is raised once no app of it is left.
+        /// </summary>
+        /// <returns>The member, for the app's member and licence info.</returns>
+        public IMember AddEventHelper(string productionId, RemotingObject eventHelper, int processId)
+        {
+            KeyValuePair<WAF.RemotingEventHelper, string> entry = new KeyValuePair<WAF.RemotingEventHelper, string>((WAF.RemotingEventHelper)eventHelper, productionId);
+            lock (eventHelpers)
+            {
+                eventHelpers.Add(entry);
+            }
+            Process process = Process.GetProcessById(processId);
+            process.EnableRaisingEvents = true;
+            process.Exited += delegate
+            {
+                bool last;
+                lock (eventHelpers)
+                {
+                    eventHelpers.RemoveAll(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return other.Key == entry.Key; });
+                    last = !eventHelpers.Exists(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return other.Value == productionId; });
+                }
+                Production production = (Production)ServicesCenter.GetProduction(productionId);
+                if (last && production != null)
+                {
+                    Program.MainDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(production.OnLastExit), null);
+                }
+            };
+            return ServicesCenter.CurrentMember;
+        }
+
+        /// <summary>
+        /// Calls the event helper of each connected app of the product (of every app when
+        /// productionId is null); a helper whose call fails is dropped, as its app has gone.
+        /// </summary>
+        /// <returns>Whether an app was called.</returns>
+        internal static bool CallEventHelpers(string productionId, Action<WAF.RemotingEventHelper> call)
+        {
+            List<KeyValuePair<WAF.RemotingEventHelper, string>> entries;
+            lock (eventHelpers)
+            {
+                entries = new List<KeyValuePair<WAF.RemotingEventHelper, string>>(eventHelpers);
+            }
+            bool called = false;
+            foreach (KeyValuePair<WAF.RemotingEventHelper, string> entry in entries)
+            {
+                if (productionId != null && !string.Equals(entry.Value, productionId, StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                try
+                {
+                    call(entry.Key);
+                    called = true;
+                }
+                catch (Exception e)
+                {
+                    Loger.Write("[WAFServices.CallEventHelpers] product app dropped", e);
+                    lock (eventHelpers)
+                    {
+                        eventHelpers.RemoveAll(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return other.Key == entry.Key; });
+                    }
+                }
+            }
+            return called;
+        }
+
+        /// <summary>
+        /// A load of the member's licences has completed: every connected app hears of it.
+        /// </summary>
+        internal static void OnLoadLicenseCompleted(object sender, AsyncTaskCompletedEventArgs e)
+        {
+            CallEventHelpers(null, delegate(WAF.RemotingEventHelper helper) { helper.OnLoadLicenseCompleted(sender, e); });
+        }
+        #endregion
+
         #region Color
         private static Dictionary<string, Color> titleColors;
 
