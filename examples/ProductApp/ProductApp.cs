@@ -56,7 +56,16 @@ namespace Syromex.AppFramework.Examples
                 object[] call = method.GetParameters().Select(p => p.ParameterType == typeof(IntPtr) ? (object)hwnd
                     : p.ParameterType == typeof(object) ? values[next++]
                     : TypeDescriptor.GetConverter(p.ParameterType).ConvertFromInvariantString(values[next++])).ToArray();
-                object value = method.Invoke(services, call);
+                object value;
+                try
+                {
+                    value = method.Invoke(services, call);
+                }
+                catch (TargetInvocationException e)
+                {
+                    // The helper refused the call, or has gone while it was waiting.
+                    return e.InnerException.Message;
+                }
                 IAsyncTask task = value as IAsyncTask;
                 if (task != null)
                 {

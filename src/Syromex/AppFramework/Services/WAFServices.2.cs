@@ -565,7 +565,7 @@ namespace Syromex.AppFramework.Services
                 Production production = (Production)ServicesCenter.GetProduction(productionId);
                 if (last && production != null)
                 {
-                    Program.MainDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(production.OnLastExit), null);
+                    Program.MainDispatcher.BeginInvoke(new Action(production.OnLastExit));
                 }
             };
             return ServicesCenter.CurrentMember;
