@@ -22,6 +22,14 @@ namespace Syromex.AppFramework.Services
             get { return items.Count; }
         }
 
+        /// <summary>
+        /// The licences as one load left them (a load replaces the list, it never changes it).
+        /// </summary>
+        internal List<IInAppPurchaseLicense> Items
+        {
+            get { return items; }
+        }
+
         public IInAppPurchaseLicense this[int index]
         {
             get { return items[index]; }

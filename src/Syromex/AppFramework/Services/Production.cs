@@ -431,12 +431,11 @@ namespace Syromex.AppFramework.Services
             get
             {
                 List<IInAppPurchaseLicense> items = new List<IInAppPurchaseLicense>();
-                IInAppPurchaseLicenseCollection all = MemberServices.CurrentMember.Licenses;
-                for (int i = 0; i < all.Count; i++)
+                foreach (IInAppPurchaseLicense license in ((InAppPurchaseLicenseCollection)MemberServices.CurrentMember.Licenses).Items)
                 {
-                    if (string.Equals(all[i].ProductionId, production.Id, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(license.ProductionId, production.Id, StringComparison.OrdinalIgnoreCase))
                     {
-                        items.Add(all[i]);
+                        items.Add(license);
                     }
                 }
                 return items;
