@@ -118,13 +118,16 @@ namespace WUL.Ctrls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (this.wordWrap)
+            // Mono draws no wrapped line that does not fit whole; a label lower than one line
+            // shows its line cut, as WinForms does.
+            int lineHeight = TextRenderer.MeasureText("Ag", this.Font).Height;
+            if (this.wordWrap && this.ClientSize.Height - this.Padding.Vertical >= lineHeight)
             {
                 base.OnPaint(e);
                 return;
             }
             Rectangle bounds = new Rectangle(this.Padding.Left, this.Padding.Top,
-                this.ClientSize.Width - this.Padding.Horizontal, this.ClientSize.Height - this.Padding.Vertical);
+                this.ClientSize.Width - this.Padding.Horizontal, Math.Max(lineHeight, this.ClientSize.Height - this.Padding.Vertical));
             TextFormatFlags flags = SkinPaint.AlignFlags(this.TextAlign) | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
             if (!this.UseMnemonic)
             {
