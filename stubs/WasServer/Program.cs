@@ -350,7 +350,7 @@ namespace WasServer
 
         private void Save(string name, object state)
         {
-            File.WriteAllText(Path.Combine(dataFolder, name + ".json"), JsonConvert.SerializeObject(state, Formatting.Indented), Encoding.UTF8);
+            File.WriteAllText(Path.Combine(dataFolder, name + ".json"), JsonConvert.SerializeObject(state, Formatting.Indented), new UTF8Encoding(false));
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Syromex.AppFramework.Services
     /// </summary>
     internal class ProductionCollection : IProductionCollection
     {
+        private static readonly object cacheLock = new object();
         private readonly List<IProduction> items = new List<IProduction>();
 
         public IProduction Find(string productionId)
@@ -83,19 +84,23 @@ namespace Syromex.AppFramework.Services
         {
             string file = CacheFile;
             JObject catalog;
-            if (kind == SyncLoadKind.LocalOnly || ((kind == SyncLoadKind.Default || kind == SyncLoadKind.AutoLoad) && File.Exists(file)))
+            // One load at a time, so no load reads the cache while another writes it.
+            lock (cacheLock)
             {
-                if (!File.Exists(file))
+                if (kind == SyncLoadKind.LocalOnly || ((kind == SyncLoadKind.Default || kind == SyncLoadKind.AutoLoad) && File.Exists(file)))
                 {
-                    return;
+                    if (!File.Exists(file))
+                    {
+                        return;
+                    }
+                    catalog = JObject.Parse(File.ReadAllText(file));
                 }
-                catalog = JObject.Parse(File.ReadAllText(file));
-            }
-            else
-            {
-                catalog = (JObject)WasClient.Call("store.products", new Dictionary<string, string> { { "lang", Language } });
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, catalog.ToString());
+                else
+                {
+                    catalog = (JObject)WasClient.Call("store.products", new Dictionary<string, string> { { "lang", Language } });
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllText(file, catalog.ToString());
+                }
             }
             Update((JArray)catalog["products"]);
         }
