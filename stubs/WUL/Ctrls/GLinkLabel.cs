@@ -126,11 +126,16 @@ namespace WUL.Ctrls
 
         /// <summary>
         /// Mono's LinkLabel lays out centred and right-aligned text wrongly (only the tail of the
-        /// text shows), so such text is wrapped, drawn and hit-tested here.
+        /// text shows) and draws nothing in a label lower than one line of its font, so such text
+        /// is wrapped, drawn and hit-tested here.
         /// </summary>
         private bool SelfDrawn
         {
-            get { return (this.TextAlign & (ContentAlignment.TopLeft | ContentAlignment.MiddleLeft | ContentAlignment.BottomLeft)) == 0; }
+            get
+            {
+                return (this.TextAlign & (ContentAlignment.TopLeft | ContentAlignment.MiddleLeft | ContentAlignment.BottomLeft)) == 0
+                    || this.ClientSize.Height - this.Padding.Vertical < TextRenderer.MeasureText("Ag", this.Font).Height;
+            }
         }
 
         private readonly List<KeyValuePair<RectangleF, Link>> linkRects = new List<KeyValuePair<RectangleF, Link>>();
@@ -176,8 +181,15 @@ namespace WUL.Ctrls
                     {
                         width += e.Graphics.MeasureString(run.Key, this.Font, PointF.Empty, format).Width;
                     }
-                    float x = area.Left + ((this.TextAlign & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0
-                        ? area.Width - width : (area.Width - width) / 2);
+                    float x = area.Left;
+                    if ((this.TextAlign & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0)
+                    {
+                        x += area.Width - width;
+                    }
+                    else if ((this.TextAlign & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0)
+                    {
+                        x += (area.Width - width) / 2;
+                    }
                     foreach (KeyValuePair<string, Link> run in line)
                     {
                         float runWidth = e.Graphics.MeasureString(run.Key, this.Font, PointF.Empty, format).Width;

@@ -10,6 +10,7 @@ namespace WUL.Forms
     public class SkinForm : Form, ILocalizationContainer
     {
         private const int WM_NCACTIVATE = 0x0086;
+        private const int WM_CLOSE = 0x0010;
 
         private static readonly WindowTransition defaultTransition = new WindowTransition();
         private readonly WindowTransition appearTransition = new WindowTransition();
@@ -131,6 +132,12 @@ namespace WUL.Forms
             if (m.Msg == WM_NCACTIVATE)
             {
                 ncActive = m.WParam != IntPtr.Zero;
+            }
+            // Mono ignores WM_CLOSE for a form that another form's modal loop has disabled (a
+            // bubble whose time is up while a dialog is open); Windows closes it.
+            if (m.Msg == WM_CLOSE && !this.Enabled)
+            {
+                this.Enabled = true;
             }
             base.WndProc(ref m);
         }
