@@ -14,28 +14,12 @@ using Xunit;
 namespace MinoVo.Tests
 {
     /// <summary>
-    /// The member's account jobs through the member service and the WAS stand-in. The remembered
-    /// account file is put back as it was at the end.
+    /// The member's account jobs through the member service and the WAS stand-in.
     /// </summary>
     [Collection("WasServer")]
-    public sealed class AccountTests : IDisposable
+    public sealed class AccountTests
     {
         internal const string Password = "Secret42";
-        private static readonly string AccountFile = Path.Combine(Config.RootFolder, "Member.ini");
-        private readonly string savedAccount;
-
-        public AccountTests(WasServerFixture fixture)
-        {
-            savedAccount = File.Exists(AccountFile) ? File.ReadAllText(AccountFile) : null;
-        }
-
-        public void Dispose()
-        {
-            if (savedAccount != null)
-                File.WriteAllText(AccountFile, savedAccount);
-            else
-                File.Delete(AccountFile);
-        }
 
         private static MemberServicesImp Service
         {

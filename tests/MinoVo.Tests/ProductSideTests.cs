@@ -17,28 +17,11 @@ namespace MinoVo.Tests
 {
     /// <summary>
     /// The product side: this test process as a product app started with WAF.Start against a
-    /// helper process, or from an AppDomain of its own against the in-process helper. The
-    /// remembered account file is put back as it was at the end.
+    /// helper process, or from an AppDomain of its own against the in-process helper.
     /// </summary>
     [Collection("WasServer")]
-    public sealed class ProductSideTests : IDisposable
+    public sealed class ProductSideTests
     {
-        private static readonly string AccountFile = Path.Combine(Config.RootFolder, "Member.ini");
-        private readonly string savedAccount;
-
-        public ProductSideTests(WasServerFixture fixture)
-        {
-            savedAccount = File.Exists(AccountFile) ? File.ReadAllText(AccountFile) : null;
-        }
-
-        public void Dispose()
-        {
-            if (savedAccount != null)
-                File.WriteAllText(AccountFile, savedAccount);
-            else
-                File.Delete(AccountFile);
-        }
-
         /// <summary>
         /// A helper process, once it answers. Its appId keeps the in-process helper's install
         /// folder (Program.DeleOldDir).

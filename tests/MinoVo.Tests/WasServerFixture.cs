@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Syromex.AppFramework.Common;
+using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Services;
 using WasServer;
 using Xunit;
@@ -12,12 +13,14 @@ namespace MinoVo.Tests
     /// <summary>
     /// The WAS stand-in started for the test run on a free port with a new data folder, and the
     /// helper's login-server setting pointed at it (saved, so a helper process started later
-    /// reaches it too), and the catalogue loaded from it. The settings are restored at the end.
+    /// reaches it too), and the catalogue loaded from it. The settings and the remembered
+    /// account are restored at the end.
     /// </summary>
     public sealed class WasServerFixture : IDisposable
     {
+        private static readonly string AccountFile = Path.Combine(Config.RootFolder, "Member.ini");
         private readonly int serverType, serverPort;
-        private readonly string serverAddr;
+        private readonly string serverAddr, savedAccount;
 
         public WasServerFixture()
         {
@@ -28,6 +31,7 @@ namespace MinoVo.Tests
             DataFolder = Path.Combine(Path.GetTempPath(), "was-" + Guid.NewGuid().ToString("N"));
             new Server(DataFolder).Start(Port);
 
+            savedAccount = File.Exists(AccountFile) ? File.ReadAllText(AccountFile) : null;
             SystemAttributeUtils settings = SystemAttributeUtils.Instance;
             serverType = settings.ServerType;
             serverAddr = settings.ServerAddr;
@@ -51,6 +55,10 @@ namespace MinoVo.Tests
             settings.ServerAddr = serverAddr;
             settings.ServerPort = serverPort;
             settings.Save();
+            if (savedAccount != null)
+                File.WriteAllText(AccountFile, savedAccount);
+            else
+                File.Delete(AccountFile);
         }
     }
 

@@ -53,32 +53,22 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
+            IAsyncTask task = WasClient.Run(delegate(AsyncTask t, object s)
             {
                 if (kind == SyncLoadKind.LocalOnly)
                 {
                     return true;
                 }
                 Member member = (Member)MemberServices.CurrentMember;
-                try
+                JArray licenses = new JArray();
+                if (member.HasLogon)
                 {
-                    JArray licenses = new JArray();
-                    if (member.HasLogon)
-                    {
-                        licenses = (JArray)WasClient.Call("member.licenses", new Dictionary<string, string> { { "token", member.Token } });
-                    }
-                    Set(licenses, member);
-                    return true;
+                    licenses = (JArray)WasClient.Call("member.licenses", new Dictionary<string, string> { { "token", member.Token } });
                 }
-                catch (WasException ex)
-                {
-                    t.ErrorCode = ex.Code;
-                    t.ErrorText = ex.Message;
-                    return false;
-                }
+                Set(licenses, member);
+                return true;
             }, userState);
             task.Completed += WAFServices.OnLoadLicenseCompleted;
-            task.Start();
             return task;
         }
 

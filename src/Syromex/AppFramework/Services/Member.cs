@@ -77,27 +77,17 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         public IAsyncTask Logout(object userState)
         {
-            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
+            IAsyncTask task = WasClient.Run(delegate(AsyncTask t, object s)
             {
                 Dictionary<string, string> parameters = new Dictionary<string, string>();
                 parameters["token"] = Token;
                 hasLogon = false;
                 Token = string.Empty;
                 SaveAccount();
-                try
-                {
-                    WasClient.Call("member.logout", parameters);
-                    return true;
-                }
-                catch (WasException ex)
-                {
-                    t.ErrorCode = ex.Code;
-                    t.ErrorText = ex.Message;
-                    return false;
-                }
+                WasClient.Call("member.logout", parameters);
+                return true;
             }, userState);
             task.Completed += OnStatusChanged;
-            task.Start();
             return task;
         }
 

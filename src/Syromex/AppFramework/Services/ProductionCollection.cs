@@ -57,22 +57,11 @@ namespace Syromex.AppFramework.Services
 
         public IAsyncTask Load(SyncLoadKind kind, object userState = null)
         {
-            AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
+            return WasClient.Run(delegate(AsyncTask t, object s)
             {
-                try
-                {
-                    LoadNow(kind);
-                    return true;
-                }
-                catch (WasException ex)
-                {
-                    t.ErrorCode = ex.Code;
-                    t.ErrorText = ex.Message;
-                    return false;
-                }
+                LoadNow(kind);
+                return true;
             }, userState);
-            task.Start();
-            return task;
         }
 
         /// <summary>

@@ -90,13 +90,25 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         public static IAsyncTask Start(string method, IDictionary<string, string> parameters, Func<JToken, object> result, object userState, IDictionary<string, string> files = null)
         {
+            return Run(delegate(AsyncTask t, object s)
+            {
+                JToken data = Call(method, parameters, files);
+                t.Result = result != null ? result(data) : data;
+                return true;
+            }, userState);
+        }
+
+        /// <summary>
+        /// A started task whose work makes calls: a WasException fails it with the reply's code
+        /// and text.
+        /// </summary>
+        public static IAsyncTask Run(AsyncTaskWorkCallback work, object userState)
+        {
             AsyncTask task = new AsyncTask(delegate(AsyncTask t, object s)
             {
                 try
                 {
-                    JToken data = Call(method, parameters, files);
-                    t.Result = result != null ? result(data) : data;
-                    return true;
+                    return work(t, s);
                 }
                 catch (WasException ex)
                 {
