@@ -2,6 +2,7 @@
 // As a licence server it always refuses a registration code.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace WasServer
 {
@@ -93,9 +94,7 @@ namespace WasServer
             AccountsState state = Load<AccountsState>(AccountsFile);
             if (FindByEmail(state, email) != null)
                 throw new WasError(409, "This e-mail address is already registered. Please sign in.");
-            Account account = AddAccount(state, email, password, null);
-            account.NickName = request["nickname"];
-            return SignIn(request, state, account);
+            return SignIn(request, state, AddAccount(state, email, password, null));
         }
 
         /// <summary>E-mail and password, or e-mail and registration code (always refused).</summary>
@@ -103,16 +102,18 @@ namespace WasServer
         private object Login(Request request)
         {
             string email = request.Required("email").Trim();
-            if (!string.IsNullOrEmpty(request["regcode"]))
-                throw new WasError(471, "The registration code was not accepted.");
             string password = request.Required("password");
             AccountsState state = Load<AccountsState>(AccountsFile);
             Account account = FindByEmail(state, email);
+            if (account != null && account.Password == password)
+                return SignIn(request, state, account);
+            // The sign-in box takes a password or a registration code (dash-separated groups of
+            // four or more letters or digits); a code goes to the licence server, which refuses it.
+            if (Regex.IsMatch(password, "^[A-Za-z0-9]{4,}(-[A-Za-z0-9]{4,}){2,}$"))
+                throw new WasError(471, "The registration code was not accepted.");
             if (account == null)
                 throw new WasError(460, "No account is registered with this e-mail address.");
-            if (account.Password != password)
-                throw new WasError(461, "The password is wrong.");
-            return SignIn(request, state, account);
+            throw new WasError(461, "The password is wrong.");
         }
 
         [Method("member.login.token")]

@@ -18,7 +18,6 @@ namespace WasServer
         public string PurchaseId;
         /// <summary>When the order was paid; null while it is unpaid.</summary>
         public DateTime? Paid;
-        public DateTime Created;
     }
 
     public class OrdersState
@@ -84,7 +83,7 @@ namespace WasServer
             if (purchase == null)
                 throw new WasError(404, "The purchase " + request["purchaseId"] + " is not sold for " + request["productId"] + ".");
             OrdersState state = Load<OrdersState>(OrdersFile);
-            Order order = new Order { Number = ++state.LastNumber, MemberId = member.Id, ProductId = request["productId"], PurchaseId = (string)purchase["id"], Created = DateTime.UtcNow };
+            Order order = new Order { Number = ++state.LastNumber, MemberId = member.Id, ProductId = request["productId"], PurchaseId = (string)purchase["id"] };
             state.Orders.Add(order);
             Save(OrdersFile, state);
             string cart = request.BaseUrl + "/checkout/" + order.Number;

@@ -1,6 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -21,12 +21,6 @@ namespace MinoVo.Tests
     {
         private const string Demo = "com.syromex.demo";
         private const string Year = "com.syromex.demo.year";
-        private readonly WasServerFixture fixture;
-
-        public PurchaseTests(WasServerFixture fixture)
-        {
-            this.fixture = fixture;
-        }
 
         private static MemberServicesImp Service
         {
@@ -52,7 +46,7 @@ namespace MinoVo.Tests
 
             IBuyOrder order = (IBuyOrder)Done(Service.CreateOrder(YearPurchase, null)).Result;
             IAsyncTask unpaid = Done(order.Check(null));
-            new WebClient().DownloadString(string.Format("http://127.0.0.1:{0}/v1/?method=test.order.pay&id={1}", fixture.Port, order.OrderId));
+            WasClient.Call("test.order.pay", new Dictionary<string, string> { { "id", order.OrderId.ToString() } });
             IAsyncTask paid = Done(order.Check(null));
             // The licences follow the member: loaded by a sign-in, emptied by a sign-out.
             Done(Service.Login(email, AccountTests.Password, null));

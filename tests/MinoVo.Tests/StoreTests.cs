@@ -138,7 +138,7 @@ namespace MinoVo.Tests
         }
 
         [Fact]
-        public void DefaultAndLocalOnlyReadTheCacheWhileForceAndAMissingCacheAskTheServer()
+        public void DefaultAndLocalOnlyReadTheCacheWhileForceAndAMissingOrExpiredCacheAskTheServer()
         {
             IProductionCollection productions = ProductionManager.Instance.Productions;
             List<string> changes = new List<string>();
@@ -161,6 +161,10 @@ namespace MinoVo.Tests
                 Assert.Null(ServicesCenter.GetProduction("com.syromex.photo"));
                 productions.Load(SyncLoadKind.Default).WaitDone();
                 Assert.NotNull(ServicesCenter.GetProduction("com.syromex.photo"));
+                // An expired cache is not read.
+                File.WriteAllText(cache, catalog.ToString());
+                File.SetLastWriteTimeUtc(cache, DateTime.UtcNow - ProductionCollection.CacheLife);
+                productions.Load(SyncLoadKind.Default).WaitDone();
 
                 Assert.Equal(new[] { "-com.syromex.photo", "+com.syromex.photo" }, changes);
                 Assert.True(File.Exists(cache));

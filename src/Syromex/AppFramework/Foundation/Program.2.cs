@@ -44,6 +44,8 @@ namespace Syromex.AppFramework.Foundation
             // install folders this fills.
             CopyWsAppClient(appId);
             InitConfig(appId, langId);
+            // The saved network settings apply to every call, from the first on.
+            new Services.SupportServices().SetGlobalWebProxy();
             // The catalogue's first load and the bubbles start off the UI thread, so the dialogs
             // find the current product and the bubbles pop once.
             Services.ProductionManager.Instance.FirstLoad();

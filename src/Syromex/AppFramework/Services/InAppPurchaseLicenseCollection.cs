@@ -78,6 +78,11 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         private void Set(JArray licenses, Member member)
         {
+            // A load that was under way when the member signed out leaves none.
+            if (!member.HasLogon)
+            {
+                licenses = new JArray();
+            }
             string text = licenses.ToString();
             if (text == reply)
             {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Tasks;
 
@@ -58,13 +57,13 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// Sign-in with the e-mail and what the sign-in box holds: a password, or a registration
-        /// code (see IsRegistrationCode). Result is the IMember.
+        /// code, which the server tells apart. Result is the IMember.
         /// </summary>
         public IAsyncTask Login(string email, string passwordOrCode, object userState)
         {
             Dictionary<string, string> parameters = new Dictionary<string, string>();
             parameters["email"] = email;
-            parameters[IsRegistrationCode(passwordOrCode) ? "regcode" : "password"] = passwordOrCode;
+            parameters["password"] = passwordOrCode;
             return SignIn("member.login", parameters, userState);
         }
 
@@ -120,15 +119,6 @@ namespace Syromex.AppFramework.Services
             parameters["productId"] = purchase.OwnerProduction.Id;
             parameters["purchaseId"] = purchase.Id;
             return WasClient.Start("order.create", parameters, delegate(JToken data) { return new BuyOrder((JObject)data); }, userState);
-        }
-
-        /// <summary>
-        /// A registration code is dash-separated groups of at least four letters or digits (such
-        /// as ABCD-1234-EFGH-5678); anything else in the sign-in box is a password.
-        /// </summary>
-        internal static bool IsRegistrationCode(string text)
-        {
-            return Regex.IsMatch(text, "^[A-Za-z0-9]{4,}(-[A-Za-z0-9]{4,}){2,}$");
         }
 
         /// <summary>

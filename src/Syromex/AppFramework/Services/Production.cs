@@ -130,10 +130,12 @@ namespace Syromex.AppFramework.Services
             {
                 return;
             }
-            Process process = Start(programPath, string.Empty);
-            if (wait == ExecuteWait.None)
+            using (Process process = Start(programPath, string.Empty))
             {
-                process.WaitForInputIdle();
+                if (wait == ExecuteWait.None)
+                {
+                    process.WaitForInputIdle();
+                }
             }
         }
 

@@ -16,6 +16,10 @@ namespace Syromex.AppFramework.Services
     /// </summary>
     internal class ProductionCollection : IProductionCollection
     {
+        /// <summary>
+        /// How long the cached catalogue serves Default and AutoLoad loads.
+        /// </summary>
+        internal static readonly TimeSpan CacheLife = TimeSpan.FromDays(1);
         private static readonly object cacheLock = new object();
         private readonly List<IProduction> items = new List<IProduction>();
 
@@ -66,8 +70,8 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// Reads the cache for LocalOnly (keeping what is held when there is none), and for
-        /// Default and AutoLoad when the cache exists; otherwise asks the server and rewrites the
-        /// cache. Throws WasException when the server call fails.
+        /// Default and AutoLoad while the cache is younger than CacheLife; otherwise asks the
+        /// server and rewrites the cache. Throws WasException when the server call fails.
         /// </summary>
         internal void LoadNow(SyncLoadKind kind)
         {
@@ -76,7 +80,7 @@ namespace Syromex.AppFramework.Services
             // One load at a time, so no load reads the cache while another writes it.
             lock (cacheLock)
             {
-                if (kind == SyncLoadKind.LocalOnly || ((kind == SyncLoadKind.Default || kind == SyncLoadKind.AutoLoad) && File.Exists(file)))
+                if (kind == SyncLoadKind.LocalOnly || ((kind == SyncLoadKind.Default || kind == SyncLoadKind.AutoLoad) && File.Exists(file) && DateTime.UtcNow - File.GetLastWriteTimeUtc(file) < CacheLife))
                 {
                     if (!File.Exists(file))
                     {

@@ -33,13 +33,13 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// The catalogue's first load (the cache, else the server), started once: when the helper
-        /// starts, or when a product is first asked for; again when it failed (no server yet).
+        /// starts, or when a product is first asked for.
         /// </summary>
         internal IAsyncTask FirstLoad()
         {
             lock (productions)
             {
-                if (firstLoad == null || (firstLoad.IsCompleted && !firstLoad.IsSuccessCompleted))
+                if (firstLoad == null)
                 {
                     firstLoad = productions.Load(SyncLoadKind.Default);
                 }

@@ -560,7 +560,7 @@ namespace Syromex.AppFramework.Services
                 lock (eventHelpers)
                 {
                     eventHelpers.RemoveAll(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return other.Key == entry.Key; });
-                    last = !eventHelpers.Exists(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return other.Value == productionId; });
+                    last = !eventHelpers.Exists(delegate(KeyValuePair<WAF.RemotingEventHelper, string> other) { return string.Equals(other.Value, productionId, StringComparison.OrdinalIgnoreCase); });
                 }
                 Production production = (Production)ServicesCenter.GetProduction(productionId);
                 if (last && production != null)

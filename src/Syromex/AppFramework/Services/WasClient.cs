@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Web;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Tasks;
@@ -51,8 +52,9 @@ namespace Syromex.AppFramework.Services
         }
 
         /// <summary>
-        /// Sends the method and returns the reply's data. Throws WasException for an error reply
-        /// or a call that failed. files maps a field name to a local file's path.
+        /// Sends the method and returns the reply's data. Throws WasException for an error reply,
+        /// a call that failed or a reply that is not the server's. files maps a field name to a
+        /// local file's path.
         /// </summary>
         public static JToken Call(string method, IDictionary<string, string> parameters, IDictionary<string, string> files = null)
         {
@@ -78,9 +80,17 @@ namespace Syromex.AppFramework.Services
             }
             catch (WebException ex)
             {
-                HttpWebResponse response = ex.Response as HttpWebResponse;
+                using (HttpWebResponse response = ex.Response as HttpWebResponse)
+                {
+                    Loger.WriteLine("WAS " + method + ": " + ex.Message, LogLevel.Error);
+                    throw new WasException(response != null ? (int)response.StatusCode : 0, ex.Message);
+                }
+            }
+            catch (JsonException ex)
+            {
+                // Something other than the server answered (a proxy's page, say).
                 Loger.WriteLine("WAS " + method + ": " + ex.Message, LogLevel.Error);
-                throw new WasException(response != null ? (int)response.StatusCode : 0, ex.Message);
+                throw new WasException(0, ex.Message);
             }
         }
 
