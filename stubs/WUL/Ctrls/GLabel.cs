@@ -118,9 +118,8 @@ namespace WUL.Ctrls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Mono draws no wrapped line that does not fit whole; a label lower than one line
-            // shows its line cut, as WinForms does.
-            int lineHeight = TextRenderer.MeasureText("Ag", this.Font).Height;
+            // A label lower than one line shows its line cut, as WinForms does.
+            int lineHeight = SkinPaint.LineHeight(this.Font);
             if (this.wordWrap && this.ClientSize.Height - this.Padding.Vertical >= lineHeight)
             {
                 base.OnPaint(e);

@@ -134,7 +134,7 @@ namespace WUL.Ctrls
             get
             {
                 return (this.TextAlign & (ContentAlignment.TopLeft | ContentAlignment.MiddleLeft | ContentAlignment.BottomLeft)) == 0
-                    || this.ClientSize.Height - this.Padding.Vertical < TextRenderer.MeasureText("Ag", this.Font).Height;
+                    || this.ClientSize.Height - this.Padding.Vertical < SkinPaint.LineHeight(this.Font);
             }
         }
 

@@ -77,6 +77,15 @@ namespace WUL.Ctrls
         /// Grows or shrinks a fixed-width label to the height of its wrapped text (one line when
         /// singleLine). Does nothing while the label sizes itself (AutoSize).
         /// </summary>
+        /// <summary>
+        /// The height one line of the font takes. In a label lower than that, Mono's Label and
+        /// LinkLabel draw nothing, where WinForms draws the line cut.
+        /// </summary>
+        internal static int LineHeight(Font font)
+        {
+            return TextRenderer.MeasureText("Ag", font).Height;
+        }
+
         internal static void FitHeight(Label label, bool singleLine)
         {
             if (label.AutoSize || label.Width <= 0)
