@@ -38,20 +38,38 @@ namespace MinoVo.Tests
         }
 
         [Fact]
-        public void AnOrderChecksUnpaidUntilATestPaysItAndThenTheMembersLicenceAuthorises()
+        public void AnOrderChecksUnpaidUntilATestPaysItThenTheLicencesFollowTheMember()
         {
+            string other = AccountTests.Registered();
             string email = AccountTests.Registered();
             Done(Service.Login(email, AccountTests.Password, null));
             IInAppPurchaseLicenseCollection licenses = YearPurchase.OwnerProduction.Licenses;
+            bool? heldAtSwitch = null;
+            AsyncTaskCompletedEventHandler onSwitch = delegate(object sender, AsyncTaskCompletedEventArgs e)
+            {
+                if (e.Result is IMember && ((IMember)e.Result).Email == other)
+                    heldAtSwitch = licenses[Year] != null;
+            };
 
             IBuyOrder order = (IBuyOrder)Done(Service.CreateOrder(YearPurchase, null)).Result;
             IAsyncTask unpaid = Done(order.Check(null));
             WasClient.Call("test.order.pay", new Dictionary<string, string> { { "id", order.OrderId.ToString() } });
             IAsyncTask paid = Done(order.Check(null));
+            // The paid check has loaded the member's licences again.
+            AuthorizationStatus? status = licenses[Year]?.Check();
+            Service.CurrentMember.StatusChanged += onSwitch;
+            try
+            {
+                Done(Service.Login(other, AccountTests.Password, null));
+                SpinWait.SpinUntil(() => heldAtSwitch != null, 5000);
+            }
+            finally
+            {
+                Service.CurrentMember.StatusChanged -= onSwitch;
+            }
             // The licences follow the member: loaded by a sign-in, emptied by a sign-out.
             Done(Service.Login(email, AccountTests.Password, null));
             SpinWait.SpinUntil(() => licenses[Year] != null, 5000);
-            AuthorizationStatus status = licenses[Year].Check();
             Done(Service.CurrentMember.Logout(null));
             bool emptied = SpinWait.SpinUntil(() => licenses[Year] == null, 5000);
 
@@ -60,6 +78,7 @@ namespace MinoVo.Tests
             Assert.Equal(402, unpaid.ErrorCode);
             Assert.True(paid.IsSuccessCompleted);
             Assert.Equal(AuthorizationStatus.OK, status);
+            Assert.Equal(false, heldAtSwitch);
             Assert.True(emptied, "the sign-out left the licence");
         }
 

@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
+using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Tasks;
@@ -174,6 +177,33 @@ namespace MinoVo.Tests
                 productions.ProductionAdded -= added;
                 productions.ProductionRemoved -= removed;
             }
+        }
+
+        [Fact]
+        public void TheCataloguesFirstLoadIsTriedAgainOnceTheServerAnswers()
+        {
+            ProductionManagerImp manager = new ProductionManagerImp();
+            SystemAttributeUtils settings = SystemAttributeUtils.Instance;
+            int port = settings.ServerPort;
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            settings.ServerPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            File.Delete(ProductionCollection.CacheFile);
+            IProduction before;
+            try
+            {
+                before = manager.GetProduction(ProductionCategory.Ws, Demo);
+            }
+            finally
+            {
+                settings.ServerPort = port;
+            }
+
+            IProduction after = manager.GetProduction(ProductionCategory.Ws, Demo);
+
+            Assert.Null(before);
+            Assert.Equal(Demo, after.Id);
         }
 
         [Fact]

@@ -40,13 +40,19 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// Asks the server for the member's order: Success once it is paid, Failed while unpaid.
+        /// A paid order brings its licence, so the member's licences load again before Success.
         /// </summary>
         public IAsyncTask Check(object userState)
         {
+            Member member = (Member)MemberServices.CurrentMember;
             Dictionary<string, string> parameters = new Dictionary<string, string>();
-            parameters["token"] = ((Member)MemberServices.CurrentMember).Token;
+            parameters["token"] = member.Token;
             parameters["id"] = OrderId.ToString();
-            return WasClient.Start("order.check", parameters, null, userState);
+            return WasClient.Run(delegate(AsyncTask t, object s)
+            {
+                t.Result = WasClient.Call("order.check", parameters);
+                return t.ExecuteTask(member.Licenses.Load(SyncLoadKind.Force));
+            }, userState);
         }
     }
 

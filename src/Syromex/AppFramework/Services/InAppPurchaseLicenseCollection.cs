@@ -76,7 +76,7 @@ namespace Syromex.AppFramework.Services
         /// Takes the licences of a reply, leaving out those whose purchase the catalogue does not
         /// hold; raises LicenseChanged when the reply differs from the last one.
         /// </summary>
-        private void Set(JArray licenses, Member member)
+        internal void Set(JArray licenses, Member member)
         {
             // A load that was under way when the member signed out leaves none.
             if (!member.HasLogon)

@@ -181,6 +181,11 @@ namespace Syromex.AppFramework.Services
         /// </summary>
         internal void SignIn(JToken data)
         {
+            // Another member holds none of the last one's licences; the load after sign-in brings theirs.
+            if (Id != (string)data["id"])
+            {
+                licenses.Set(new JArray(), this);
+            }
             Fill(data);
             Token = (string)data["token"];
             hasLogon = true;

@@ -33,13 +33,13 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// The catalogue's first load (the cache, else the server), started once: when the helper
-        /// starts, or when a product is first asked for.
+        /// starts, or when a product is first asked for; again when it failed (no server yet).
         /// </summary>
         internal IAsyncTask FirstLoad()
         {
             lock (productions)
             {
-                if (firstLoad == null)
+                if (firstLoad == null || (firstLoad.IsCompleted && !firstLoad.IsSuccessCompleted))
                 {
                     firstLoad = productions.Load(SyncLoadKind.Default);
                 }
