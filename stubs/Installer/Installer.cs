@@ -2,8 +2,9 @@
 // this exe out at /installer/<id> with the product's line appended after a last newline ("pid TAB
 // version TAB name"), as a setup builder appends its payload to its stub. Run (/S: silently), it
 // shows its progress briefly, copies itself as the product's program and records the install
-// under HKLM\Software\Syromex<PID>: Path, Version, InstallDate. Started from that recorded Path it
-// is the product: a window titled with the product's name.
+// under HKLM\Software\Syromex<PID>: Path, Version, InstallDate, with a line in install.log beside
+// the program. Started from that recorded Path it is the product: a window titled with the
+// product's name.
 using System;
 using System.Globalization;
 using System.IO;
@@ -43,6 +44,8 @@ namespace Installer
                 key.SetValue("Path", program);
                 key.SetValue("Version", version);
                 key.SetValue("InstallDate", DateTime.Now.ToString("s", CultureInfo.InvariantCulture));
+                File.AppendAllText(Path.Combine(Path.GetDirectoryName(program), "install.log"), string.Format(CultureInfo.InvariantCulture,
+                    "{0:s} Installed {1} {2} to {3}{4}", DateTime.Now, name, version, program, Environment.NewLine));
             }
         }
 

@@ -55,7 +55,10 @@ namespace WasServer
                 product["description"] = item["description"];
                 product["pictureUrl"] = ImageUrl(request, 64, 64, (string)item["picture"]);
                 product["language"] = language;
-                product["logPaths"] = item["logPaths"];
+                // The catalogue's log paths are under the local application data of this machine,
+                // which is the product's: the helper's log for the product and its install log.
+                product["logPaths"] = string.Join(";", Array.ConvertAll(((string)item["logPaths"]).Split(';'),
+                    path => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), path)));
                 product["sku"] = item["sku"];
                 product["customized"] = item["customized"];
                 product["mutexProducts"] = item["mutexProducts"] ?? new JArray();

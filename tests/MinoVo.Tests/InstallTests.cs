@@ -58,6 +58,7 @@ namespace MinoVo.Tests
                     product = Process.GetProcesses().FirstOrDefault(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(program));
                 }
                 Assert.NotNull(product);
+                Assert.Contains("Installed Syromex Video", File.ReadAllText(Path.Combine(Path.GetDirectoryName(program), "install.log")));
                 // Started as the product it shows its window and stays; as an installer it would end.
                 Thread.Sleep(2000);
                 Assert.False(product.HasExited);

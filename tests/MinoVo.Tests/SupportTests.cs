@@ -1,7 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Tasks;
@@ -35,6 +41,42 @@ namespace MinoVo.Tests
             Assert.Equal(File.ReadAllBytes(imagePath), File.ReadAllBytes(Path.Combine(folder, Path.GetFileName(imagePath))));
             Assert.Equal(File.ReadAllBytes(logPath), File.ReadAllBytes(Path.Combine(folder, Path.GetFileName(logPath))));
             Assert.Contains("The window stays empty.", File.ReadAllText(Path.Combine(folder, "feedback.json")));
+        }
+
+        [Fact]
+        public void FeedbackFromTheDialogAttachesTheProductsLogs()
+        {
+            // The demo's helper log and its installer's log, as they leave them.
+            string[] logs = { Path.Combine(Config.RootFolder, "Log", "com.syromex.demo_main.log"),
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Syromex", "Programs", "1001", "install.log") };
+            foreach (string log in logs)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(log));
+                File.WriteAllText(log, "a line");
+            }
+            IWAFServices services = StoreTests.Services();
+            Task.Run(() =>
+            {
+                Form form = null;
+                for (int i = 0; i < 200 && form == null; i++)
+                {
+                    Thread.Sleep(100);
+                    form = (Form)Program.MainDispatcher.Invoke(new Func<Form>(() => Application.OpenForms.OfType<FeedbackForm>().FirstOrDefault(f => f.Visible)));
+                }
+                Program.MainDispatcher.BeginInvoke(new Action(() =>
+                {
+                    form.Controls.Find("tbEmail", true)[0].Text = "user@example.com";
+                    form.Controls.Find("tbDescription", true)[0].Text = "The window stays empty.";
+                    ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                }));
+            });
+
+            ModalResult result = services.ShowFeedBackForm(IntPtr.Zero, "com.syromex.demo");
+
+            string zip = Directory.GetFiles(Path.Combine(fixture.DataFolder, "feedback"), "Log_*.zip", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).Last();
+            string entries = Encoding.UTF8.GetString(File.ReadAllBytes(zip));
+            Assert.Equal(ModalResult.OK, result);
+            Assert.All(logs, log => Assert.Contains(Path.GetFileName(log), entries));
         }
 
         [Fact]
