@@ -63,7 +63,16 @@ namespace Syromex.AppFramework.Examples
                 }
                 catch (TargetInvocationException e)
                 {
-                    // The helper refused the call, or has gone while it was waiting.
+                    // The helper refused the call, or has gone while it was waiting: then it no
+                    // longer answers, though WAF's watch may not have seen that yet.
+                    try
+                    {
+                        ((IComObjectAlive)services).IsAlive();
+                    }
+                    catch (Exception)
+                    {
+                        return "the helper has exited";
+                    }
                     return e.InnerException.Message;
                 }
                 IAsyncTask task = value as IAsyncTask;
