@@ -60,12 +60,13 @@ namespace Syromex.AppFramework.Services
                     return true;
                 }
                 Member member = (Member)MemberServices.CurrentMember;
+                string token = member.Token;
                 JArray licenses = new JArray();
                 if (member.HasLogon)
                 {
-                    licenses = (JArray)WasClient.Call("member.licenses", new Dictionary<string, string> { { "token", member.Token } });
+                    licenses = (JArray)WasClient.Call("member.licenses", new Dictionary<string, string> { { "token", token } });
                 }
-                Set(licenses, member);
+                Set(licenses, member, token);
                 return true;
             }, userState);
             task.Completed += WAFServices.OnLoadLicenseCompleted;
@@ -74,12 +75,14 @@ namespace Syromex.AppFramework.Services
 
         /// <summary>
         /// Takes the licences of a reply, leaving out those whose purchase the catalogue does not
-        /// hold; raises LicenseChanged when the reply differs from the last one.
+        /// hold; raises LicenseChanged when the reply differs from the last one. token is the
+        /// sign-in the reply was loaded for.
         /// </summary>
-        internal void Set(JArray licenses, Member member)
+        internal void Set(JArray licenses, Member member, string token)
         {
-            // A load that was under way when the member signed out leaves none.
-            if (!member.HasLogon)
+            // A load that was under way when the member signed out, or another member signed in,
+            // leaves none.
+            if (!member.HasLogon || token != member.Token)
             {
                 licenses = new JArray();
             }

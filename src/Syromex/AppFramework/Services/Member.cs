@@ -184,7 +184,7 @@ namespace Syromex.AppFramework.Services
             // Another member holds none of the last one's licences; the load after sign-in brings theirs.
             if (Id != (string)data["id"])
             {
-                licenses.Set(new JArray(), this);
+                licenses.Set(new JArray(), this, Token);
             }
             Fill(data);
             Token = (string)data["token"];
