@@ -103,12 +103,7 @@ namespace MinoVo.Tests
             Task<string> login = Task.Run(() =>
             {
                 Task<string> shown = StoreTests.CloseWhenShown(form => form is LoginForm);
-                Form purchase = null;
-                for (int i = 0; i < 200 && purchase == null; i++)
-                {
-                    Thread.Sleep(100);
-                    purchase = (Form)Program.MainDispatcher.Invoke(new Func<Form>(() => Application.OpenForms.OfType<PurchaseForm>().FirstOrDefault(f => f.Visible)));
-                }
+                Form purchase = StoreTests.WhenShown<PurchaseForm>();
                 Program.MainDispatcher.BeginInvoke(new Action(() => ((Button)purchase.Controls.Find("btnBuy", true)[0]).PerformClick()));
                 string text = shown.Result;
                 StoreTests.CloseWhenShown(form => form is PurchaseForm).Wait();

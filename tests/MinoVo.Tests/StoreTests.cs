@@ -69,6 +69,18 @@ namespace MinoVo.Tests
             });
         }
 
+        /// <summary>The first visible form of a type once it shows (waits up to 20 s), else null.</summary>
+        internal static T WhenShown<T>() where T : Form
+        {
+            T shown = null;
+            for (int i = 0; i < 200 && shown == null; i++)
+            {
+                Thread.Sleep(100);
+                shown = (T)Program.MainDispatcher.Invoke(new Func<T>(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)));
+            }
+            return shown;
+        }
+
         /// <summary>The texts of a control and everything in it, built on the helper's UI thread.</summary>
         private static List<string> Texts(Control control)
         {

@@ -57,12 +57,7 @@ namespace MinoVo.Tests
             IWAFServices services = StoreTests.Services();
             Task.Run(() =>
             {
-                Form form = null;
-                for (int i = 0; i < 200 && form == null; i++)
-                {
-                    Thread.Sleep(100);
-                    form = (Form)Program.MainDispatcher.Invoke(new Func<Form>(() => Application.OpenForms.OfType<FeedbackForm>().FirstOrDefault(f => f.Visible)));
-                }
+                Form form = StoreTests.WhenShown<FeedbackForm>();
                 Program.MainDispatcher.BeginInvoke(new Action(() =>
                 {
                     form.Controls.Find("tbEmail", true)[0].Text = "user@example.com";
