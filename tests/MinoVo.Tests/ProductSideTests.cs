@@ -139,5 +139,15 @@ namespace MinoVo.Tests
             Assert.Null(result);
             Assert.True(WAF.IsExited);
         }
+
+        [Fact]
+        public void ShowWithoutAMessageLoopGivesTheProceduresResult()
+        {
+            Assert.Equal("done", FormHelper.Show<string>(delegate
+            {
+                Thread.Sleep(200);
+                return "done";
+            }, IntPtr.Zero));
+        }
     }
 }

@@ -3,14 +3,17 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Syromex.AppFramework.Common;
 using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
 using Syromex.AppFramework.Tasks;
+using WUL.Ctrls;
 using Xunit;
 
 namespace MinoVo.Tests
@@ -90,6 +93,39 @@ namespace MinoVo.Tests
             Assert.True(through.WaitDone(10000) && closed.WaitDone(10000));
             Assert.Equal(TaskCompletedStatus.Success, through.CompletedStatus);
             Assert.Equal(TaskCompletedStatus.Failed, closed.CompletedStatus);
+        }
+
+        [Fact]
+        public void NetworkSettingSavesPortsThatAreNoNumberAsZeroWhereNoServerIsUsed()
+        {
+            SystemAttributeUtils settings = SystemAttributeUtils.Instance;
+            Assert.NotNull(StoreTests.Services());
+            ServicesCenter.CurrenProductionId = "com.syromex.demo";
+            Program.MainDispatcher.BeginInvoke(new Action(() => LicenseStateForm.ShowLicenseStateForm(null, PageSwitchIndex.PAGE_PROXYSETTING)));
+            Form form = StoreTests.WhenShown<LicenseStateForm>();
+            try
+            {
+                Program.MainDispatcher.Invoke(new Action(() =>
+                {
+                    ((GComboBox)form.Controls.Find("cbbNetType", true)[0]).SelectedIndex = 0;
+                    ((GComboBox)form.Controls.Find("cbbServerType", true)[0]).SelectedIndex = 0;
+                    form.Controls.Find("tbPort", true)[0].Text = "80a";
+                    form.Controls.Find("tbServerPort", true)[0].Text = "80a";
+                    object page = typeof(LicenseStateForm).GetProperty("ProxySettingPage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    typeof(ProxySettingPage).GetMethod("btnConfirm_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+                }));
+
+                Assert.Equal(0, settings.ProxyPort);
+                Assert.Equal(0, settings.ServerPort);
+            }
+            finally
+            {
+                settings.ServerType = 1;
+                settings.ServerAddr = "127.0.0.1";
+                settings.ServerPort = fixture.Port;
+                settings.Save();
+                Program.MainDispatcher.Invoke(new Action(form.Close));
+            }
         }
     }
 }

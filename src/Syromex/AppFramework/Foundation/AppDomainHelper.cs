@@ -95,9 +95,9 @@ namespace Syromex.AppFramework.Foundation
             }
             else
             {
-                // The name is resolved in the current domain only to obtain its CodeBase, a file
+                // The path is loaded in the current domain only to obtain its CodeBase, a file
                 // URI that CreateInstanceFromAndUnwrap can load in the other domain.
-                var di = Assembly.Load(assemblyName);
+                var di = Assembly.LoadFrom(assemblyName);
                 assemblyName = di.CodeBase;
             }
 
@@ -164,7 +164,7 @@ namespace Syromex.AppFramework.Foundation
         {
             if (!string.IsNullOrEmpty(versionName))
             {
-                string filePath = Assembly.GetExecutingAssembly().Location.ToString();
+                string filePath = Assembly.GetEntryAssembly().Location.ToString();
                 string configFilePath = filePath + ".config";
                 if (File.Exists(configFilePath))
                 {

@@ -45,6 +45,7 @@ namespace Syromex.AppFramework.Foundation
         internal LoginForm(LoginFormPage page, string productionId, IWin32Window owner, bool isShowSettingButton=false)
         {
             this.page = page;
+            this.owner = owner;
             // A null or empty productionId falls back to the current production.
             if (string.IsNullOrEmpty(productionId))
             {

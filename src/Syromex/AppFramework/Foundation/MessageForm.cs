@@ -235,10 +235,10 @@ namespace Syromex.AppFramework.Foundation
             else
             {
                 // The label's left offset is reserved on both sides. Example: 485 - 2 × 109 = 267,
-                // so text 300 wide gives a client width of 320.
+                // so text 300 wide gives a client width of 518.
                 if (size.Width > (this.ClientSize.Width - labMessage.Left * 2))
                 {
-                    this.ClientSize = new Size(size.Width + 20, this.ClientSize.Height);
+                    this.ClientSize = new Size(size.Width + labMessage.Left * 2, this.ClientSize.Height);
                 }
             }
 

@@ -214,8 +214,9 @@ namespace Syromex.AppFramework.Foundation
             SystemAttributeUtils.Instance.ProxyType = this.cbbNetType.SelectedIndex;
             SystemAttributeUtils.Instance.ProxyServer = this.tbServer.Text.Trim();
             // An empty port is stored as 0, which the Load handler turns back into an empty box.
-            // When the HTTP type is selected, the text has already passed IsValidServerPort above.
-            SystemAttributeUtils.Instance.ProxyPort = this.tbPort.Text.Trim() == string.Empty ? 0 : int.Parse(this.tbPort.Text.Trim());
+            // When the HTTP type is selected, the text has already passed IsValidServerPort above;
+            // with another type, text that is no number is stored as 0 too.
+            SystemAttributeUtils.Instance.ProxyPort = int.TryParse(this.tbPort.Text.Trim(), out int proxyPort) ? proxyPort : 0;
             SystemAttributeUtils.Instance.UserName = this.tbUsername.Text.Trim();
             SystemAttributeUtils.Instance.Password = this.tbPassword.Text.Trim();
             SystemAttributeUtils.Instance.Domain = this.tbDomain.Text.Trim();
@@ -225,7 +226,7 @@ namespace Syromex.AppFramework.Foundation
             if (this.cbbServerType.SelectedIndex == 1)
             {
                 // The server address and port are checked only when the HTTP server type (index 1)
-                // is chosen. Otherwise they are saved as typed.
+                // is chosen. Otherwise they are saved as typed, a port that is no number as 0.
                 if (string.IsNullOrEmpty(this.tbServerAddr.Text) || !Validator.IsValidIp(this.tbServerAddr.Text.Trim()))
                 {
                     this.lbErrorSerAddr.Visible = true;
@@ -242,7 +243,7 @@ namespace Syromex.AppFramework.Foundation
 
             SystemAttributeUtils.Instance.ServerType = this.cbbServerType.SelectedIndex;
             SystemAttributeUtils.Instance.ServerAddr = this.tbServerAddr.Text.Trim();
-            SystemAttributeUtils.Instance.ServerPort = this.tbServerPort.Text.Trim() == string.Empty ? 0 : int.Parse(this.tbServerPort.Text.Trim());
+            SystemAttributeUtils.Instance.ServerPort = int.TryParse(this.tbServerPort.Text.Trim(), out int serverPort) ? serverPort : 0;
             // Save runs once, after both sections have been assigned, so an early return in either
             // section writes nothing to storage.
             SystemAttributeUtils.Instance.Save();

@@ -155,6 +155,7 @@ namespace System.Windows.Forms
 
             AsyncTask task = new AsyncTask( onTaskWorkEvent, null );
             task.Start();
+            task.WaitDone();
 
             return callResut;
         }
