@@ -395,7 +395,7 @@ namespace MinoVo.collector
                         ApplySettings(lSettings);
                 }
             }
-            catch (FileNotFoundException)
+            catch (Exception)
             {
             }
         }

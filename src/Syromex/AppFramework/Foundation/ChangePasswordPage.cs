@@ -72,7 +72,7 @@ namespace Syromex.AppFramework.Foundation
 
 			// The comparison is case-sensitive, so "Secret1" and "secret1" do not match.
 			this.lbErrorNewAgainPasswd.Visible = !String.Equals(this.tbNewPasswd.Text, this.tbNewAgainPasswd.Text,
-							   StringComparison.InvariantCulture);
+							   StringComparison.Ordinal);
 
 			if (lbErrorNewAgainPasswd.Visible)
 			{

@@ -47,6 +47,7 @@ namespace Syromex.AppFramework.Foundation
 
 			tsChangePasswd.Text = Languages.INF_CHANGEPASSWORD;
 			tsLogout.Text = ServicesCenter.CurrentMember.HasLogon ? Languages.INF_SIGNOUT : Languages.INF_SIGNIN;
+			btnLoginConfig.Text = Languages.INF_NetworkSetting;
 		}
 		#endregion
 

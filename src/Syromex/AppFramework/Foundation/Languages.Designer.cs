@@ -328,7 +328,7 @@ namespace Syromex.AppFramework.Foundation {
         /// </summary>
         internal static string INF_ImageFilter {
             get {
-				return WUL.Localization.ML.GetText("INF_ImageFilter", "All Image") + "(*.*)|*.jpg;*.jpeg;*.jpe;*.jfjf;*.png;*.bmp;*.gif|JPEG(*.jpg;*.jpeg;*.jpe;*.jfjf)|*.jpg;*.jpeg;*.jpe;*.jfjf|PNG(*.png)|*.png;|GIF(*.gif)|*.gif";
+				return WUL.Localization.ML.GetText("INF_ImageFilter", "All Image") + "(*.*)|*.jpg;*.jpeg;*.jpe;*.jfif;*.png;*.bmp;*.gif|JPEG(*.jpg;*.jpeg;*.jpe;*.jfif)|*.jpg;*.jpeg;*.jpe;*.jfif|PNG(*.png)|*.png;|GIF(*.gif)|*.gif";
             }
         }
         

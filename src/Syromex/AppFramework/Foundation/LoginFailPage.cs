@@ -18,8 +18,8 @@ namespace Syromex.AppFramework.Foundation
         }
 
         /// <summary>
-        /// Only codes 0 and 502 map to a localized string, so only they are refreshed when the
-        /// language changes.
+        /// Only codes 0, 502 and 471 map to a localized string, so only they are refreshed when
+        /// the language changes.
         /// </summary>
         protected override void OnLanguageChanged(EventArgs args)
         {
@@ -28,6 +28,8 @@ namespace Syromex.AppFramework.Foundation
             //多轸语言下，Sorry，you are offline，通过 IWebService.GetLastError 仍 然保持中文
             if (errCode == 0 || errCode == 502)
                 linkErrorText.Text = Languages.INF_InternetFailed + "<a> </a>";
+            if (errCode == 471)
+                linkErrorText.Text = Languages.LoginAuthorizationFailed + "<a> </a>";
         }
 
         int errCode = 0;

@@ -32,7 +32,6 @@ namespace Syromex.AppFramework.Foundation
 			this.webBrowser.Navigating += new WebBrowserNavigatingEventHandler(webBrowser_Navigating);
 			this.webBrowser.NavigateError += new WebBrowserNavigateErrorEventHandler(webBrowser_NavigateError);
 			this.webBrowser.NewWindow += new CancelEventHandler(webBrowser_NewWindow);
-			this.webBrowser.WindowClosing += new CancelEventHandler(webBrowser_WindowClosing);
 			this.webBrowser.Quit += new EventHandler(webBrowser_Quit);
 			this.webBrowser.GotFocus += new EventHandler(webBrowser_GotFocus);
 		}

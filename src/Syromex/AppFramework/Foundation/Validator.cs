@@ -10,7 +10,7 @@ namespace Syromex.AppFramework.Foundation
 		/// </summary>
 		public static bool IsEmail(string source)
 		{
-			return Regex.IsMatch(source, @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*", RegexOptions.Compiled);
+			return Regex.IsMatch(source, @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$", RegexOptions.Compiled);
 		}
 
     public static bool IsEmailLogin(string source)

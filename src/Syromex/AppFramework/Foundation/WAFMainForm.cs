@@ -133,12 +133,10 @@ namespace Syromex.AppFramework.Foundation
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            // WM_SYSCOMMAND/SC_CLOSE goes through the system close path first, then Close runs as
-            // well.
+            // WM_SYSCOMMAND/SC_CLOSE closes the form through the system close path, once.
             Win32NativeMethods.SendMessage(
                 new HandleRef(this, Handle), WM_SYSCOMMAND,
                 SC_CLOSE, 0);
-            Close();
         }
 
         private void OnMemberStatusChanged(object sender, AsyncTaskCompletedEventArgs e)

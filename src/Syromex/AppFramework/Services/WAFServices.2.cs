@@ -425,9 +425,7 @@ namespace Syromex.AppFramework.Services
         private ModalResult ShowRecommendFormWorker(IntPtr hwnd, string productionId, object userState)
         {
             string recommondLocation = (string)userState;
-            // Uses the current product rather than productionId, which the caller set just before
-            // the invoke.
-            IProduction production = ServicesCenter.CurrenProduction;
+            IProduction production = ServicesCenter.GetProduction(productionId);
             IProductRecommend recommend = production.Recommends.Find(recommondLocation);
             if (recommend != null)
             {
