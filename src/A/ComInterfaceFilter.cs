@@ -53,6 +53,12 @@ namespace A
       public IntPtr vtablePointer;
       public YJM originalVtable;
       public YJM hookedVtable;
+      /// <summary>
+      /// The vtable whose QueryInterface calls on this thread go straight to the original, so the
+      /// shared vtable stays hooked for every other thread.
+      /// </summary>
+      [ThreadStatic]
+      private static IntPtr unhookedVtable;
 
       public VtableHook(IntPtr vtable)
       {
@@ -69,11 +75,14 @@ namespace A
       }
 
       /// <summary>
-      /// The order of checks matters: COM objects are forwarded first, then the blocked ids are
-      /// refused, then the self id is answered, and anything else goes to the original.
+      /// The order of checks matters: calls this thread makes while it skips the hook go straight
+      /// to the original, COM objects are forwarded next, then the blocked ids are refused, then
+      /// the self id is answered (with a reference added), and anything else goes to the original.
       /// </summary>
       private int QueryInterface(IntPtr unknown, Guid iid, out IntPtr result)
       {
+        if (unhookedVtable == this.vtablePointer)
+          return this.originalVtable.I(unknown, iid, out result);
         int hr;
         if (this.TryForwardToComObject(unknown, iid, out result, out hr))
           return hr;
@@ -85,6 +94,7 @@ namespace A
         if (IPM.I(iid, ComInterfaceFilter.SelfInterfaceId))
         {
           result = unknown;
+          Marshal.AddRef(unknown);
           return ComInterfaceFilter.S_OK;
         }
         return this.CallOriginal(unknown, iid, out result);
@@ -97,10 +107,10 @@ namespace A
           {
             try
             {
-                // The original vtable is restored while GetObjectForIUnknown runs, so its own
-                // QueryInterface calls are not intercepted. The finally block puts the hook back
-                // even if that call throws.
-                Marshal.StructureToPtr(originalVtable, vtablePointer, false);
+                // This thread's calls go to the original QueryInterface while GetObjectForIUnknown
+                // runs, so its own QueryInterface calls are not intercepted. The finally block puts
+                // the hook back even if that call throws.
+                unhookedVtable = vtablePointer;
                 instance = Marshal.GetObjectForIUnknown(unknown);
                 if (Marshal.IsComObject(instance))
                 {
@@ -110,7 +120,7 @@ namespace A
             }
             finally
             {
-                Marshal.StructureToPtr(hookedVtable, vtablePointer, false);
+                unhookedVtable = IntPtr.Zero;
             }
           }
         // These out values are used only when the call is not forwarded.
@@ -121,18 +131,18 @@ namespace A
 
       private int CallOriginal(IntPtr unknown, Guid iid, out IntPtr result)
       {
-          // This takes the same lock as Install and the forwarding check, so the vtable swaps made
-          // by these paths never overlap.
+          // This takes the same lock as Install and the forwarding check. Only this thread skips
+          // the hook meanwhile; the vtable itself is never swapped back.
           lock (ComInterfaceFilter.syncRoot)
           {
             try
             {
-                Marshal.StructureToPtr(originalVtable, vtablePointer, false);
+                unhookedVtable = vtablePointer;
                 return originalVtable.I(unknown, iid, out result);
             }
             finally
             {
-                Marshal.StructureToPtr(hookedVtable, vtablePointer, false);
+                unhookedVtable = IntPtr.Zero;
             }
           }
       }
