@@ -149,16 +149,16 @@ namespace A
 		IsSafe = 14,
 	}
 	/// <summary>
-	/// This enum is not marked Flags. Last (3) equals First | Intermediate numerically, so test
-	/// values with equality, not with bit masks.
+	/// This enum is not marked Flags, but its values are distinct bits as the native side reads
+	/// them, so they may be combined.
 	/// </summary>
 	public enum DataReportFlags : uint
 	{
 		None = 0u,
 		First = 1u,
 		Intermediate = 2u,
-		Last = 3u,
-		Available = 4u,
+		Last = 4u,
+		Available = 8u,
 	}
 	public enum ConnectionState : int
 	{
