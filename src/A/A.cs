@@ -837,14 +837,14 @@ namespace A
 		/// zero, so the marshaller sizes the result buffer from it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int ParseUrl([MarshalAs(UnmanagedType.LPWStr)] string url, ParseAction action, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
+		int ParseUrl([MarshalAs(UnmanagedType.LPWStr)] string url, ParseAction action, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
 
 		/// <summary>
 		/// Same buffer rule as ParseUrl: index 4 is resultSize. The caller checks the returned
 		/// HRESULT itself, because no exception is raised.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int CombineUrl([MarshalAs(UnmanagedType.LPWStr)] string baseUrl, [MarshalAs(UnmanagedType.LPWStr)] string relativeUrl, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
+		int CombineUrl([MarshalAs(UnmanagedType.LPWStr)] string baseUrl, [MarshalAs(UnmanagedType.LPWStr)] string relativeUrl, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
 
 		/// <summary>
 		/// The int result is the raw HRESULT, because PreserveSig is set.

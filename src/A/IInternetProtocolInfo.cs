@@ -24,7 +24,7 @@ namespace A
       [MarshalAs(UnmanagedType.LPWStr)] string url,
       ParseAction action,
       int flags,
-      [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4), Out] char[] result,
+      [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4), Out] char[] result,
       int resultSize,
       out int resultLength,
       int reserved);
@@ -39,7 +39,7 @@ namespace A
       [MarshalAs(UnmanagedType.LPWStr)] string baseUrl,
       [MarshalAs(UnmanagedType.LPWStr)] string relativeUrl,
       int flags,
-      [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4), Out] char[] result,
+      [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4), Out] char[] result,
       int resultSize,
       out int resultLength,
       int reserved);
