@@ -95,13 +95,13 @@ namespace A
                 first.I();
                 return first;
             }
-            // On empty, a growable pool makes a fresh node; a fixed pool returns the sentinel it
-            // saw, which stays in the structure.
+            // On empty, a growable pool makes a fresh node; a fixed pool has none to give and
+            // returns null, keeping its sentinel in the structure.
             if (this.growable)
             {
-                first = this.factory.I();
+                return this.factory.I();
             }
-            return first;
+            return null;
         }
 
         public void ka()
