@@ -332,8 +332,11 @@ namespace A
                     handle = new EventWaitHandle(false, EventResetMode.ManualReset, YLM.I(425), out createdNew);
                     if (!createdNew)
                     {
-                        // Another process already owns the install. This process returns, and the
-                        // finally block still Sets and Closes the existing handle.
+                        // Another process already owns the install. This process closes its handle
+                        // without setting it and returns, so waiters stay blocked until the owner
+                        // sets the event.
+                        handle.Close();
+                        handle = null;
                         return;
                     }
                     bool launchedInstaller;
