@@ -1127,6 +1127,10 @@ namespace A
             {
                 ResolvePath(ref path);
                 UIM plugin = product.NC().I(name, path);
+                if (plugin == null)
+                {
+                    return null;
+                }
                 return ((JFM)plugin).NB(silent, state);
             }
             return new RTL(false, state);
@@ -1138,6 +1142,10 @@ namespace A
             {
                 ResolvePath(ref path);
                 KIM plugin = RNM.I(product.NC().I(name, path));
+                if (plugin == null)
+                {
+                    return null;
+                }
                 return plugin.OB(owner, FVL.AB);
             }
             return new RTL(false, SNM.I);
