@@ -214,7 +214,7 @@ namespace A
                         }
                         ((KIM)product).OB(company, name, version, build, Path.GetDirectoryName(Application.ExecutablePath), Application.ExecutablePath);
                     }
-                    ((KIM)product).OB(Process.GetCurrentProcess().Id, language);
+                    ((KIM)product).OB(Process.GetCurrentProcess().Id, UEM.language);
                     // This runs again on every successful Initialize, including each Reinitialize,
                     // so OnProcessExit can be subscribed more than once. Shutdown's isShutDown
                     // check keeps repeated calls harmless.
