@@ -339,12 +339,19 @@ namespace A
     }
 
     /// <summary>
-    /// Derives from GUI, so GUI's methods precede these in the vtable and must stay in place.
+    /// Derives from GUI. COM interop does not lay inherited members out in a derived interface's
+    /// vtable, so GUI's six methods are redeclared first, in GUI's order, and must stay in place.
     /// </summary>
     [ComImport, Guid("79EAC9E4-BAF9-11CE-8C82-00AA004BA90B"),
      InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface YUI : GUI
     {
+        new void I([MarshalAs(UnmanagedType.LPWStr)] string I, [MarshalAs(UnmanagedType.Interface)] KKM Z, IntPtr AB, OKM BB, IntPtr CB);
+        new void I(IntPtr I);
+        new void I(int I, int Z);
+        new void Z(int I);
+        new void Z();
+        new void AB();
         /// <summary>
         /// Only this member keeps its HRESULT; the others turn failure HRESULTs into exceptions.
         /// </summary>
