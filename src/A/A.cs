@@ -149,16 +149,16 @@ namespace A
 		IsSafe = 14,
 	}
 	/// <summary>
-	/// This enum is not marked Flags. Last (3) equals First | Intermediate numerically, so test
-	/// values with equality, not with bit masks.
+	/// This enum is not marked Flags, but its values are distinct bits as the native side reads
+	/// them, so they may be combined.
 	/// </summary>
 	public enum DataReportFlags : uint
 	{
 		None = 0u,
 		First = 1u,
 		Intermediate = 2u,
-		Last = 3u,
-		Available = 4u,
+		Last = 4u,
+		Available = 8u,
 	}
 	public enum ConnectionState : int
 	{
@@ -837,14 +837,14 @@ namespace A
 		/// zero, so the marshaller sizes the result buffer from it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int ParseUrl([MarshalAs(UnmanagedType.LPWStr)] string url, ParseAction action, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
+		int ParseUrl([MarshalAs(UnmanagedType.LPWStr)] string url, ParseAction action, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
 
 		/// <summary>
 		/// Same buffer rule as ParseUrl: index 4 is resultSize. The caller checks the returned
 		/// HRESULT itself, because no exception is raised.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int CombineUrl([MarshalAs(UnmanagedType.LPWStr)] string baseUrl, [MarshalAs(UnmanagedType.LPWStr)] string relativeUrl, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
+		int CombineUrl([MarshalAs(UnmanagedType.LPWStr)] string baseUrl, [MarshalAs(UnmanagedType.LPWStr)] string relativeUrl, int flags, [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U2, SizeParamIndex = 4)] char[] result, int resultSize, out int resultLength, int reserved);
 
 		/// <summary>
 		/// The int result is the raw HRESULT, because PreserveSig is set.

@@ -214,7 +214,7 @@ namespace A
                         }
                         ((KIM)product).OB(company, name, version, build, Path.GetDirectoryName(Application.ExecutablePath), Application.ExecutablePath);
                     }
-                    ((KIM)product).OB(Process.GetCurrentProcess().Id, language);
+                    ((KIM)product).OB(Process.GetCurrentProcess().Id, UEM.language);
                     // This runs again on every successful Initialize, including each Reinitialize,
                     // so OnProcessExit can be subscribed more than once. Shutdown's isShutDown
                     // check keeps repeated calls harmless.
@@ -332,8 +332,11 @@ namespace A
                     handle = new EventWaitHandle(false, EventResetMode.ManualReset, YLM.I(425), out createdNew);
                     if (!createdNew)
                     {
-                        // Another process already owns the install. This process returns, and the
-                        // finally block still Sets and Closes the existing handle.
+                        // Another process already owns the install. This process closes its handle
+                        // without setting it and returns, so waiters stay blocked until the owner
+                        // sets the event.
+                        handle.Close();
+                        handle = null;
                         return;
                     }
                     bool launchedInstaller;
@@ -1124,6 +1127,10 @@ namespace A
             {
                 ResolvePath(ref path);
                 UIM plugin = product.NC().I(name, path);
+                if (plugin == null)
+                {
+                    return null;
+                }
                 return ((JFM)plugin).NB(silent, state);
             }
             return new RTL(false, state);
@@ -1135,6 +1142,10 @@ namespace A
             {
                 ResolvePath(ref path);
                 KIM plugin = RNM.I(product.NC().I(name, path));
+                if (plugin == null)
+                {
+                    return null;
+                }
                 return plugin.OB(owner, FVL.AB);
             }
             return new RTL(false, SNM.I);
