@@ -102,6 +102,37 @@ namespace MinoVo.Tests
         }
 
         [Fact]
+        public void AccountPagesAppsFollowACatalogueChangeAndTheClosedPageLetsGoOfTheEvents()
+        {
+            Assert.NotNull(Helper.Url);
+            IProductionCollection productions = ProductionManager.Instance.Productions;
+            Assert.True(productions.Load(SyncLoadKind.Force).WaitDone());
+            Task shown = Task.Run(() => Services().ShowLicensesForm(IntPtr.Zero, Demo));
+            LicenseStateForm form = WhenShown<LicenseStateForm>();
+            Func<bool> listsPhoto = () => (bool)Program.MainDispatcher.Invoke(new Func<bool>(() => Texts(form).Contains("Syromex Photo")));
+            try
+            {
+                for (int i = 0; i < 100 && !listsPhoto(); i++)
+                    Thread.Sleep(100);
+                Assert.True(listsPhoto());
+                JObject catalog = JObject.Parse(File.ReadAllText(ProductionCollection.CacheFile));
+                catalog["products"].First(p => (string)p["id"] == "com.syromex.photo").Remove();
+                File.WriteAllText(ProductionCollection.CacheFile, catalog.ToString());
+                productions.Load(SyncLoadKind.LocalOnly).WaitDone();
+                for (int i = 0; i < 50 && listsPhoto(); i++)
+                    Thread.Sleep(100);
+                Assert.False(listsPhoto());
+            }
+            finally
+            {
+                Program.MainDispatcher.Invoke(new Action(form.Close));
+                shown.Wait();
+                productions.Load(SyncLoadKind.Force).WaitDone();
+            }
+            Assert.DoesNotContain(ServicesCenter.ProductionAdded?.GetInvocationList() ?? new Delegate[0], d => d.Target is UserAccountPage);
+        }
+
+        [Fact]
         public void RecommendationWithASizeOpensAWebWindowAndOneWithoutThePurchaseForm()
         {
             Task<string> sized = CloseWhenShown(form => form is WebForm);

@@ -337,6 +337,8 @@ namespace Syromex.AppFramework.Foundation
             ServicesCenter.MemberLicenseChanged -= OnLicenseChanged;
             ServicesCenter.LanguageChanged -= OnLanguageChanged;
             ServicesCenter.MemberInfoChanged -= OnMemberInfoChanged;
+            ServicesCenter.ProductionAdded -= this.OnProductionAdded;
+            ServicesCenter.ProductionRemoved -= this.OnProductionRemoved;
             if (imgTimer != null)
             {
                 imgTimer.Dispose();
@@ -626,7 +628,7 @@ namespace Syromex.AppFramework.Foundation
         #region Apps
         void LoadApps()
         {
-            // These subscriptions are not removed in OnFormClosed.
+            // These subscriptions are removed again in OnFormClosed.
             ServicesCenter.ProductionAdded += this.OnProductionAdded;
             ServicesCenter.ProductionRemoved += this.OnProductionRemoved;
             // Only the first page in the process forces a reload of productions; isRefresh is
@@ -643,10 +645,12 @@ namespace Syromex.AppFramework.Foundation
         }
         void OnProductionAdded(object sender, IProductionEventArgs e)
         {
+            isLoaded = false;
             LoadApps(false);
         }
         void OnProductionRemoved(object sender, IProductionEventArgs e)
         {
+            isLoaded = false;
             LoadApps(false);
         }
         internal void LoadApps(bool forceReload)
