@@ -998,9 +998,9 @@ namespace Syromex.AppFramework.Foundation
         {
             try
             {
-                // Runs on a thread-pool thread; if touching the button throws, the timer is
-                // disposed instead.
-                btnRefresh.Enabled = true;
+                // Runs on a thread-pool thread, so the button is enabled through SafeInvoke; if
+                // that throws, the timer is disposed instead.
+                SafeInvoke(new MethodInvoker(delegate { btnRefresh.Enabled = true; }));
             }
             catch
             {
