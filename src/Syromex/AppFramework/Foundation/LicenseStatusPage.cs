@@ -236,8 +236,14 @@ namespace Syromex.AppFramework.Foundation
                         using ( System.Drawing.Image image = System.Drawing.Image.FromStream( fs ) )
                         {
                             // The circular copy is a separate bitmap, so the decoded image and its
-                            // stream can be released at the end of these using blocks.
+                            // stream can be released at the end of these using blocks. A previous
+                            // avatar bitmap (not the shared skin image) is released once replaced.
+                            System.Drawing.Image old = this.imgUserHeader.IsSkinValid ? null : this.imgUserHeader.Image;
                             this.imgUserHeader.Image = AvatorToCircular( image );
+                            if ( old != null )
+                            {
+                                old.Dispose();
+                            }
                             // An empty skin name keeps the skin from drawing over the loaded
                             // avatar.
                             this.imgUserHeader.SkinName = string.Empty;
@@ -292,12 +298,14 @@ namespace Syromex.AppFramework.Foundation
                         System.Drawing.Pen pen = new System.Drawing.Pen( System.Drawing.Color.FromArgb( 220, 226, 229 ), 8 );
                         System.Drawing.Rectangle r = new System.Drawing.Rectangle( 0, 0, width, width );
                         g.DrawEllipse( pen, r );
+                        pen.Dispose();
 
                         // The 3 pixel white ring sits on a rectangle inset 3 pixels on each side,
                         // 74 by 74, inside the grey ring.
                         pen = new System.Drawing.Pen( System.Drawing.Color.White, 3 );
                         r = new System.Drawing.Rectangle( 3, 3, width - 6, height - 6 );
                         g.DrawEllipse( pen, r );
+                        pen.Dispose();
                     }
                 }
                 catch( Exception ex )

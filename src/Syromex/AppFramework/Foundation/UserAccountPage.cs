@@ -605,9 +605,12 @@ namespace Syromex.AppFramework.Foundation
                 Pen p1=new Pen(Color.FromArgb(220,226,229), 8);
                 Rectangle recp = new Rectangle(0, 0, width, width);
                 graphics.DrawEllipse(p1, recp);
+                p1.Dispose();
                 p1 = new Pen(Color.White, 3);
                 recp = new Rectangle(3, 3, width - 6, height - 6);
                 graphics.DrawEllipse(p1, recp);
+                p1.Dispose();
+                path.Dispose();
             }
             catch (Exception exp)
             {
