@@ -86,7 +86,7 @@ namespace Syromex.AppFramework.Foundation
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(150, 33);
             this.btnClose.TabIndex = 8;
-            this.btnClose.Text = "Install";
+            this.btnClose.Text = "Close";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             //
             // btnRun
