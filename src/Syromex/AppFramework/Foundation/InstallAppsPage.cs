@@ -197,12 +197,14 @@ namespace Syromex.AppFramework.Foundation
         }
         
         /// <summary>
-        /// Unhooks the progress bar events; the production events stay attached.
+        /// Unhooks the progress bar and production events.
         /// </summary>
         void InstallAppsPage_Disposed(object sender, EventArgs e)
         {
             installProgressBarControl.Cancel -= installProgressBarControl_Cancel;
             installProgressBarControl.Completed -= OnInstallCompleted;
+            production.Install -= new EventHandler(this.OnProductionChange);
+            production.Remove -= new EventHandler(this.OnProductionChange);
         }
 
         protected override void OnLoad(EventArgs e)
