@@ -62,6 +62,9 @@ namespace Syromex.AppFramework.Foundation
 
                 try
                 {
+                    // The items are disposed, not just removed, so they unhook from their productions.
+                    for (int i = this.listView.Controls.Count - 1; i >= 0; i--)
+                        this.listView.Controls[i].Dispose();
                     this.listView.Controls.Clear();
 
                     ProductionManagerImp productionManager = ServicesCenter.ProductionManager;
