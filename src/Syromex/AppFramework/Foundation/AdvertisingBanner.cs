@@ -122,9 +122,9 @@ namespace Syromex.AppFramework.Foundation
                 throw new System.ArgumentNullException();
             }
             this.location = location;
-            // The index starts at 0 because LoadNexImage increments before reading. With one file,
-            // 0 becomes 1, wraps to 0, and the first image shows.
-            index = 0;
+            // The index starts at -1 because LoadNexImage increments before reading, so the first
+            // image shows first.
+            index = -1;
             // In waiting mode the logo and spinner show and the banner stays hidden until Start
             // swaps them.
             if (bWaitting)
@@ -195,7 +195,9 @@ namespace Syromex.AppFramework.Foundation
                     if (task.ExecuteTask(loadTask))
                     {
                         string filename = loadTask.DestFileName;
-                        imagefiles.Add(filename);
+                        // Locked, as the UI timer reads the list while files are added here.
+                        lock (imagefiles)
+                            imagefiles.Add(filename);
                         if (imagefiles.Count == 1)
                         {
                             // Only the first downloaded file starts rotation, marshalled to the UI
@@ -215,15 +217,18 @@ namespace Syromex.AppFramework.Foundation
         /// </summary>
         void LoadNexImage()
         {
-            if (imagefiles.Count > 0)
+            lock (imagefiles)
             {
-                // Wraps around the list. With 3 files, index 2 becomes 3 and resets to 0.
-                index++;
-                if (index >= imagefiles.Count)
+                if (imagefiles.Count > 0)
                 {
-                    index = 0;
+                    // Wraps around the list. With 3 files, index 2 becomes 3 and resets to 0.
+                    index++;
+                    if (index >= imagefiles.Count)
+                    {
+                        index = 0;
+                    }
+                    this.imgBanner.ImageLocation = imagefiles[index];
                 }
-                this.imgBanner.ImageLocation = imagefiles[index];
             }
         }
 
