@@ -337,6 +337,8 @@ namespace Syromex.AppFramework.Foundation
             ServicesCenter.MemberLicenseChanged -= OnLicenseChanged;
             ServicesCenter.LanguageChanged -= OnLanguageChanged;
             ServicesCenter.MemberInfoChanged -= OnMemberInfoChanged;
+            ServicesCenter.ProductionAdded -= this.OnProductionAdded;
+            ServicesCenter.ProductionRemoved -= this.OnProductionRemoved;
             if (imgTimer != null)
             {
                 imgTimer.Dispose();
@@ -603,9 +605,12 @@ namespace Syromex.AppFramework.Foundation
                 Pen p1=new Pen(Color.FromArgb(220,226,229), 8);
                 Rectangle recp = new Rectangle(0, 0, width, width);
                 graphics.DrawEllipse(p1, recp);
+                p1.Dispose();
                 p1 = new Pen(Color.White, 3);
                 recp = new Rectangle(3, 3, width - 6, height - 6);
                 graphics.DrawEllipse(p1, recp);
+                p1.Dispose();
+                path.Dispose();
             }
             catch (Exception exp)
             {
@@ -626,7 +631,7 @@ namespace Syromex.AppFramework.Foundation
         #region Apps
         void LoadApps()
         {
-            // These subscriptions are not removed in OnFormClosed.
+            // These subscriptions are removed again in OnFormClosed.
             ServicesCenter.ProductionAdded += this.OnProductionAdded;
             ServicesCenter.ProductionRemoved += this.OnProductionRemoved;
             // Only the first page in the process forces a reload of productions; isRefresh is
@@ -643,10 +648,12 @@ namespace Syromex.AppFramework.Foundation
         }
         void OnProductionAdded(object sender, IProductionEventArgs e)
         {
+            isLoaded = false;
             LoadApps(false);
         }
         void OnProductionRemoved(object sender, IProductionEventArgs e)
         {
+            isLoaded = false;
             LoadApps(false);
         }
         internal void LoadApps(bool forceReload)
@@ -994,9 +1001,9 @@ namespace Syromex.AppFramework.Foundation
         {
             try
             {
-                // Runs on a thread-pool thread; if touching the button throws, the timer is
-                // disposed instead.
-                btnRefresh.Enabled = true;
+                // Runs on a thread-pool thread, so the button is enabled through SafeInvoke; if
+                // that throws, the timer is disposed instead.
+                SafeInvoke(new MethodInvoker(delegate { btnRefresh.Enabled = true; }));
             }
             catch
             {
