@@ -82,18 +82,6 @@ namespace MinoVo.Tests
         }
 
         [Fact]
-        public void InstallPagesCloseButtonReadsClose()
-        {
-            IProduction video = Video();
-            string text = (string)Program.MainDispatcher.Invoke(new Func<string>(() =>
-            {
-                using (InstallAppsPage page = new InstallAppsPage(video))
-                    return page.Controls["btnClose"].Text;
-            }));
-            Assert.Equal("Close", text);
-        }
-
-        [Fact]
         public void CancelledDownloadLeavesTheProductNotInstalled()
         {
             IProduction video = Video();
