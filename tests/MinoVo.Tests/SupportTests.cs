@@ -7,6 +7,8 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Windows.Forms.Controls.Controlers.Validation;
+using Newtonsoft.Json.Linq;
 using Syromex.AppFramework.Configuration;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
@@ -43,6 +45,37 @@ namespace MinoVo.Tests
             Assert.Contains("The window stays empty.", File.ReadAllText(Path.Combine(folder, "feedback.json")));
         }
 
+        /// <summary>
+        /// Sends feedback from the dialog for the demo, first with no email (its tip left to go
+        /// away by itself); offThread tells whether the tip went or the form closed off its UI thread.
+        /// </summary>
+        private static ModalResult SendFromTheDialog(out bool offThread)
+        {
+            bool off = false;
+            IWAFServices services = StoreTests.Services();
+            Task.Run(() =>
+            {
+                Form form = StoreTests.WhenShown<FeedbackForm>();
+                Program.MainDispatcher.Invoke(new Action(() =>
+                {
+                    Control email = form.Controls.Find("tbEmail", true)[0];
+                    form.FormClosing += (s, e) => off |= form.InvokeRequired;
+                    ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                    email.Parent.Controls.OfType<TipsControl>().Single().Disposed += (s, e) => off |= form.InvokeRequired;
+                }));
+                Thread.Sleep(3000);
+                Program.MainDispatcher.BeginInvoke(new Action(() =>
+                {
+                    form.Controls.Find("tbEmail", true)[0].Text = "user@example.com";
+                    form.Controls.Find("tbDescription", true)[0].Text = "The window stays empty.";
+                    ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                }));
+            });
+            ModalResult result = services.ShowFeedBackForm(IntPtr.Zero, "com.syromex.demo");
+            offThread = off;
+            return result;
+        }
+
         [Fact]
         public void FeedbackFromTheDialogAttachesTheProductsLogs()
         {
@@ -54,24 +87,37 @@ namespace MinoVo.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(log));
                 File.WriteAllText(log, "a line");
             }
-            IWAFServices services = StoreTests.Services();
-            Task.Run(() =>
-            {
-                Form form = StoreTests.WhenShown<FeedbackForm>();
-                Program.MainDispatcher.BeginInvoke(new Action(() =>
-                {
-                    form.Controls.Find("tbEmail", true)[0].Text = "user@example.com";
-                    form.Controls.Find("tbDescription", true)[0].Text = "The window stays empty.";
-                    ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
-                }));
-            });
+            bool offThread;
 
-            ModalResult result = services.ShowFeedBackForm(IntPtr.Zero, "com.syromex.demo");
+            ModalResult result = SendFromTheDialog(out offThread);
 
             string zip = Directory.GetFiles(Path.Combine(fixture.DataFolder, "feedback"), "Log_*.zip", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).Last();
             string entries = Encoding.UTF8.GetString(File.ReadAllBytes(zip));
             Assert.Equal(ModalResult.OK, result);
             Assert.All(logs, log => Assert.Contains(Path.GetFileName(log), entries));
+            Assert.False(offThread, "the tip went or the form closed off its UI thread");
+        }
+
+        [Fact]
+        public void FeedbackFromTheDialogSendsAProductsOneZipLogAndKeepsIt()
+        {
+            string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".zip");
+            File.WriteAllBytes(log, new byte[] { 0x50, 0x4B, 0x05, 0x06 });
+            JObject demo = (JObject)JObject.Parse(File.ReadAllText(ProductionCollection.CacheFile))["products"].First(p => (string)p["id"] == "com.syromex.demo");
+            demo["logPaths"] = log;
+            ((Production)ServicesCenter.GetProduction("com.syromex.demo")).Data = demo;
+            bool offThread;
+            try
+            {
+                Assert.Equal(ModalResult.OK, SendFromTheDialog(out offThread));
+            }
+            finally
+            {
+                ProductionManager.Instance.Productions.Load(SyncLoadKind.Force).WaitDone();
+            }
+
+            Assert.Single(Directory.GetFiles(Path.Combine(fixture.DataFolder, "feedback"), Path.GetFileName(log), SearchOption.AllDirectories));
+            Assert.True(File.Exists(log));
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace Syromex.AppFramework.Foundation
 
         private void timer_CloseTick(object state)
         {
-            ClearTips();
+            SafeInvoke(new MethodInvoker(ClearTips));
         }
 
         private void btnSubmit_Click(object sender, EventArgs e)
@@ -137,6 +137,7 @@ namespace Syromex.AppFramework.Foundation
 
             string imgPath = string.Empty;
             string logPath = string.Empty;
+            string tempLogPath = string.Empty;
             // The panel's visibility is the attach flag. The delete button only hides it, so
             // imagePath keeps the last chosen file and is sent again if the panel is shown.
             if (flpFile.Visible)
@@ -163,7 +164,7 @@ namespace Syromex.AppFramework.Foundation
                         }
                         else
                         {
-                            logPath = PathUtils.GetTempFileName("Log", "zip", string.Empty);
+                            logPath = tempLogPath = PathUtils.GetTempFileName("Log", "zip", string.Empty);
                             using (ZipFile zf = ZipFile.Create(logPath))
                             {
                                 zf.BeginUpdate();
@@ -188,7 +189,7 @@ namespace Syromex.AppFramework.Foundation
             // The loading page is shown before the send starts. It is left only when
             // OnSendCompleted runs.
             wizardControl.ActivePage = wpLoading;
-            IAsyncTask task = new SupportServices().SendFeedBack(prod, tbEmail.Text, tbDescription.Text, imgPath, logPath, logPath);
+            IAsyncTask task = new SupportServices().SendFeedBack(prod, tbEmail.Text, tbDescription.Text, imgPath, logPath, tempLogPath);
             task.Completed += OnSendCompleted;
 
         }
@@ -229,8 +230,11 @@ namespace Syromex.AppFramework.Foundation
         {
             // The one-shot timer is released from its own callback because it never fires again.
             timer.Dispose();
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            SafeInvoke(new MethodInvoker(delegate
+            {
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            }));
         }
 
         private void btnAddimages_Click(object sender, EventArgs e)
