@@ -289,6 +289,10 @@ namespace Syromex.AppFramework.Foundation
                 tipsControl.Dispose();
             }
             tipsControl = null;
+            // A pending tip timer stops here; each submit clears first, so no timer is overwritten
+            // while it still runs.
+            if (timer != null)
+                timer.Dispose();
         }
 
         protected override void Dispose(bool disposing)
@@ -296,6 +300,13 @@ namespace Syromex.AppFramework.Foundation
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                ServicesCenter.MemberInfoChanged -= OnMemberInfoChanged;
+                ServicesCenter.MemberStatusChanged -= OnMemberStatusChanged;
+                if (timer != null)
+                    timer.Dispose();
             }
             base.Dispose(disposing);
         }
