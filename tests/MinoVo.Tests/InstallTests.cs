@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Syromex.AppFramework.Foundation;
 using Syromex.AppFramework.Services;
@@ -70,6 +71,49 @@ namespace MinoVo.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(Key, false);
                 video.Refresh();
             }
+        }
+
+        [Fact]
+        public void TheInstallBarEndsFullThoughItsTimerTicksAfterTheInstallHasEnded()
+        {
+            IProduction video = Video();
+            InstallAppProgressBar bar = null;
+            int value;
+            try
+            {
+                Program.MainDispatcher.Invoke(new Action(() =>
+                {
+                    Form form = new Form();
+                    bar = new InstallAppProgressBar();
+                    form.Controls.Add(bar);
+                    form.Show();
+                    bar.StartInstall(video);
+                }));
+                // Once the install has begun, the UI thread is held until it has ended and the bar's
+                // 3 s timer has ticked again.
+                bool held = false;
+                for (int n = 0; n < 300 && !held; n++, Thread.Sleep(100))
+                    held = (bool)Program.MainDispatcher.Invoke(new Func<bool>(() =>
+                    {
+                        for (int i = 0; bar.IsInstalling && i < 600 && !video.IsInstalled; i++)
+                            Thread.Sleep(100);
+                        Thread.Sleep(bar.IsInstalling ? 3500 : 0);
+                        return bar.IsInstalling;
+                    }));
+                Thread.Sleep(500);
+                value = (int)Program.MainDispatcher.Invoke(new Func<int>(() =>
+                {
+                    bar.FindForm().Close();
+                    return bar.progressBar.Value;
+                }));
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+                video.Refresh();
+            }
+
+            Assert.Equal(100, value);
         }
 
         [Fact]

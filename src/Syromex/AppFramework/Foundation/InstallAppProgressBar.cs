@@ -116,19 +116,22 @@ namespace Syromex.AppFramework.Foundation
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread, not the UI thread, and sets the bar directly without
-        /// SafeInvoke.
+        /// Runs on a thread-pool thread, not the UI thread, and moves the bar on the UI thread
+        /// through SafeBeginInvoke.
         /// </summary>
         void timer_Tick(object state)
         {
-            if (progressBar.Value < 99)
+            this.SafeBeginInvoke(new MethodInvoker(delegate
             {
-                progressBar.Value++;
-            }
-            else
-            {
-                timer.Dispose();
-            }
+                if (progressBar.Value < 99)
+                {
+                    progressBar.Value++;
+                }
+                else
+                {
+                    timer.Dispose();
+                }
+            }));
         }
 
         private void OnInstallProgress(object sender, IProgressChangedEventArgs e)
