@@ -96,6 +96,35 @@ namespace MinoVo.Tests
         }
 
         [Fact]
+        public void ThePurchasePagesBarIsFullOnceItsPageHasLoaded()
+        {
+            IWAFServices services = StoreTests.Services();
+            Task<int[]> bar = Task.Run(() =>
+            {
+                Form form = StoreTests.WhenShown<PurchaseForm>();
+                PurchaseWebPage page = null;
+                // The page loads again while the UI thread is held, so the bar's timer ticks both
+                // before and after the load ends.
+                Program.MainDispatcher.Invoke(new Action(() =>
+                {
+                    page = (PurchaseWebPage)form.Controls.Find("PurchaseWebPage", true)[0];
+                    page.Navigate(page.webBrowser.Url.ToString());
+                    Thread.Sleep(2000);
+                }));
+                Thread.Sleep(500);
+                return (int[])Program.MainDispatcher.Invoke(new Func<int[]>(() =>
+                {
+                    form.Close();
+                    return new[] { page.progressBar.Value, page.progressBar.Maximum };
+                }));
+            });
+
+            services.ShowRecommendForm(IntPtr.Zero, Demo, "exit");
+
+            Assert.Equal(bar.Result[1], bar.Result[0]);
+        }
+
+        [Fact]
         public void AnUnsignedMemberIsAskedToSignInOnBuyAndTheServerRefusesTheirOrder()
         {
             Done(Service.CurrentMember.Logout(null));

@@ -111,25 +111,33 @@ namespace Syromex.AppFramework.Foundation
             this.webBrowser.Location = new Point(0, 2);
 
             this.progressBar.Value = 0;
+            if (timer != null)
+                timer.Dispose();
             timer = new System.Threading.Timer(timer_Tick, null, 0, 100);
         }
         /// <summary>
-        /// This runs on a thread-pool thread. The timer disposes itself once the bar is full or the
-        /// control is disposed.
+        /// This runs on a thread-pool thread and moves the bar on the UI thread. The timer disposes
+        /// itself once the bar is full or the control is disposed.
         /// </summary>
         private void timer_Tick(object state)
         {
-            if (progressBar.Value < progressBar.Maximum && !IsDisposed && !Disposing)
+            // A disposed control runs nothing it is handed, so the timer stops here then.
+            if ((IsDisposed || Disposing) && timer != null)
+                timer.Dispose();
+            this.SafeBeginInvoke(new MethodInvoker(delegate
             {
-                progressBar.Value ++;
-            }
-            else
-            {
-                if (timer != null)
+                if (progressBar.Value < progressBar.Maximum && !IsDisposed && !Disposing)
                 {
-                    timer.Dispose();
+                    progressBar.Value ++;
                 }
-            }
+                else
+                {
+                    if (timer != null)
+                    {
+                        timer.Dispose();
+                    }
+                }
+            }));
         }
         #endregion
 
