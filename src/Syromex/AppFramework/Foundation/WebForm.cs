@@ -95,9 +95,6 @@ namespace Syromex.AppFramework.Foundation
 
     public WebForm(int tipId, string title)
     {
-      // This turns off the cross-thread check for every control in the process, because the
-      // progress timer updates the bar from a thread-pool thread.
-      Control.CheckForIllegalCrossThreadCalls = false;
       InitializeComponent();
       this.Text = title ?? String.Empty;
       this.webBrowser.WindowFloating = false;
@@ -279,8 +276,9 @@ namespace Syromex.AppFramework.Foundation
     {
 			this.progressBar.Visible = true;
 			this.progressBar.Value = 0;
-			// Each navigation starts a new 100 ms timer; the handle of the previous one is
-			// replaced.
+			// Each navigation stops the previous 100 ms timer and starts a new one.
+			if (this.timer != null)
+				this.timer.Dispose();
 			this.timer = new System.Threading.Timer(new TimerCallback(timer_Tick), null, 0, 100);
     }
 
@@ -290,14 +288,20 @@ namespace Syromex.AppFramework.Foundation
     {
 			try
 			{
-				// The bar creeps to Maximum minus 10 (50 of 60) and stops there until the document
-				// completes; exceptions from a closing form are swallowed.
-				if (!this.IsDisposed && !this.Disposing && this.progressBar.Value < this.progressBar.Maximum - 10)
-				{
-					this.progressBar.Value += 1;
-				}
-				else if (this.timer != null)
+				// A disposed form runs nothing it is handed, so the timer stops here then.
+				if ((this.IsDisposed || this.Disposing) && this.timer != null)
 					this.timer.Dispose();
+				// The bar creeps, on the UI thread, to Maximum minus 10 (50 of 60) and stops there
+				// until the document completes; exceptions from a closing form are swallowed.
+				SafeInvoke(new MethodInvoker(delegate
+				{
+					if (!this.IsDisposed && !this.Disposing && this.progressBar.Value < this.progressBar.Maximum - 10)
+					{
+						this.progressBar.Value += 1;
+					}
+					else if (this.timer != null)
+						this.timer.Dispose();
+				}));
 			}
 			catch
 			{
