@@ -186,7 +186,7 @@ namespace Syromex.AppFramework.Services
         /// <returns></returns>
         public IAsyncTask ShowAutoUpdateForm(IntPtr hwnd, string productionId, object userState, bool immediately)
         {
-            ServicesCenter.CurrenProductionId = productionId; ;
+            ServicesCenter.CurrenProductionId = productionId;
             return (IAsyncTask)Program.MainDispatcher.Invoke(DispatcherPriority.Normal, new ShowDialogProc3(DoShowAutoUpdateFormWorker), hwnd, productionId, userState, immediately);
         }
 
@@ -210,8 +210,7 @@ namespace Syromex.AppFramework.Services
             // The returned task runs the update check; the caller follows its result instead of
             // waiting here.
             var production = ServicesCenter.GetProduction(productionId);
-            IAsyncTask task = production.CheckUpdate(range, userState);
-            return task;
+            return production.CheckUpdate(range, userState);
         }
 
         #endregion
@@ -249,11 +248,10 @@ namespace Syromex.AppFramework.Services
 
         private ModalResult ShowPurchaseFormWorker(IntPtr hwnd, string productionId, string purchaseId, bool canTrail, bool showFeature, string priceType)
         {
-            string defaultPurchaseId = purchaseId;
             IProduction production = ServicesCenter.GetProduction(productionId);
             // The form is disposed when the modal dialog closes, so its result must be read before
             // leaving the using block.
-            using (PurchaseForm form = new PurchaseForm(production, defaultPurchaseId, canTrail, showFeature, priceType, PurchaseFormPage.FeaturePage))
+            using (PurchaseForm form = new PurchaseForm(production, purchaseId, canTrail, showFeature, priceType, PurchaseFormPage.FeaturePage))
             {
                 Win32Window owner = new Win32Window(hwnd);
                 form.owner = owner;
