@@ -37,7 +37,7 @@ namespace Syromex.AppFramework.Tasks
         #region methods
         void Cancel();
         /// <summary>
-        /// The overload without a timeout presumably waits without limit; the bool reports whether
+        /// The overload without a timeout waits without limit; the bool reports whether
         /// the task finished within the wait.
         /// </summary>
         bool WaitDone();
