@@ -10,11 +10,11 @@ namespace MinoVo.collector
     /// One timed work item: either a leaf holding attribute values or a parent holding child items,
     /// never both, because each Add overload refuses to fill one store once the other exists.
     /// </summary>
-    internal class WLMThreadItem
+    internal class ThreadItem
     {
         #region Class Members Declaraion
         private Dictionary<string, object> mValues;
-        private List<WLMThreadItem> mLstThreadItem;
+        private List<ThreadItem> mLstThreadItem;
 
         private string mThreadName;
         private bool mIsEnded;
@@ -28,11 +28,11 @@ namespace MinoVo.collector
         #region Constructor - Destructor
 
         /// <summary>
-        /// Initializes a new instance of the WLMThreadItem class
+        /// Initializes a new instance of the ThreadItem class
         /// And set UTC time now as its start time.
         /// </summary>
         /// <param name="threadName"></param>
-        public WLMThreadItem(string threadName)
+        public ThreadItem(string threadName)
         {
             mThreadName = threadName;
             // Shifts the UTC tick count so it counts from 1970-01-01 rather than 0001-01-01; the
@@ -44,14 +44,14 @@ namespace MinoVo.collector
         }
 
         /// <summary>
-        /// Initializes a new instance of the WLMThreadItem class
+        /// Initializes a new instance of the ThreadItem class
         /// And set UTC time now as its start time.
         /// </summary>
         /// <param name="threadName"></param>
         /// <param name="serial"></param>
         /// <param name="site"></param>
         /// <param name="serialSite"></param>
-        public WLMThreadItem(string threadName, string serial, int site, string serialSite)
+        public ThreadItem(string threadName, string serial, int site, string serialSite)
             : this(threadName)
         {
             // Values left null, empty or zero here are not stored as overrides; the property
@@ -89,7 +89,7 @@ namespace MinoVo.collector
         /// Add thread item to clildren. Only an item without attributes has child thread items.
         /// </summary>
         /// <param name="threadItem"></param>
-        public void Add(WLMThreadItem threadItem)
+        public void Add(ThreadItem threadItem)
         {
             if (threadItem == null)
                 return;
@@ -97,7 +97,7 @@ namespace MinoVo.collector
             if (mValues != null)
                 return;
             if (mLstThreadItem == null)
-                mLstThreadItem = new List<WLMThreadItem>();
+                mLstThreadItem = new List<ThreadItem>();
             mLstThreadItem.Add(threadItem);
         }
 
@@ -152,7 +152,7 @@ namespace MinoVo.collector
                 return String.Empty;
 
             threadsJson = new JArray();
-            foreach (WLMThreadItem threadItem in mLstThreadItem)
+            foreach (ThreadItem threadItem in mLstThreadItem)
             {
                 // Children without attributes, including parent items, are skipped, so nesting
                 // below one level is dropped from the output.
