@@ -16,7 +16,7 @@ namespace MinoVo.collector
     /// in named shared memory, and otherwise requests them, caches them to a file and publishes
     /// them for the peers.
     /// </summary>
-    internal class RJMLogCollectorManager : IDisposable
+    internal class LogCollectorManager : IDisposable
     {
         #region Native implemented method
         /// <summary>
@@ -60,11 +60,11 @@ namespace MinoVo.collector
 
         #region Constructor - Destructor
 
-        public RJMLogCollectorManager()
+        public LogCollectorManager()
         {
         }
 
-        ~RJMLogCollectorManager()
+        ~LogCollectorManager()
         {
             Dispose(false);
         }
