@@ -38,8 +38,8 @@ namespace MinoVo.collector
         private const uint FILE_MAP_READ               = 0x00000004;
 
         // Names of the shared memory and of the named event
-        private string mSrdMemoryName;
-        private string mLockMemoryName;
+        private string mSharedMemoryName;
+        private string mEventName;
         private EventWaitHandle mESignal;  //~ named event
         private SettingsListenerTask mListenerTask;
 
@@ -121,8 +121,8 @@ namespace MinoVo.collector
         {
             // Both names are built from the same parts, so every instance with the same app, id
             // and instance name meets at the same memory block and event.
-            mSrdMemoryName  = string.Concat(new string[] { "WsApp_", appName, "_", instanceId.ToString(), "_", instanceName, "_Memory" });
-            mLockMemoryName = string.Concat(new string[] { "WsApp_", appName, "_", instanceId.ToString(), "_", instanceName, "_Event" });
+            mSharedMemoryName = string.Concat(new string[] { "WsApp_", appName, "_", instanceId.ToString(), "_", instanceName, "_Memory" });
+            mEventName        = string.Concat(new string[] { "WsApp_", appName, "_", instanceId.ToString(), "_", instanceName, "_Event" });
 
             mListenerTask = new SettingsListenerTask(this);
             // The listener is queued before any settings are loaded, so it already runs when
@@ -173,7 +173,7 @@ namespace MinoVo.collector
                 lEventSecurity.AddAccessRule(lAccessRule);
                 // Manual reset keeps the event signalled once set, so every instance that waits
                 // later also passes, not just one.
-                mESignal                               = new EventWaitHandle(false, EventResetMode.ManualReset, mLockMemoryName, out lCreatedNew, lEventSecurity);
+                mESignal                               = new EventWaitHandle(false, EventResetMode.ManualReset, mEventName, out lCreatedNew, lEventSecurity);
             }
             catch (WaitHandleCannotBeOpenedException nEx)
             {
@@ -218,7 +218,7 @@ namespace MinoVo.collector
             JObject lSettings;
 
             if (mWriteFileMapping == IntPtr.Zero)
-                mWriteFileMapping = OpenFileMapping(FILE_MAP_READ, 0, mSrdMemoryName);
+                mWriteFileMapping = OpenFileMapping(FILE_MAP_READ, 0, mSharedMemoryName);
             if (mWriteFileMapping == IntPtr.Zero)
                 return false;
 
@@ -300,7 +300,7 @@ namespace MinoVo.collector
                 // A handle value of -1 makes the mapping live in the paging file instead of a disk
                 // file, sized to mSharedMemorySize bytes.
                 mWriteFileMapping     = CreateFileMapping(new IntPtr(INVALID_HANDLE_VALUE), lMapSecurityAttribute,
-                    SEC_COMMIT | PAGE_READWRITE, 0, mSharedMemorySize, mSrdMemoryName);
+                    SEC_COMMIT | PAGE_READWRITE, 0, mSharedMemorySize, mSharedMemoryName);
             }
             if (mWriteFileMapping == IntPtr.Zero)
                 return;
