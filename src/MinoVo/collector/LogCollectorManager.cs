@@ -49,8 +49,8 @@ namespace MinoVo.collector
         private int mLogBufferSize                     = 8192;
 
         // Mapping memory shared with other instances
-        private IntPtr mWriteFileMapping               = IntPtr.Zero;
-        private IntPtr mWriteMapViewOfFile             = IntPtr.Zero;
+        private IntPtr mFileMapping                    = IntPtr.Zero;
+        private IntPtr mMapViewOfFile                  = IntPtr.Zero;
         /// <summary>
         /// Fixed size of the shared block in bytes; a reader always copies all of it and a writer
         /// skips any payload that does not fit.
@@ -97,15 +97,15 @@ namespace MinoVo.collector
                         mESignal = null;
                     }
                 }
-                if (mWriteMapViewOfFile != IntPtr.Zero)
+                if (mMapViewOfFile != IntPtr.Zero)
                 {
-                    UnmapViewOfFile(mWriteMapViewOfFile);
-                    mWriteMapViewOfFile = IntPtr.Zero;
+                    UnmapViewOfFile(mMapViewOfFile);
+                    mMapViewOfFile = IntPtr.Zero;
                 }
-                if (mWriteFileMapping != IntPtr.Zero)
+                if (mFileMapping != IntPtr.Zero)
                 {
-                    CloseHandle(mWriteFileMapping);
-                    mWriteFileMapping = IntPtr.Zero;
+                    CloseHandle(mFileMapping);
+                    mFileMapping = IntPtr.Zero;
                 }
             }
             catch (Exception)
@@ -217,23 +217,23 @@ namespace MinoVo.collector
             string lSettingsJson;
             JObject lSettings;
 
-            if (mWriteFileMapping == IntPtr.Zero)
-                mWriteFileMapping = OpenFileMapping(FILE_MAP_READ, 0, mSharedMemoryName);
-            if (mWriteFileMapping == IntPtr.Zero)
+            if (mFileMapping == IntPtr.Zero)
+                mFileMapping = OpenFileMapping(FILE_MAP_READ, 0, mSharedMemoryName);
+            if (mFileMapping == IntPtr.Zero)
                 return false;
 
             // A length of 0 maps the whole section from offset 0.
-            mWriteMapViewOfFile = MapViewOfFile(mWriteFileMapping, FILE_MAP_READ, 0, 0, 0);
-            if (mWriteMapViewOfFile == IntPtr.Zero)
+            mMapViewOfFile = MapViewOfFile(mFileMapping, FILE_MAP_READ, 0, 0, 0);
+            if (mMapViewOfFile == IntPtr.Zero)
                 return false;
 
             lBuffer = new byte[mSharedMemorySize];
             // The full block is copied, so bytes after the JSON stay zero, as a freshly committed
             // section starts zeroed.
-            Marshal.Copy(mWriteMapViewOfFile, lBuffer, 0, (int)mSharedMemorySize);
+            Marshal.Copy(mMapViewOfFile, lBuffer, 0, (int)mSharedMemorySize);
             lSettingsJson = Encoding.UTF8.GetString(lBuffer);
-            UnmapViewOfFile(mWriteMapViewOfFile);
-            mWriteMapViewOfFile = IntPtr.Zero;
+            UnmapViewOfFile(mMapViewOfFile);
+            mMapViewOfFile = IntPtr.Zero;
 
             JsonSerializerSettings JsonSettings = new JsonSerializerSettings
             {
@@ -294,19 +294,19 @@ namespace MinoVo.collector
             string lSharedText;
             byte[] lSharedUTF8;
 
-            if (mWriteFileMapping == IntPtr.Zero)
+            if (mFileMapping == IntPtr.Zero)
             {
                 lMapSecurityAttribute = new SecurityAttributes();
                 // A handle value of -1 makes the mapping live in the paging file instead of a disk
                 // file, sized to mSharedMemorySize bytes.
-                mWriteFileMapping     = CreateFileMapping(new IntPtr(INVALID_HANDLE_VALUE), lMapSecurityAttribute,
+                mFileMapping          = CreateFileMapping(new IntPtr(INVALID_HANDLE_VALUE), lMapSecurityAttribute,
                     SEC_COMMIT | PAGE_READWRITE, 0, mSharedMemorySize, mSharedMemoryName);
             }
-            if (mWriteFileMapping == IntPtr.Zero)
+            if (mFileMapping == IntPtr.Zero)
                 return;
 
-            mWriteMapViewOfFile = MapViewOfFile(mWriteFileMapping, FILE_MAP_WRITE, 0, 0, 0);
-            if (mWriteMapViewOfFile == IntPtr.Zero)
+            mMapViewOfFile = MapViewOfFile(mFileMapping, FILE_MAP_WRITE, 0, 0, 0);
+            if (mMapViewOfFile == IntPtr.Zero)
                 return;
 
             // A copy is built so the extra keys are not added to the caller's object, which
@@ -327,10 +327,10 @@ namespace MinoVo.collector
             // The check is strictly less than, so at least one zero byte always follows the JSON
             // within the block; a payload of 1024 bytes or more is not written at all.
             if (lSharedUTF8.Length < mSharedMemorySize)
-                Marshal.Copy(lSharedUTF8, 0, mWriteMapViewOfFile, lSharedUTF8.Length);
+                Marshal.Copy(lSharedUTF8, 0, mMapViewOfFile, lSharedUTF8.Length);
 
-            UnmapViewOfFile(mWriteMapViewOfFile);
-            mWriteMapViewOfFile = IntPtr.Zero;
+            UnmapViewOfFile(mMapViewOfFile);
+            mMapViewOfFile = IntPtr.Zero;
         }
 
         /// <summary>
