@@ -32,12 +32,12 @@ namespace Syromex.AppFramework.Foundation
         {  
             CreateDir(resourePaths.InstallPath);
 
-            string prefix = "Syromex.AppFramework.Foundation.Resources.Languages";
-            string prefix2 = "Syromex.AppFramework.Foundation.Resources.Skin";
-            string prefix3 = "Syromex.AppFramework.Foundation.Resources.MTSkin";
-            string prefix4 = "Syromex.AppFramework.Foundation.Resources.Resources";
+            string langResName = "Syromex.AppFramework.Foundation.Resources.Languages";
+            string skinResName = "Syromex.AppFramework.Foundation.Resources.Skin";
+            string mtSkinResName = "Syromex.AppFramework.Foundation.Resources.MTSkin";
+            string resResName = "Syromex.AppFramework.Foundation.Resources.Resources";
 
-            string TorteTroCommon = "TorteTroCommon.dll";
+            string appCommonName = "TorteTroCommon.dll";
 
             Assembly assembly = Assembly.GetExecutingAssembly();
             string[] res = assembly.GetManifestResourceNames();
@@ -53,36 +53,36 @@ namespace Syromex.AppFramework.Foundation
                 {
                     file = Path.Combine(resourePaths.InstallPath, "TorteTroClient3.exe.config");
                 }
-                else if (name.EndsWith(TorteTroCommon))
+                else if (name.EndsWith(appCommonName))
                 {
-                    file = Path.Combine(resourePaths.InstallPath, TorteTroCommon);
+                    file = Path.Combine(resourePaths.InstallPath, appCommonName);
                 }
-                else if (name.StartsWith(prefix))
+                else if (name.StartsWith(langResName))
                 {
                     string path = Path.Combine(resourePaths.InstallPath, "Languages");
                     CreateDir(path);
-                    string fileName = name.Substring(prefix.Length + 1);
+                    string fileName = name.Substring(langResName.Length + 1);
                     file = Path.Combine(path, fileName);
                 }
-                else if (name.StartsWith(prefix2))
+                else if (name.StartsWith(skinResName))
                 {
                     string path = PathUtils.Combine(resourePaths.InstallPath, "Skin", "Default");
                     CreateDir(path);
-                    string fileName = name.Substring(prefix2.Length + 1);
+                    string fileName = name.Substring(skinResName.Length + 1);
                     file = Path.Combine(path, fileName);
                 }
-                else if (name.StartsWith(prefix3))
+                else if (name.StartsWith(mtSkinResName))
                 {
                     string path = PathUtils.Combine(resourePaths.InstallPath, "Skin", "MT");
                     CreateDir(path);
-                    string fileName = name.Substring(prefix3.Length + 1);
+                    string fileName = name.Substring(mtSkinResName.Length + 1);
                     file = Path.Combine(path, fileName);
                 }
-                else if (name.StartsWith(prefix4))
+                else if (name.StartsWith(resResName))
                 {
                     string path = Path.Combine(resourePaths.InstallPath, "Resources");
                     CreateDir(path);
-                    string fileName = name.Substring(prefix4.Length + 1);
+                    string fileName = name.Substring(resResName.Length + 1);
                     file = Path.Combine(path, fileName);
                 }
 
