@@ -206,10 +206,10 @@ namespace Syromex.AppFramework.Foundation
             {
                 FileUtils.SafeDeleteFile(logPath);
             }
-            SafeInvoke(new AsyncTaskCompletedEventHandler(OnSaveSendCompleted), sender, e);
+            SafeInvoke(new AsyncTaskCompletedEventHandler(OnSafeSendCompleted), sender, e);
         }
 
-        void OnSaveSendCompleted(object sender, AsyncTaskCompletedEventArgs e)
+        void OnSafeSendCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
             if (e.Status == TaskCompletedStatus.Success)
             {

@@ -217,14 +217,14 @@ namespace Syromex.AppFramework.Foundation
 
         private void LoadAvatarCompleted( object sender, AsyncTaskCompletedEventArgs e )
         {
-            this.SafeInvoke( new AsyncTaskCompletedEventHandler( this.OnSaveLoadAvatarCompleted ), sender, e );
+            this.SafeInvoke( new AsyncTaskCompletedEventHandler( this.OnSafeLoadAvatarCompleted ), sender, e );
         }
 
         /// <summary>
         /// A missing or empty destination file, or one that cannot be decoded, falls back to the
         /// default avatar.
         /// </summary>
-        private void OnSaveLoadAvatarCompleted( object sender, AsyncTaskCompletedEventArgs e )
+        private void OnSafeLoadAvatarCompleted( object sender, AsyncTaskCompletedEventArgs e )
         {
             string path = ( e.Task as IDownloadFileTask ).DestFileName;
             if ( !string.IsNullOrEmpty( path ) && System.IO.File.Exists( path ) )
