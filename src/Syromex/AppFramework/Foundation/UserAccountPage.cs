@@ -424,10 +424,10 @@ namespace Syromex.AppFramework.Foundation
         {
             // The switch event is raised before the licenses reload so the host shows the license
             // page first.
-            var handler2 = PageIndex_Switch;
-            if (handler2 != null)
+            var handler = PageIndex_Switch;
+            if (handler != null)
             {
-                handler2(PageSwitchIndex.PAGE_LICENSE, EventArgs.Empty);
+                handler(PageSwitchIndex.PAGE_LICENSE, EventArgs.Empty);
             }
             LoadLicense(true);
         }
@@ -499,10 +499,10 @@ namespace Syromex.AppFramework.Foundation
 
         void LoadAvatarCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
-            SafeInvoke(new AsyncTaskCompletedEventHandler(OnSaveLoadAvatarCompleted), sender, e);
+            SafeInvoke(new AsyncTaskCompletedEventHandler(OnSafeLoadAvatarCompleted), sender, e);
         }
 
-        void OnSaveLoadAvatarCompleted(object sender, AsyncTaskCompletedEventArgs e)
+        void OnSafeLoadAvatarCompleted(object sender, AsyncTaskCompletedEventArgs e)
         {
             string dest = ((IDownloadFileTask)e.Task).DestFileName;
             if (!string.IsNullOrEmpty(dest) && File.Exists(dest))
@@ -602,14 +602,14 @@ namespace Syromex.AppFramework.Foundation
 
                 // An 8-pixel grey ring followed by a 3-pixel white ring inset by 3 pixels forms
                 // the avatar border.
-                Pen p1=new Pen(Color.FromArgb(220,226,229), 8);
+                Pen pen=new Pen(Color.FromArgb(220,226,229), 8);
                 Rectangle recp = new Rectangle(0, 0, width, width);
-                graphics.DrawEllipse(p1, recp);
-                p1.Dispose();
-                p1 = new Pen(Color.White, 3);
+                graphics.DrawEllipse(pen, recp);
+                pen.Dispose();
+                pen = new Pen(Color.White, 3);
                 recp = new Rectangle(3, 3, width - 6, height - 6);
-                graphics.DrawEllipse(p1, recp);
-                p1.Dispose();
+                graphics.DrawEllipse(pen, recp);
+                pen.Dispose();
                 path.Dispose();
             }
             catch (Exception exp)
@@ -695,11 +695,11 @@ namespace Syromex.AppFramework.Foundation
             this.activeButton = activeButton;
             IMember member = ServicesCenter.CurrentMember;
             SyncLoadKind loadKind = forceReload ? SyncLoadKind.Forced : SyncLoadKind.LocalOnly;
-            IAsyncTask task2 = ServicesCenter.ProductionManager.Productions.Load(loadKind);
+            IAsyncTask task = ServicesCenter.ProductionManager.Productions.Load(loadKind);
             // Licenses are loaded chained after the productions task, so completion fires once
             // both loads are done. Assumes a current member exists.
-            task2 = member.Licenses.Load(loadKind, task2);
-            task2.Completed += OnLicensesLoadCompleted;
+            task = member.Licenses.Load(loadKind, task);
+            task.Completed += OnLicensesLoadCompleted;
         }
 
         void OnLicensesLoadCompleted(object sender, AsyncTaskCompletedEventArgs e)
