@@ -26,14 +26,14 @@ namespace Syromex.AppFramework.Foundation
         {
             if (loginForm != null && !loginForm.IsDisposed && !loginForm.Disposing)
             {
-                IWin32Window owner2 = loginForm.owner;
+                IWin32Window previousOwner = loginForm.owner;
                 loginForm.Dispose();
 
                 // A modal form disables its owner. After the old dialog is disposed, its owner is
                 // handed to IWin32WindowHelper.Enabled, but only while the owner still has a
                 // window handle.
-                if ((owner2 != null) && (owner2.Handle != IntPtr.Zero))
-                    IWin32WindowHelper.Enabled(owner2);
+                if ((previousOwner != null) && (previousOwner.Handle != IntPtr.Zero))
+                    IWin32WindowHelper.Enabled(previousOwner);
             }
 
             using (loginForm = new LoginForm(page, productionId, owner, isShowSettingButton))
@@ -80,15 +80,15 @@ namespace Syromex.AppFramework.Foundation
             // Messages 0x201 to 0x209 are the left, right and middle button down, up and
             // double-click messages. Any of them outside setMenu hides the menu before normal
             // handling, so clicking elsewhere dismisses it.
-            if (m.Msg == 513 || //0x201
-                m.Msg == 514 ||//0x202
-                m.Msg == 515 ||//0x203
-                m.Msg == 516 ||//0x204
-                m.Msg == 517 ||//0x205
-                m.Msg == 518 ||//0x206
-                m.Msg == 519 ||//0x207
-                m.Msg == 520 ||//0x208
-                m.Msg == 521   //0x209
+            if (m.Msg == Win32.WM_LBUTTONDOWN ||
+                m.Msg == Win32.WM_LBUTTONUP ||
+                m.Msg == Win32.WM_LBUTTONDBLCLK ||
+                m.Msg == Win32.WM_RBUTTONDOWN ||
+                m.Msg == Win32.WM_RBUTTONUP ||
+                m.Msg == Win32.WM_RBUTTONDBLCLK ||
+                m.Msg == Win32.WM_MBUTTONDOWN ||
+                m.Msg == Win32.WM_MBUTTONUP ||
+                m.Msg == Win32.WM_MBUTTONDBLCLK
                 )
             {
                 if (!setMenu.ClientRectangle.Contains(setMenu.PointToClient(Control.MousePosition)))
