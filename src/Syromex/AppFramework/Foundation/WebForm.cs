@@ -118,9 +118,9 @@ namespace Syromex.AppFramework.Foundation
     internal Win32Window owner = null;
     protected override void WndProc(ref Message m)
     {
-      // 0xA is WM_ENABLE; the form re-enables itself whenever it is disabled, for example by a
+      // On WM_ENABLE the form re-enables itself whenever it is disabled, for example by a
       // modal dialog.
-      if (m.Msg == 0xA)
+      if (m.Msg == (int)Win32NativeMethods.WindowsMessages.WM_ENABLE)
       {
         Win32Window main = new Win32Window(this.Handle);
         if (!IWin32WindowHelper.IsEnabled(main))
@@ -190,9 +190,9 @@ namespace Syromex.AppFramework.Foundation
       e.Cancel = true;
       WBHelper.OpenUrl(e.Url.OriginalString, false);
 			this.Hide();
-      // 0x10 is WM_CLOSE; it is posted rather than sent, so the form closes after the browser
+      // WM_CLOSE is posted rather than sent, so the form closes after the browser
       // event returns.
-      Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), 0x10, IntPtr.Zero, IntPtr.Zero);
+      Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), (int)Win32NativeMethods.WindowsMessages.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
     }
 
     private void webBrowser_NavigateError(object sender, WebBrowserNavigateErrorEventArgs e)
@@ -202,7 +202,7 @@ namespace Syromex.AppFramework.Foundation
       if (webBrowser.Url.OriginalString == e.Url.OriginalString)
       {
         this.Hide();
-        Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), 0x10, IntPtr.Zero, IntPtr.Zero);
+        Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), (int)Win32NativeMethods.WindowsMessages.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
       }
     }
 
@@ -224,7 +224,7 @@ namespace Syromex.AppFramework.Foundation
           if (!this.IsDisposed && !this.Disposing)
           {
             this.Hide();
-            Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), 0x10, IntPtr.Zero, IntPtr.Zero);
+            Win32NativeMethods.PostMessage(new HandleRef(null, this.Handle), (int)Win32NativeMethods.WindowsMessages.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
             return result;
           }
         }
