@@ -17,9 +17,9 @@ namespace Syromex.AppFramework.Foundation
         #region Static API
         public static void BeginUnInstall(string query)
         {
-            System.Collections.Specialized.NameValueCollection pn = WBHelper.ParseQueryString(query, Encoding.UTF8);
-            string pid = pn["pid"];
-            string uninstaller = pn["path"];
+            System.Collections.Specialized.NameValueCollection queryValues = WBHelper.ParseQueryString(query, Encoding.UTF8);
+            string pid = queryValues["pid"];
+            string uninstaller = queryValues["path"];
             if (string.IsNullOrEmpty(pid) || string.IsNullOrEmpty(uninstaller))
             {
                 if (!string.IsNullOrEmpty(uninstaller))
@@ -59,7 +59,7 @@ namespace Syromex.AppFramework.Foundation
         }
         void Uninstall()
         {
-            bool flagunstall = false;
+            bool runUninstaller = false;
             try
             {
                 IPopUp pop = ServicesCenter.GetUnInstallPopUp(true, productionId);
@@ -70,16 +70,16 @@ namespace Syromex.AppFramework.Foundation
                 }
                 else
                 {
-                    flagunstall = true;
+                    runUninstaller = true;
                 }
 
             }
             catch (Exception ex)
             {
-                flagunstall = true;
+                runUninstaller = true;
                 Trace.WriteLine(ex);
             }
-            if (flagunstall)
+            if (runUninstaller)
                 Uninstall(uninstallexe, false);
         }
 
