@@ -35,11 +35,10 @@ namespace Syromex.AppFramework.Foundation
                 // AppDomainSetup takes this flag as a string; the value is "True".
                 appSetup.ShadowCopyFiles = true.ToString();
                 string filePath = Assembly.GetEntryAssembly().Location.ToString();
-                string path = filePath;
-                appSetup.ApplicationBase = Path.GetDirectoryName(path);
+                appSetup.ApplicationBase = Path.GetDirectoryName(filePath);
                 // The new domain reads the entry executable's config file, which sits beside it as
                 // "<exe>.config".
-                appSetup.ConfigurationFile = path + ".config";
+                appSetup.ConfigurationFile = filePath + ".config";
                 appDomain = AppDomain.CreateDomain("WAF", null, appSetup);
                 appDomain.UnhandledException += UnhandledException;
                 appDomain.ProcessExit += ProcessExit;
@@ -97,8 +96,8 @@ namespace Syromex.AppFramework.Foundation
             {
                 // The path is loaded in the current domain only to obtain its CodeBase, a file
                 // URI that CreateInstanceFromAndUnwrap can load in the other domain.
-                var di = Assembly.LoadFrom(assemblyName);
-                assemblyName = di.CodeBase;
+                var assembly = Assembly.LoadFrom(assemblyName);
+                assemblyName = assembly.CodeBase;
             }
 
             object instance = appDomain.CreateInstanceFromAndUnwrap(
@@ -208,17 +207,15 @@ namespace Syromex.AppFramework.Foundation
         /// <returns>version string.</returns>
         public static string GetVersionStringFromAssembly(string assemblyName)
         {
-            string versionString;
             try
             {
                 // Referenced assemblies are checked first; the search is a prefix match and
                 // case-sensitive.
-                foreach (var ass in Assembly.GetEntryAssembly().GetReferencedAssemblies())
+                foreach (var reference in Assembly.GetEntryAssembly().GetReferencedAssemblies())
                 {
-                    if (ass.Name.StartsWith(assemblyName))
+                    if (reference.Name.StartsWith(assemblyName))
                     {
-                        versionString = ass.Version.ToString();
-                        return versionString;
+                        return reference.Version.ToString();
                     }
                 }
 
@@ -227,8 +224,7 @@ namespace Syromex.AppFramework.Foundation
                 var parentDir = new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location.ToString()));
                 foreach (var fileinfo in parentDir.GetFiles("WUL.Core.dll", SearchOption.AllDirectories))
                 {
-                    versionString = AssemblyName.GetAssemblyName(fileinfo.FullName).Version.ToString();
-                    return versionString;
+                    return AssemblyName.GetAssemblyName(fileinfo.FullName).Version.ToString();
                 }
             }
             catch
