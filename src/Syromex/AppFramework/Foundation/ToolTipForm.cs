@@ -19,7 +19,7 @@ namespace Syromex.AppFramework.Foundation
         /// <summary>
         /// Sizes the form to wrap the text at 250 pixels, then picks the skin for the arrow side.
         /// </summary>
-        public ToolTipForm(string content, ToolTipDirection dict)
+        public ToolTipForm(string content, ToolTipDirection direction)
         {
             InitializeComponent();
 
@@ -32,7 +32,7 @@ namespace Syromex.AppFramework.Foundation
             Size = SizeFromClientSize(lbContent.GetPreferredSize(new Size(250, 0)));
 
             // Any value outside the four directions keeps the current skin.
-            switch (dict)
+            switch (direction)
             {
                 case ToolTipDirection.DirectRight:
                     SkinName = "ToolTipRightForm";
