@@ -13,7 +13,7 @@ namespace Syromex.AppFramework.Foundation
 		{
             // Any unit not listed below shows as the localized "unknown" text.
             string strResult = Languages.INF_Unknown;
-            switch ((LicenseUnit)licenseUnit)
+            switch (licenseUnit)
             {
                 case LicenseUnit.Day:
                     strResult = Languages.INF_Day;
