@@ -39,7 +39,7 @@ namespace Syromex.AppFramework.Foundation
         private void btnRenew_Click(object sender, EventArgs e)
         {
             string productId = string.Empty;
-            IProduction production = ServicesCenter.ProductionManager.GetProduction(0, license.ProductionId);
+            IProduction production = ServicesCenter.ProductionManager.GetProduction(ProductionCategory.Ws, license.ProductionId);
             productId = license.IAPInfo.Id;
             // The production handles the feature page itself only when the current production also
             // lists this in-app purchase. Otherwise the renew flow falls through to a modal

@@ -39,7 +39,7 @@ namespace Syromex.AppFramework.Foundation
         }
         public static IProduction GetProduction(string pid)
         {
-            return ProductionManager.GetProduction(0, pid);
+            return ProductionManager.GetProduction(ProductionCategory.Ws, pid);
         }
         /// <summary>
         /// 标识是否显示处理功能（用以处理特殊情况：如再看一次,购买对话窗口关闭后，才显示处理功能alert）
@@ -153,7 +153,7 @@ namespace Syromex.AppFramework.Foundation
             {
                 if (!string.IsNullOrEmpty(currentProductionId))
                 {
-                    return ProductionManager.GetProduction(0, currentProductionId);
+                    return ProductionManager.GetProduction(ProductionCategory.Ws, currentProductionId);
                 }
                 return null;
             }
