@@ -130,7 +130,7 @@ namespace A {
             // greater than zero override the defaults.
             if (this.maxFileSize <= 0 || this.maxLargeFileSize <= 0) {
                 try {
-                    UFM service = UEM.I;
+                    UFM service = WAFGateway.I;
                     if (service != null) {
                         this.maxFileSize = service.I(1);
                         this.maxLargeFileSize = service.I(2);
@@ -160,7 +160,7 @@ namespace A {
                     // Any failure while submitting is swallowed, so reporting never throws into
                     // the caller.
                     try {
-                        UFM service = UEM.I;
+                        UFM service = WAFGateway.I;
                         if (service != null) {
                             string reportId = service.I(ErrorReporter.applicationName);
                             foreach (string file in this.files) {
@@ -200,7 +200,7 @@ namespace A {
         private void Send(System.Exception exception, ReportKind kind) {
             if (!(string.IsNullOrEmpty(ErrorReporter.applicationName))) {
                 try {
-                    UFM service = UEM.I;
+                    UFM service = WAFGateway.I;
                     if (service != null) {
                         string reportId = service.I(ErrorReporter.applicationName);
                         // A report file is written and attached before the caller's files. Its

@@ -12,7 +12,7 @@ namespace A
         {
             this.CreatedAt = AUL.Z();
             this.Report = xml;
-            this.Flag = UEM.EB ? 1 : 0;
+            this.Flag = WAFGateway.EB ? 1 : 0;
         }
 
         public string GetXml() =>

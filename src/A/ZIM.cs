@@ -23,12 +23,12 @@ namespace A
                 {
                     if (key != null)
                     {
-                        // The key's default value is tried first; the value named by UEM.ak is
+                        // The key's default value is tried first; the value named by WAFGateway.ak is
                         // used only when that is empty and the name is set.
                         string str = LNM.I(key.GetValue(string.Empty));
-                        if (string.IsNullOrEmpty(str) && !string.IsNullOrEmpty(UEM.ak))
+                        if (string.IsNullOrEmpty(str) && !string.IsNullOrEmpty(WAFGateway.ak))
                         {
-                            str = LNM.I(key.GetValue(UEM.ak));
+                            str = LNM.I(key.GetValue(WAFGateway.ak));
                         }
                         if (!string.IsNullOrEmpty(str))
                         {

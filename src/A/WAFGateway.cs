@@ -15,7 +15,7 @@ using Microsoft.Win32.SafeHandles;
 
 namespace A
 {
-    public static partial class UEM
+    public static partial class WAFGateway
     {
         private const int MinimumUpdaterVersion = 165;
         private const string DefaultProductId = "com.syromex.waf";
@@ -50,7 +50,7 @@ namespace A
         private static IHM reporter;
         private static Dictionary<string, string> languageAliases;
 
-        static UEM()
+        static WAFGateway()
         {
             isShutDown = false;
             settingsEnabled = true;
@@ -143,17 +143,17 @@ namespace A
                 {
                     language = YLM.I(358);
                 }
-                UEM.language = language;
+                WAFGateway.language = language;
             }
             catch
             {
-                UEM.language = YLM.I(358);
+                WAFGateway.language = YLM.I(358);
             }
             // The reporter is created once and keeps the product id, version and language of the
             // first call. Later Reinitialize calls reuse it.
             if (reporter == null)
             {
-                reporter = new IHM(productId, version, UEM.language);
+                reporter = new IHM(productId, version, WAFGateway.language);
             }
             int retries = 0;
             while (true)
@@ -214,7 +214,7 @@ namespace A
                         }
                         ((KIM)product).OB(company, name, version, build, Path.GetDirectoryName(Application.ExecutablePath), Application.ExecutablePath);
                     }
-                    ((KIM)product).OB(Process.GetCurrentProcess().Id, UEM.language);
+                    ((KIM)product).OB(Process.GetCurrentProcess().Id, WAFGateway.language);
                     // This runs again on every successful Initialize, including each Reinitialize,
                     // so OnProcessExit can be subscribed more than once. Shutdown's isShutDown
                     // check keeps repeated calls harmless.
