@@ -8,15 +8,15 @@ using Syromex.AppFramework.Services;
 namespace A
 {
   /// <summary>
-  /// Events map onto the hb sink through the CIM provider.
+  /// Events map onto the hb sink through NotificationEventsProvider.
   /// </summary>
-  [Guid("20E1A857-713E-4192-9C94-DFCE38B0C6DB"), InterfaceType(ComInterfaceType.InterfaceIsDual), ComVisible(false), ComEventInterface(typeof (global::hb), typeof (CIM))]
+  [Guid("20E1A857-713E-4192-9C94-DFCE38B0C6DB"), InterfaceType(ComInterfaceType.InterfaceIsDual), ComVisible(false), ComEventInterface(typeof (global::hb), typeof (NotificationEventsProvider))]
   public interface INotificationEvents
   {
     [SpecialName]
-    void AddHandler(DIM handler);
+    void AddHandler(ProductionEventHandler handler);
 
     [SpecialName]
-    void RemoveHandler(DIM handler);
+    void RemoveHandler(ProductionEventHandler handler);
   }
 }

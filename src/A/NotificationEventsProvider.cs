@@ -9,17 +9,17 @@ namespace A
     /// COM sink that registers itself on the container's connection point and relays product added
     /// and removed calls to managed handlers.
     /// </summary>
-    internal class CIM : ZHM, hb, IDisposable
+    internal class NotificationEventsProvider : ZHM, hb, IDisposable
     {
         private int cookie;
         private IConnectionPoint connectionPoint;
         private IConnectionPointContainer container;
 
-        private DIM productionAdded;
+        private ProductionEventHandler productionAdded;
 
-        private DIM productionRemoved;
+        private ProductionEventHandler productionRemoved;
 
-        public CIM(IConnectionPointContainer container)
+        public NotificationEventsProvider(IConnectionPointContainer container)
         {
             this.container = container;
             // The connection point is found by the GUID of the type UOM.I returns, and Advise's
@@ -29,7 +29,7 @@ namespace A
             this.connectionPoint.Advise(this, out this.cookie);
         }
 
-        ~CIM()
+        ~NotificationEventsProvider()
         {
             this.Dispose(false);
         }
@@ -69,30 +69,30 @@ namespace A
             }
         }
 
-        void hb.ProductionAdded(object sender, EIM e)
+        void hb.ProductionAdded(object sender, IProductionEventArgs e)
         {
-            this.CB(sender, e);
+            this.OnProductionAdded(sender, e);
         }
 
-        void hb.ProductionRemoved(object sender, EIM e)
+        void hb.ProductionRemoved(object sender, IProductionEventArgs e)
         {
-            this.FB(sender, e);
+            this.OnProductionRemoved(sender, e);
         }
 
-        protected void CB(object sender, EIM e)
+        protected void OnProductionAdded(object sender, IProductionEventArgs e)
         {
             // Read the field once so a concurrent remove cannot set it to null between the check
             // and the call.
-            DIM dim = this.productionAdded;
+            ProductionEventHandler dim = this.productionAdded;
             if (dim != null)
             {
                 dim(sender, e);
             }
         }
 
-        protected void FB(object sender, EIM e)
+        protected void OnProductionRemoved(object sender, IProductionEventArgs e)
         {
-            DIM dim = this.productionRemoved;
+            ProductionEventHandler dim = this.productionRemoved;
             if (dim != null)
             {
                 dim(sender, e);
@@ -103,20 +103,20 @@ namespace A
         /// Compare-and-swap loop: combine with the snapshot and retry if another thread replaced
         /// the list meanwhile.
         /// </summary>
-        public void add_ProductionAdded(DIM handler)
+        public void add_ProductionAdded(ProductionEventHandler handler)
         {
-            DIM dim = this.productionAdded;
-            DIM dim2;
+            ProductionEventHandler dim = this.productionAdded;
+            ProductionEventHandler dim2;
             do
             {
                 dim2 = dim;
-                DIM value = SOM.I(Delegate.Combine(dim2, handler));
-                dim = Interlocked.CompareExchange<DIM>(ref this.productionAdded, value, dim2);
+                ProductionEventHandler value = SOM.I(Delegate.Combine(dim2, handler));
+                dim = Interlocked.CompareExchange<ProductionEventHandler>(ref this.productionAdded, value, dim2);
             }
             while ((object)dim != (object)dim2);
         }
 
-        void ZHM.FB(DIM handler)
+        void ZHM.FB(ProductionEventHandler handler)
         {
             this.add_ProductionAdded(handler);
         }
@@ -124,41 +124,41 @@ namespace A
         /// <summary>
         /// Same retry loop as the add, using Delegate.Remove.
         /// </summary>
-        public void remove_ProductionAdded(DIM handler)
+        public void remove_ProductionAdded(ProductionEventHandler handler)
         {
-            DIM dim = this.productionAdded;
-            DIM dim2;
+            ProductionEventHandler dim = this.productionAdded;
+            ProductionEventHandler dim2;
             do
             {
                 dim2 = dim;
-                DIM value = SOM.I(Delegate.Remove(dim2, handler));
-                dim = Interlocked.CompareExchange<DIM>(ref this.productionAdded, value, dim2);
+                ProductionEventHandler value = SOM.I(Delegate.Remove(dim2, handler));
+                dim = Interlocked.CompareExchange<ProductionEventHandler>(ref this.productionAdded, value, dim2);
             }
             while ((object)dim != (object)dim2);
         }
 
-        public void add_ProductionRemoved(DIM handler)
+        public void add_ProductionRemoved(ProductionEventHandler handler)
         {
-            DIM dim = this.productionRemoved;
-            DIM dim2;
+            ProductionEventHandler dim = this.productionRemoved;
+            ProductionEventHandler dim2;
             do
             {
                 dim2 = dim;
-                DIM value = SOM.I(Delegate.Combine(dim2, handler));
-                dim = Interlocked.CompareExchange<DIM>(ref this.productionRemoved, value, dim2);
+                ProductionEventHandler value = SOM.I(Delegate.Combine(dim2, handler));
+                dim = Interlocked.CompareExchange<ProductionEventHandler>(ref this.productionRemoved, value, dim2);
             }
             while ((object)dim != (object)dim2);
         }
 
-        public void remove_ProductionRemoved(DIM handler)
+        public void remove_ProductionRemoved(ProductionEventHandler handler)
         {
-            DIM dim = this.productionRemoved;
-            DIM dim2;
+            ProductionEventHandler dim = this.productionRemoved;
+            ProductionEventHandler dim2;
             do
             {
                 dim2 = dim;
-                DIM value = SOM.I(Delegate.Remove(dim2, handler));
-                dim = Interlocked.CompareExchange<DIM>(ref this.productionRemoved, value, dim2);
+                ProductionEventHandler value = SOM.I(Delegate.Remove(dim2, handler));
+                dim = Interlocked.CompareExchange<ProductionEventHandler>(ref this.productionRemoved, value, dim2);
             }
             while ((object)dim != (object)dim2);
         }

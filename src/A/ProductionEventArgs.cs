@@ -3,16 +3,16 @@ namespace A
     /// <summary>
     /// Event arguments that carry one MIM item.
     /// </summary>
-    public class FIM : EIM
+    public class ProductionEventArgs : IProductionEventArgs
     {
         private MIM item;
 
-        public FIM(MIM item)
+        public ProductionEventArgs(MIM item)
         {
             this.item = item;
         }
 
-        public MIM I()
+        public MIM GetProduction()
         {
             return this.item;
         }

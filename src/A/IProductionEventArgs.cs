@@ -7,9 +7,9 @@ namespace A
 	[Guid("13764951-A8FD-4AFE-A16C-746733855907")]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[ComImport]
-	public interface EIM
+	public interface IProductionEventArgs
 	{
 		[SpecialName]
-		MIM I();
+		MIM GetProduction();
 	}
 }
