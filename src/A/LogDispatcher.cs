@@ -11,7 +11,7 @@ namespace A
         private static readonly object syncRoot = new object();
         private volatile bool stopping = false;
         private Thread worker = null;
-        private CJM queue = new CJM(100);
+        private LockFreeQueue queue = new LockFreeQueue(100);
         private bool started = false;
         private LogDispatcher()
         {
@@ -93,7 +93,7 @@ namespace A
             // reports state AB.
             if (this.started && CHM.I().Z() != BHM.AB)
             {
-                this.queue.I(entry);
+                this.queue.Enqueue(entry);
             }
             if (CHM.I().I() == BHM.AB)
             {
@@ -111,7 +111,7 @@ namespace A
             bool timedOut = false;
             while (true)
             {
-                if (dispatcher.queue.I() <= 0L && dispatcher.stopping)
+                if (dispatcher.queue.GetCount() <= 0L && dispatcher.stopping)
                 {
                     break;
                 }
@@ -120,7 +120,7 @@ namespace A
                 timedOut = false;
                 try
                 {
-                    if (dispatcher.queue.I() > 0L && CHM.I().Z() == BHM.I)
+                    if (dispatcher.queue.GetCount() > 0L && CHM.I().Z() == BHM.I)
                     {
                         CHM.I().jt();
                         if (CHM.I().Z() == BHM.AB)
@@ -128,7 +128,7 @@ namespace A
                             break;
                         }
                     }
-                    object item = dispatcher.queue.I(ref timedOut);
+                    object item = dispatcher.queue.Dequeue(ref timedOut);
                     if (!timedOut)
                     {
                         TFM entry = AMM.I(item);

@@ -6,38 +6,38 @@ namespace A
     /// Lock-free pool of reusable nodes kept as a linked queue with a sentinel head; a node taken
     /// out is reset before it is handed back.
     /// </summary>
-    internal class PHM
+    internal class NodePool
     {
         private object head;
         private object tail;
         private long count;
         private bool growable;
-        private NHM factory;
+        private PoolNodeFactory factory;
 
-        public PHM(NHM factory, bool growable)
+        public NodePool(PoolNodeFactory factory, bool growable)
         {
             this.factory = factory;
             this.growable = growable;
             this.Initialize(0);
         }
 
-        public PHM(NHM factory, bool growable, int capacity)
+        public NodePool(PoolNodeFactory factory, bool growable, int capacity)
         {
             this.factory = factory;
             this.growable = growable;
             this.Initialize(capacity);
         }
 
-        public void I(OHM node)
+        public void Return(PoolNode node)
         {
             node.Z();
-            OHM last;
+            PoolNode last;
             while (true)
             {
                 // Reread tail until the snapshot still matches the field, so a node linked by
                 // another thread is never missed.
-                last = ROM.I(this.tail);
-                OHM next = ROM.I(last.ff);
+                last = PoolNodeCast.From(this.tail);
+                PoolNode next = PoolNodeCast.From(last.PoolNext);
                 if ((object)last != this.tail)
                 {
                     continue;
@@ -47,7 +47,7 @@ namespace A
                     Interlocked.CompareExchange(ref this.tail, (object)next, (object)last);
                     continue;
                 }
-                if (Interlocked.CompareExchange(ref last.ff, (object)node, (object)next) == (object)next)
+                if (Interlocked.CompareExchange(ref last.PoolNext, (object)node, (object)next) == (object)next)
                 {
                     break;
                 }
@@ -57,17 +57,17 @@ namespace A
             Interlocked.Increment(ref this.count);
         }
 
-        public OHM jz()
+        public PoolNode Take()
         {
             bool empty = false;
-            OHM first;
+            PoolNode first;
             while (true)
             {
                 // The node taken out is the old sentinel, and the next node becomes the new
                 // sentinel.
-                first = ROM.I(this.head);
-                OHM last = ROM.I(this.tail);
-                OHM next = ROM.I(first.ff);
+                first = PoolNodeCast.From(this.head);
+                PoolNode last = PoolNodeCast.From(this.tail);
+                PoolNode next = PoolNodeCast.From(first.PoolNext);
                 if ((object)first != this.head)
                 {
                     continue;
@@ -92,41 +92,41 @@ namespace A
             if (!empty)
             {
                 Interlocked.Decrement(ref this.count);
-                first.I();
+                first.Reset();
                 return first;
             }
             // On empty, a growable pool makes a fresh node; a fixed pool has none to give and
             // returns null, keeping its sentinel in the structure.
             if (this.growable)
             {
-                return this.factory.I();
+                return this.factory.Create();
             }
             return null;
         }
 
-        public void ka()
+        public void Clear()
         {
-            this.I(0);
+            this.Reset(0);
         }
 
         /// <summary>
         /// Resets count and installs a new sentinel plus capacity nodes; nodes from before are
         /// dropped, not reused.
         /// </summary>
-        public void I(int capacity)
+        public void Reset(int capacity)
         {
             this.count = 0L;
             this.Initialize(capacity);
         }
 
-        public long I()
+        public long GetCount()
         {
             return this.count;
         }
 
         private void Initialize(int capacity)
         {
-            OHM node = this.factory.I();
+            PoolNode node = this.factory.Create();
             this.tail = node;
             this.head = node;
             if (capacity <= 0)
@@ -136,7 +136,7 @@ namespace A
             // Count starts at one, so capacity 3 adds three nodes after the sentinel.
             for (int index = 1; index <= capacity; index++)
             {
-                this.I(this.factory.I());
+                this.Return(this.factory.Create());
             }
         }
     }

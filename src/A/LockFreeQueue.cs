@@ -3,35 +3,35 @@ namespace A
     using System.Threading;
 
     /// <summary>
-    /// Lock-free queue whose nodes come from a growable PHM pool and go back to it after a dequeue.
+    /// Lock-free queue whose nodes come from a growable NodePool and go back to it after a dequeue.
     /// </summary>
-    internal class CJM
+    internal class LockFreeQueue
     {
         private object head;
         private object tail;
         private long count;
-        private PHM nodePool;
+        private NodePool nodePool;
 
-        public CJM()
+        public LockFreeQueue()
         {
             this.Initialize(0);
         }
 
-        public CJM(int capacity)
+        public LockFreeQueue(int capacity)
         {
             this.Initialize(capacity);
         }
 
-        public void I(object item)
+        public void Enqueue(object item)
         {
-            // The pool is growable, so jz always returns a node.
-            BJM node = ZOM.I(this.nodePool.jz());
-            node.fw = item;
-            BJM last;
+            // The pool is growable, so Take always returns a node.
+            QueueNode node = QueueNodeCast.From(this.nodePool.Take());
+            node.Item = item;
+            QueueNode last;
             while (true)
             {
-                last = ZOM.I(this.tail);
-                BJM next = ZOM.I(last.Z);
+                last = QueueNodeCast.From(this.tail);
+                QueueNode next = QueueNodeCast.From(last.Next);
                 if ((object)last != this.tail)
                 {
                     continue;
@@ -43,7 +43,7 @@ namespace A
                 }
                 // Link only if last is still the end of the list; otherwise retry from a fresh
                 // tail.
-                if (Interlocked.CompareExchange(ref last.Z, (object)node, (object)next) == (object)next)
+                if (Interlocked.CompareExchange(ref last.Next, (object)node, (object)next) == (object)next)
                 {
                     break;
                 }
@@ -55,15 +55,15 @@ namespace A
         /// <summary>
         /// isEmpty is only set to true here, never cleared; callers must reset it before the call.
         /// </summary>
-        public object I(ref bool isEmpty)
+        public object Dequeue(ref bool isEmpty)
         {
-            BJM first;
-            BJM next;
+            QueueNode first;
+            QueueNode next;
             while (true)
             {
-                first = ZOM.I(this.head);
-                BJM last = ZOM.I(this.tail);
-                next = ZOM.I(first.Z);
+                first = QueueNodeCast.From(this.head);
+                QueueNode last = QueueNodeCast.From(this.tail);
+                next = QueueNodeCast.From(first.Next);
                 if ((object)first != this.head)
                 {
                     continue;
@@ -85,24 +85,24 @@ namespace A
             }
             // The item lives in the successor, which becomes the new sentinel; the old sentinel is
             // cleared and returned to the pool.
-            object item = next.fw;
+            object item = next.Item;
             Interlocked.Decrement(ref this.count);
-            first.fw = SNM.I;
-            this.nodePool.I((OHM)first);
+            first.Item = SNM.I;
+            this.nodePool.Return((PoolNode)first);
             return item;
         }
 
-        public void kb()
+        public void Clear()
         {
             this.Initialize(0);
         }
 
-        public void I(int capacity)
+        public void Reset(int capacity)
         {
             this.Initialize(capacity);
         }
 
-        public long I()
+        public long GetCount()
         {
             return this.count;
         }
@@ -116,13 +116,13 @@ namespace A
             this.count = 0L;
             if (this.nodePool == null)
             {
-                this.nodePool = new PHM(new AJM(), true, capacity);
+                this.nodePool = new NodePool(new QueueNodeFactory(), true, capacity);
             }
             else
             {
-                this.nodePool.I(capacity);
+                this.nodePool.Reset(capacity);
             }
-            OHM node = this.nodePool.jz();
+            PoolNode node = this.nodePool.Take();
             this.tail = node;
             this.head = node;
         }

@@ -1,19 +1,19 @@
 namespace A
 {
     /// <summary>
-    /// Queue node: fw holds the item and Z links to the next node.
+    /// Queue node: Item holds the item and Next links to the next node.
     /// </summary>
-    internal class BJM : OHM
+    internal class QueueNode : PoolNode
     {
-        public object fw;
-        public object Z;
+        public object Item;
+        public object Next;
 
-        public BJM()
+        public QueueNode()
         {
             this.Initialize(SNM.I);
         }
 
-        public BJM(object value)
+        public QueueNode(object value)
         {
             this.Initialize(value);
         }
@@ -21,15 +21,15 @@ namespace A
         /// <summary>
         /// Called when a node leaves the pool, so a reused node carries no old item or link.
         /// </summary>
-        public override void I()
+        public override void Reset()
         {
             this.Initialize(SNM.I);
         }
 
         private void Initialize(object value)
         {
-            this.fw = value;
-            this.Z = SNM.I;
+            this.Item = value;
+            this.Next = SNM.I;
         }
     }
 }

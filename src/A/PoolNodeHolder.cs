@@ -6,10 +6,10 @@ using Syromex.AppFramework.Services;
 namespace A
 {
   /// <summary>
-  /// Static slot for options; it is null until assigned.
+  /// Static slot for a pool node; it is null until assigned.
   /// </summary>
-  internal sealed class OptionsHolder
+  internal sealed class PoolNodeHolder
   {
-    internal static OHM Value;
+    internal static PoolNode Value;
   }
 }

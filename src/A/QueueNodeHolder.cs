@@ -6,10 +6,10 @@ using Syromex.AppFramework.Services;
 namespace A
 {
   /// <summary>
-  /// Static component slot; it is null until assigned.
+  /// Static queue node slot; it is null until assigned.
   /// </summary>
-  internal sealed class ComponentHolder
+  internal sealed class QueueNodeHolder
   {
-    internal static BJM Value;
+    internal static QueueNode Value;
   }
 }
