@@ -15,7 +15,7 @@ namespace A
         public AuthorizationForm(string strUrl)
         {
             this.InitializeComponent();
-            FKM.kg();
+            FKM.Initialize();
             this.browser.Url = new Uri(strUrl, UriKind.Absolute);
             this.browser.Navigating += new WebBrowserNavigatingEventHandler(this.OnNavigating);
             this.browser.NewWindow += new CancelEventHandler(this.OnNewWindow);

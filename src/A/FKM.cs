@@ -29,7 +29,7 @@ namespace A
 		private static extern int UrlMkGetSessionOption(int option, [In][Out] StringBuilder buffer, int bufferLength, out int length, int reserved);
 
 		[DllImport("urlmon.dll", EntryPoint = "CoInternetGetSession")]
-		private static extern int CoInternetGetSession(int sessionMode, out HKM session, int reserved);
+		private static extern int CoInternetGetSession(int sessionMode, out IInternetSession session, int reserved);
 
 		[DllImport("wininet.dll", EntryPoint = "GetUrlCacheEntryInfo", CharSet = CharSet.Auto, SetLastError = true)]
 		private static extern bool GetUrlCacheEntryInfo([MarshalAs(UnmanagedType.LPTStr)] string url, out RKM entryInfo, ref int size);
@@ -45,25 +45,25 @@ namespace A
 			gy = new Uri(YLM.I(0x1A38));
 		}
 
-		public static void kg()
+		public static void Initialize()
 		{
 			// The emulation level and the feature switches are written before the user agent is
 			// set.
-			Version version = I();
+			Version version = GetInstalledVersion();
 			int num = version.Major;
 
 			// The installed major version is capped at 11 before it becomes the emulation level. A
 			// major of 9 stays 9, and anything from 11 upward becomes 11.
 			QKM value = (QKM)Math.Min(11, num);
-			I(value);
+			SetEmulationLevel(value);
 
 			I(true);
 			Z(true);
 			BB(true);
-			kh(YLM.I(0x18));
+			SetUserAgentSuffix(YLM.I(0x18));
 		}
 
-		public static string I(string url)
+		public static string GetCacheFilePath(string url)
 		{
 			RKM rkm = default(RKM);
 			MPM.I(ref rkm);
@@ -95,32 +95,32 @@ namespace A
 			return string.Empty;
 		}
 
-		public static void I(string protocol, IKM handler)
+		public static void RegisterProtocol(string protocol, IKM handler)
 		{
-			HKM hkm = default(HKM);
+			IInternetSession session = default(IInternetSession);
 			string empty;
 
 			// A return of 0 is S_OK. Without a session nothing is registered and no error is
 			// reported.
-			if (CoInternetGetSession(0, out hkm, 0) == 0) {
-				hkm.I(new HandlerClassFactory(handler), typeof(LPM).GUID, protocol, 1, out empty, 0);
+			if (CoInternetGetSession(0, out session, 0) == 0) {
+				session.RegisterNameSpace(new HandlerClassFactory(handler), typeof(LPM).GUID, protocol, 1, out empty, 0);
 			}
 		}
 
-		public static void I(string name, Guid clsid, JKM filter)
+		public static void RegisterMimeFilter(string name, Guid clsid, IInternetProtocol filter)
 		{
-			HKM hkm = default(HKM);
-			if (CoInternetGetSession(0, out hkm, 0) == 0)
+			IInternetSession session = default(IInternetSession);
+			if (CoInternetGetSession(0, out session, 0) == 0)
 			{
 				// Any earlier registration under this name is removed first, so registering again
 				// replaces it rather than adding a second one.
-				hkm.Z(null, name);
+				session.UnregisterMimeFilter(null, name);
 				FilterClassFactory gc = new FilterClassFactory(filter);
-				hkm.I(gc, typeof(LPM).GUID, name);
+				session.RegisterMimeFilter(gc, typeof(LPM).GUID, name);
 			}
 		}
 
-		public static void kh(string suffix)
+		public static void SetUserAgentSuffix(string suffix)
 		{
 			// On the first call this starts empty and is filled from urlmon. Later calls start
 			// from the cached default, so the suffix is never appended twice. The capacity of 1024
@@ -134,7 +134,7 @@ namespace A
 				defaultUserAgent = stringBuilder.ToString();
 			}
 
-			int major = I().Major;
+			int major = GetInstalledVersion().Major;
 			// The version tokens are rewritten only when the installed major version is 8 or
 			// higher.
 			if (major >= 8)
@@ -147,20 +147,20 @@ namespace A
 			stringBuilder.Append(suffix);
 
 			currentUserAgent = stringBuilder.ToString();
-			Z(currentUserAgent);
+			SetUserAgent(currentUserAgent);
 		}
 
-		public static void Z(string userAgent)
+		public static void SetUserAgent(string userAgent)
 		{
 			// The length passed is the character count. The string is marshalled as ANSI.
 			UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, userAgent, userAgent.Length, 0);
 		}
 
-		public static void I(QKM version)
+		public static void SetEmulationLevel(QKM version)
 		{
 			// A level above the installed major version is ignored and leaves the registry
 			// untouched, so the control is never asked to emulate a newer version than it has.
-			if (I().Major < (int)version)
+			if (GetInstalledVersion().Major < (int)version)
 				return;
 
 			int num = 0;
@@ -297,7 +297,7 @@ namespace A
 				registryKey.SetValue(processModule, 0);
 		}
 
-		public static bool Z(string url, bool addPrefix)
+		public static bool OpenUrl(string url, bool addPrefix)
 		{
 			bool result = false;
 			try
@@ -312,13 +312,13 @@ namespace A
 			{
 				// When shell execution throws, a second attempt goes through an explicit program
 				// with the URL as its argument.
-				result = AB(url, addPrefix);
+				result = OpenUrlWithProgram(url, addPrefix);
 			}
 
 			return result;
 		}
 
-		public static bool AB(string url, bool addPrefix)
+		public static bool OpenUrlWithProgram(string url, bool addPrefix)
 		{
 			string str;
 			if (addPrefix)
@@ -365,14 +365,14 @@ namespace A
 			return new g3(query, false, true, encoding);
 		}
 
-		public static Version I()
+		public static Version GetInstalledVersion()
 		{
 			FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), YLM.I(0x1A23)));
 
 			return new Version(versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart, versionInfo.FilePrivatePart);
 		}
 
-		public static string BB()
+		public static string GetUserAgent()
 		{
 			return currentUserAgent;
 		}
@@ -389,7 +389,7 @@ namespace A
 			/// <summary>
 			/// Unknown interface IDs get a zero pointer and E_NOINTERFACE, as COM requires.
 			/// </summary>
-			public int I(object outer, Guid iid, out IntPtr instance)
+			public int CreateInstance(object outer, Guid iid, out IntPtr instance)
 			{
 				if (iid.Equals(typeof(PPM).GUID))
 				{
@@ -419,7 +419,7 @@ namespace A
 			/// Locking is ignored. The factory's lifetime is kept by the managed reference the
 			/// session holds.
 			/// </summary>
-			public int I(bool locked)
+			public int LockServer(bool locked)
 			{
 				return S_OK;
 			}
@@ -427,14 +427,14 @@ namespace A
 
 		private class FilterClassFactory : GKM
 		{
-			private JKM filter;
+			private IInternetProtocol filter;
 
-			public FilterClassFactory(JKM filter)
+			public FilterClassFactory(IInternetProtocol filter)
 			{
 				this.filter = filter;
 			}
 
-			public int I(object outer, Guid iid, out IntPtr instance)
+			public int CreateInstance(object outer, Guid iid, out IntPtr instance)
 			{
 				if (iid.Equals(typeof(PPM).GUID))
 				{
@@ -460,7 +460,7 @@ namespace A
 				return E_NOINTERFACE;
 			}
 
-			public int I(bool locked)
+			public int LockServer(bool locked)
 			{
 				return S_OK;
 			}

@@ -15,9 +15,9 @@ namespace A
 	public interface GKM
 	{
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int I([MarshalAs(UnmanagedType.Interface)] object I, [MarshalAs(UnmanagedType.LPStruct)] Guid Z, out IntPtr AB);
+		int CreateInstance([MarshalAs(UnmanagedType.Interface)] object outer, [MarshalAs(UnmanagedType.LPStruct)] Guid iid, out IntPtr instance);
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
-		int I(bool I);
+		int LockServer(bool locked);
 	}
 }

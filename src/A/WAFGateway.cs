@@ -1370,7 +1370,7 @@ namespace A
                 return settings.I(owner, ak, account);
             }
             string url = BuildPageUrl(account);
-            FKM.Z(url, false);
+            FKM.OpenUrl(url, false);
             return DialogResult.None;
         }
 
@@ -1382,7 +1382,7 @@ namespace A
                 return settings.Z(owner, ak, page);
             }
             string url = BuildPageUrl(page);
-            FKM.Z(url, false);
+            FKM.OpenUrl(url, false);
             return DialogResult.None;
         }
 

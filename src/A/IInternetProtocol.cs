@@ -12,7 +12,7 @@ namespace A
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	[Guid("79EAC9E4-BAF9-11CE-8C82-00AA004BA90B")]
-	public interface JKM : IKM
+	public interface IInternetProtocol : IKM
 	{
 		new void I([MarshalAs(UnmanagedType.LPWStr)] string I, [MarshalAs(UnmanagedType.Interface)] KKM Z, IntPtr AB, OKM BB, IntPtr CB);
 
