@@ -12,7 +12,7 @@ namespace A
   /// Inherits five interfaces; their order defines the vtable layout, so it must not change.
   /// </summary>
   [Guid("FEDB248B-D55B-4584-898B-C823D7462E59"), ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual)]
-  public interface IProduct : GIM, KIM, JFM, HFM, IProductUpdate
+  public interface IProduct : GIM, KIM, JFM, IProductionEvents, IProductUpdate
   {
     [SpecialName]
     int GetId();

@@ -10,7 +10,7 @@ namespace A
     /// COM sink for product update, install, remove, check-update, execution and feature-showing
     /// calls, relayed to managed events.
     /// </summary>
-    internal class PIM : IProductionEventsHandler, HFM, IDisposable
+    internal class ProductionEventsProvider : IProductionEventsHandler, IProductionEvents, IDisposable
     {
         private int cookie;
         private IConnectionPoint connectionPoint;
@@ -28,7 +28,7 @@ namespace A
 
         private OIM featureShowing;
 
-        public PIM(IConnectionPointContainer container)
+        public ProductionEventsProvider(IConnectionPointContainer container)
         {
             this.container = container;
             // The connection point is found by the GUID of the type XOM.I returns; the cookie is
@@ -38,7 +38,7 @@ namespace A
             this.connectionPoint.Advise(this, out this.cookie);
         }
 
-        ~PIM()
+        ~ProductionEventsProvider()
         {
             this.Dispose(false);
         }
@@ -80,27 +80,27 @@ namespace A
 
         void IProductionEventsHandler.Updating(object sender, QRL e)
         {
-            this.NB(sender, e);
+            this.OnUpdating(sender, e);
         }
 
         void IProductionEventsHandler.Install(object sender, EventArgs e)
         {
-            this.CC(sender, e);
+            this.OnInstall(sender, e);
         }
 
         void IProductionEventsHandler.Remove(object sender, EventArgs e)
         {
-            this.QB(sender, e);
+            this.OnRemove(sender, e);
         }
 
         void IProductionEventsHandler.CheckUpdated(object sender, EventArgs e)
         {
-            this.OB(sender, e);
+            this.OnCheckUpdated(sender, e);
         }
 
         void IProductionEventsHandler.Execution(object sender, EventArgs e)
         {
-            this.RB(sender, e);
+            this.OnExecution(sender, e);
         }
 
         /// <summary>
@@ -109,10 +109,10 @@ namespace A
         /// </summary>
         void IProductionEventsHandler.FeatureShowing(IntPtr handle, string feature, QRL e)
         {
-            this.NB(handle, feature, e);
+            this.OnFeatureShowing(handle, feature, e);
         }
 
-        protected void NB(object sender, QRL e)
+        protected void OnUpdating(object sender, QRL e)
         {
             // Each raise method reads the field once, so unsubscribing on another thread cannot
             // null it between the check and the call.
@@ -123,7 +123,7 @@ namespace A
             }
         }
 
-        protected void CC(object sender, EventArgs e)
+        protected void OnInstall(object sender, EventArgs e)
         {
             EventHandler handler = this.install;
             if (handler != null)
@@ -132,7 +132,7 @@ namespace A
             }
         }
 
-        protected void QB(object sender, EventArgs e)
+        protected void OnRemove(object sender, EventArgs e)
         {
             EventHandler handler = this.remove;
             if (handler != null)
@@ -141,7 +141,7 @@ namespace A
             }
         }
 
-        protected void OB(object sender, EventArgs e)
+        protected void OnCheckUpdated(object sender, EventArgs e)
         {
             EventHandler handler = this.checkUpdated;
             if (handler != null)
@@ -150,7 +150,7 @@ namespace A
             }
         }
 
-        protected void RB(object sender, EventArgs e)
+        protected void OnExecution(object sender, EventArgs e)
         {
             EventHandler handler = this.execution;
             if (handler != null)
@@ -159,7 +159,7 @@ namespace A
             }
         }
 
-        protected void NB(IntPtr handle, string feature, QRL e)
+        protected void OnFeatureShowing(IntPtr handle, string feature, QRL e)
         {
             OIM oim = this.featureShowing;
             if (oim != null)
@@ -173,7 +173,7 @@ namespace A
         /// and store it only if the field is unchanged, so no lock is needed and concurrent
         /// subscriptions are not lost.
         /// </summary>
-        event PRL HFM.Updating
+        event PRL IProductionEvents.Updating
         {
             add
             {
@@ -201,7 +201,7 @@ namespace A
             }
         }
 
-        event EventHandler HFM.Install
+        event EventHandler IProductionEvents.Install
         {
             add
             {
@@ -229,7 +229,7 @@ namespace A
             }
         }
 
-        event EventHandler HFM.Remove
+        event EventHandler IProductionEvents.Remove
         {
             add
             {
@@ -257,7 +257,7 @@ namespace A
             }
         }
 
-        event EventHandler HFM.CheckUpdated
+        event EventHandler IProductionEvents.CheckUpdated
         {
             add
             {
@@ -285,7 +285,7 @@ namespace A
             }
         }
 
-        event EventHandler HFM.Execution
+        event EventHandler IProductionEvents.Execution
         {
             add
             {
@@ -313,7 +313,7 @@ namespace A
             }
         }
 
-        event OIM HFM.FeatureShowing
+        event OIM IProductionEvents.FeatureShowing
         {
             add
             {

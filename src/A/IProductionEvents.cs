@@ -5,14 +5,14 @@ using Syromex.AppFramework.Services;
 namespace A
 {
 	/// <summary>
-	/// Source interface. ComEventInterface routes these .NET events through PIM onto the COM
-	/// connection-point sink IProductionEventsHandler, so the event order must match that sink.
+	/// Source interface. ComEventInterface routes these .NET events through ProductionEventsProvider
+	/// onto the COM connection-point sink IProductionEventsHandler, so the event order must match it.
 	/// </summary>
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[Guid("D9B43795-1EEB-4C68-97BD-DF3569E9DDF4")]
-	[ComEventInterface(typeof(IProductionEventsHandler), typeof(PIM))]
-	public interface HFM
+	[ComEventInterface(typeof(IProductionEventsHandler), typeof(ProductionEventsProvider))]
+	public interface IProductionEvents
 	{
 		event PRL Updating;
 
