@@ -83,7 +83,7 @@ namespace A
                 CHM.I().js();
             }
         }
-        public void Enqueue(TFM entry)
+        public void Enqueue(LogEntry entry)
         {
             if (this.stopping)
             {
@@ -131,7 +131,7 @@ namespace A
                     object item = dispatcher.queue.Dequeue(ref timedOut);
                     if (!timedOut)
                     {
-                        TFM entry = AMM.I(item);
+                        LogEntry entry = LogEntryCast.From(item);
                         string text = entry.I();
                         LLM.Z(entry.cn, entry.Z(), text, FTL.Z(entry.cm));
                     }

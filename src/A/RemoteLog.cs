@@ -9,36 +9,36 @@ namespace A
         /// <summary>
         /// Category is ignored. The message goes through the plain Write path.
         /// </summary>
-        public static void Write(string category, SFM message)
+        public static void Write(string category, LogMessage message)
         {
             RemoteLog.Write(message);
         }
         public static void Write(string text)
         {
-            SFM message = new SFM(text);
+            LogMessage message = new LogMessage(text);
             RemoteLog.Write(message);
         }
         public static void Write(string text, string name, int port, string address)
         {
-            SFM message = new SFM(text);
+            LogMessage message = new LogMessage(text);
             RemoteLog.Write(message, name, port, address);
         }
-        public static void Write(SFM message)
+        public static void Write(LogMessage message)
         {
-            TFM entry = new TFM(message);
+            LogEntry entry = new LogEntry(message);
             LogDispatcher.GetInstance().Enqueue(entry);
         }
         /// <summary>
         /// Server details are attached only when name, address and a positive port are all present.
         /// Otherwise the message uses the configured defaults.
         /// </summary>
-        public static void Write(SFM message, string name, int port, string address)
+        public static void Write(LogMessage message, string name, int port, string address)
         {
             if (!string.IsNullOrEmpty(name) && port > 0 && !string.IsNullOrEmpty(address))
             {
                 message.I(name, port, address);
             }
-            TFM entry = new TFM(message);
+            LogEntry entry = new LogEntry(message);
             LogDispatcher.GetInstance().Enqueue(entry);
         }
         /// <summary>
