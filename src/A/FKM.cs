@@ -54,7 +54,7 @@ namespace A
 
 			// The installed major version is capped at 11 before it becomes the emulation level. A
 			// major of 9 stays 9, and anything from 11 upward becomes 11.
-			QKM value = (QKM)Math.Min(11, num);
+			EmulationVersion value = (EmulationVersion)Math.Min(11, num);
 			SetEmulationLevel(value);
 
 			I(true);
@@ -156,7 +156,7 @@ namespace A
 			UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, userAgent, userAgent.Length, 0);
 		}
 
-		public static void SetEmulationLevel(QKM version)
+		public static void SetEmulationLevel(EmulationVersion version)
 		{
 			// A level above the installed major version is ignored and leaves the registry
 			// untouched, so the control is never asked to emulate a newer version than it has.
@@ -168,19 +168,19 @@ namespace A
 			// listed also gets 11000. Every other level leaves num at 0.
 			switch (version)
 			{
-				case QKM.BB:
+				case EmulationVersion.V7:
 					num = 0x1B58;
 					break;
-				case QKM.CB:
+				case EmulationVersion.V8:
 					num = 0x1F40;
 					break;
-				case QKM.DB:
+				case EmulationVersion.V9:
 					num = 0x2328;
 					break;
-				case QKM.EB:
+				case EmulationVersion.V10:
 					num = 0x2710;
 					break;
-				case QKM.FB:
+				case EmulationVersion.V11:
 					num = 0x2AF8;
 					break;
 				default:
