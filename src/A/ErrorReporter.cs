@@ -191,10 +191,9 @@ namespace A {
             folder = System.IO.Path.Combine(folder, YLM.I(24));
             string directory = System.IO.Path.Combine(folder, YLM.I(31));
             if (!(System.IO.Directory.Exists(directory))) {
-                System.IO.DirectoryInfo created = System.IO.Directory.CreateDirectory(directory);
+                System.IO.Directory.CreateDirectory(directory);
             }
-            string path = System.IO.Path.Combine(directory, string.Format(YLM.I(58), reportId));
-            return path;
+            return System.IO.Path.Combine(directory, string.Format(YLM.I(58), reportId));
         }
         
         private void Send(System.Exception exception, ReportKind kind) {

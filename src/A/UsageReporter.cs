@@ -282,8 +282,8 @@ namespace A
         {
           if (registryKey != null)
           {
-            this.frameworkName = LNM.I(registryKey.GetValue(YLM.I(3433), (object) string.Empty));
-            this.frameworkVersion = LNM.I(registryKey.GetValue(YLM.I(3454), (object) string.Empty));
+            this.frameworkName = LNM.I(registryKey.GetValue(YLM.I(3433), string.Empty));
+            this.frameworkVersion = LNM.I(registryKey.GetValue(YLM.I(3454), string.Empty));
           }
         }
       }
@@ -319,10 +319,10 @@ namespace A
               {
                 if (subKey == null)
                   continue;
-                string displayName = Convert.ToString(subKey.GetValue(YLM.I(3682), (object) string.Empty));
+                string displayName = Convert.ToString(subKey.GetValue(YLM.I(3682), string.Empty));
                 if (!string.IsNullOrEmpty(displayName) && EMM.I(displayName.ToLower(), this.productName.ToLower()))
                 {
-                  this.productVersion = Convert.ToString(subKey.GetValue(YLM.I(3454), (object) string.Empty));
+                  this.productVersion = Convert.ToString(subKey.GetValue(YLM.I(3454), string.Empty));
                   break;
                 }
               }

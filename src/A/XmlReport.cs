@@ -44,8 +44,7 @@ namespace A
 
         public XmlSection CreateSection()
         {
-            XmlSection section = new XmlSection(this.document, StringTable.Get(0xaa8));
-            return section;
+            return new XmlSection(this.document, StringTable.Get(0xaa8));
         }
 
         public void Add(string strNode, string value)
