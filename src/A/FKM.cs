@@ -76,14 +76,14 @@ namespace A
 
 			// This first call passes no buffer, only to learn the required size in num. A buffer
 			// is allocated only when the reported error is ERROR_INSUFFICIENT_BUFFER.
-			bool flag = GetUrlCacheEntryInfo(url, IntPtr.Zero, ref num);
+			GetUrlCacheEntryInfo(url, IntPtr.Zero, ref num);
 			if (Marshal.GetLastWin32Error() == ERROR_INSUFFICIENT_BUFFER)
 			{
 				intPtr = Marshal.AllocCoTaskMem(num);
 			}
 			if (intPtr != IntPtr.Zero)
 			{
-				bool flag2 = GetUrlCacheEntryInfo(url, intPtr, ref num);
+				GetUrlCacheEntryInfo(url, intPtr, ref num);
 				rkm = (RKM)Marshal.PtrToStructure(intPtr, typeof(RKM));
 
 				// The returned value was copied into rkm before this line, so freeing the buffer
