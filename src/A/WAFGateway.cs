@@ -426,27 +426,27 @@ namespace A
             if (package != null)
             {
                 MRL result = package.I(false, SNM.I);
-                JIM launch = XNM.I(result);
+                IProcessStartInfo launch = XNM.I(result);
                 if (launch != null)
                 {
-                    string text = launch.I();
+                    string text = launch.GetFileName();
                     if (!string.IsNullOrEmpty(text))
                     {
                         ProcessStartInfo processStartInfo = new ProcessStartInfo(text);
-                        processStartInfo.Arguments = launch.Z();
-                        processStartInfo.WorkingDirectory = launch.AB();
-                        processStartInfo.CreateNoWindow = launch.BB();
-                        processStartInfo.UseShellExecute = launch.CB();
+                        processStartInfo.Arguments = launch.GetArguments();
+                        processStartInfo.WorkingDirectory = launch.GetWorkingDirectory();
+                        processStartInfo.CreateNoWindow = launch.GetCreateNoWindow();
+                        processStartInfo.UseShellExecute = launch.GetUseShellExecute();
                         process = null;
                         try
                         {
                             // The launcher component is preferred for starting the installer. Any
                             // failure in it is swallowed so that the plain Process.Start below is
                             // used instead.
-                            FGM launcher = AOM.I(SKM.I(Type.GetTypeFromHandle(YNM.I()).GUID, Type.GetTypeFromHandle(ZNM.I()).GUID, BLM.AB));
+                            IProcessLauncher launcher = ProcessLauncherCast.From(SKM.I(Type.GetTypeFromHandle(YNM.I()).GUID, Type.GetTypeFromHandle(ZNM.I()).GUID, BLM.AB));
                             int processId;
                             IntPtr processHandle;
-                            if (launcher.I(Process.GetCurrentProcess().Id, processStartInfo.FileName, processStartInfo.Arguments, processStartInfo.WorkingDirectory, 0, true, out processId, out processHandle))
+                            if (launcher.Launch(Process.GetCurrentProcess().Id, processStartInfo.FileName, processStartInfo.Arguments, processStartInfo.WorkingDirectory, 0, true, out processId, out processHandle))
                             {
                                 // The handle returned by the launcher is passed on, and the
                                 // process is then re-opened by id so that the caller can wait on

@@ -3,13 +3,13 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Returns the type handle of EGM, which is the coclass behind FGM.
+	/// Returns the type handle of ProcessLauncher, which is the coclass behind IProcessLauncher.
 	/// </summary>
 	internal sealed class YNM
 	{
 		internal static RuntimeTypeHandle I()
 		{
-			return typeof(EGM).TypeHandle;
+			return typeof(ProcessLauncher).TypeHandle;
 		}
 	}
 }

@@ -3,13 +3,13 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Returns the type handle of the FGM interface.
+	/// Returns the type handle of the IProcessLauncher interface.
 	/// </summary>
 	internal sealed class ZNM
 	{
 		internal static RuntimeTypeHandle I()
 		{
-			return typeof(FGM).TypeHandle;
+			return typeof(IProcessLauncher).TypeHandle;
 		}
 	}
 }

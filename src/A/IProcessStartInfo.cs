@@ -7,36 +7,36 @@ namespace A
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[Guid("9DAD180B-E9EF-47FE-B214-49BDA3756B50")]
-	public interface JIM
+	public interface IProcessStartInfo
 	{
 		[SpecialName]
-		string I();
+		string GetFileName();
 
 		[SpecialName]
-		void I(string I);
+		void SetFileName(string I);
 
 		[SpecialName]
-		string Z();
+		string GetArguments();
 
 		[SpecialName]
-		void Z(string I);
+		void SetArguments(string I);
 
 		[SpecialName]
-		string AB();
+		string GetWorkingDirectory();
 
 		[SpecialName]
-		void AB(string I);
+		void SetWorkingDirectory(string I);
 
 		[SpecialName]
-		bool BB();
+		bool GetCreateNoWindow();
 
 		[SpecialName]
-		void I(bool I);
+		void SetCreateNoWindow(bool I);
 
 		[SpecialName]
-		bool CB();
+		bool GetUseShellExecute();
 
 		[SpecialName]
-		void Z(bool I);
+		void SetUseShellExecute(bool I);
 	}
 }
