@@ -130,7 +130,7 @@ namespace A {
             // greater than zero override the defaults.
             if (this.maxFileSize <= 0 || this.maxLargeFileSize <= 0) {
                 try {
-                    UFM service = UEM.I;
+                    UFM service = WAFGateway.I;
                     if (service != null) {
                         this.maxFileSize = service.I(1);
                         this.maxLargeFileSize = service.I(2);
@@ -160,7 +160,7 @@ namespace A {
                     // Any failure while submitting is swallowed, so reporting never throws into
                     // the caller.
                     try {
-                        UFM service = UEM.I;
+                        UFM service = WAFGateway.I;
                         if (service != null) {
                             string reportId = service.I(ErrorReporter.applicationName);
                             foreach (string file in this.files) {
@@ -191,16 +191,15 @@ namespace A {
             folder = System.IO.Path.Combine(folder, YLM.I(24));
             string directory = System.IO.Path.Combine(folder, YLM.I(31));
             if (!(System.IO.Directory.Exists(directory))) {
-                System.IO.DirectoryInfo created = System.IO.Directory.CreateDirectory(directory);
+                System.IO.Directory.CreateDirectory(directory);
             }
-            string path = System.IO.Path.Combine(directory, string.Format(YLM.I(58), reportId));
-            return path;
+            return System.IO.Path.Combine(directory, string.Format(YLM.I(58), reportId));
         }
         
         private void Send(System.Exception exception, ReportKind kind) {
             if (!(string.IsNullOrEmpty(ErrorReporter.applicationName))) {
                 try {
-                    UFM service = UEM.I;
+                    UFM service = WAFGateway.I;
                     if (service != null) {
                         string reportId = service.I(ErrorReporter.applicationName);
                         // A report file is written and attached before the caller's files. Its

@@ -15,7 +15,7 @@ using Microsoft.Win32.SafeHandles;
 
 namespace A
 {
-    public static partial class UEM
+    public static partial class WAFGateway
     {
         private const int MinimumUpdaterVersion = 165;
         private const string DefaultProductId = "com.syromex.waf";
@@ -50,7 +50,7 @@ namespace A
         private static IHM reporter;
         private static Dictionary<string, string> languageAliases;
 
-        static UEM()
+        static WAFGateway()
         {
             isShutDown = false;
             settingsEnabled = true;
@@ -143,17 +143,17 @@ namespace A
                 {
                     language = YLM.I(358);
                 }
-                UEM.language = language;
+                WAFGateway.language = language;
             }
             catch
             {
-                UEM.language = YLM.I(358);
+                WAFGateway.language = YLM.I(358);
             }
             // The reporter is created once and keeps the product id, version and language of the
             // first call. Later Reinitialize calls reuse it.
             if (reporter == null)
             {
-                reporter = new IHM(productId, version, UEM.language);
+                reporter = new IHM(productId, version, WAFGateway.language);
             }
             int retries = 0;
             while (true)
@@ -214,7 +214,7 @@ namespace A
                         }
                         ((KIM)product).OB(company, name, version, build, Path.GetDirectoryName(Application.ExecutablePath), Application.ExecutablePath);
                     }
-                    ((KIM)product).OB(Process.GetCurrentProcess().Id, UEM.language);
+                    ((KIM)product).OB(Process.GetCurrentProcess().Id, WAFGateway.language);
                     // This runs again on every successful Initialize, including each Reinitialize,
                     // so OnProcessExit can be subscribed more than once. Shutdown's isShutDown
                     // check keeps repeated calls harmless.
@@ -426,27 +426,27 @@ namespace A
             if (package != null)
             {
                 MRL result = package.I(false, SNM.I);
-                JIM launch = XNM.I(result);
+                IProcessStartInfo launch = XNM.I(result);
                 if (launch != null)
                 {
-                    string text = launch.I();
+                    string text = launch.GetFileName();
                     if (!string.IsNullOrEmpty(text))
                     {
                         ProcessStartInfo processStartInfo = new ProcessStartInfo(text);
-                        processStartInfo.Arguments = launch.Z();
-                        processStartInfo.WorkingDirectory = launch.AB();
-                        processStartInfo.CreateNoWindow = launch.BB();
-                        processStartInfo.UseShellExecute = launch.CB();
+                        processStartInfo.Arguments = launch.GetArguments();
+                        processStartInfo.WorkingDirectory = launch.GetWorkingDirectory();
+                        processStartInfo.CreateNoWindow = launch.GetCreateNoWindow();
+                        processStartInfo.UseShellExecute = launch.GetUseShellExecute();
                         process = null;
                         try
                         {
                             // The launcher component is preferred for starting the installer. Any
                             // failure in it is swallowed so that the plain Process.Start below is
                             // used instead.
-                            FGM launcher = AOM.I(SKM.I(Type.GetTypeFromHandle(YNM.I()).GUID, Type.GetTypeFromHandle(ZNM.I()).GUID, BLM.AB));
+                            IProcessLauncher launcher = ProcessLauncherCast.From(SKM.I(Type.GetTypeFromHandle(YNM.I()).GUID, Type.GetTypeFromHandle(ZNM.I()).GUID, BLM.AB));
                             int processId;
                             IntPtr processHandle;
-                            if (launcher.I(Process.GetCurrentProcess().Id, processStartInfo.FileName, processStartInfo.Arguments, processStartInfo.WorkingDirectory, 0, true, out processId, out processHandle))
+                            if (launcher.Launch(Process.GetCurrentProcess().Id, processStartInfo.FileName, processStartInfo.Arguments, processStartInfo.WorkingDirectory, 0, true, out processId, out processHandle))
                             {
                                 // The handle returned by the launcher is passed on, and the
                                 // process is then re-opened by id so that the caller can wait on
@@ -1370,7 +1370,7 @@ namespace A
                 return settings.I(owner, ak, account);
             }
             string url = BuildPageUrl(account);
-            FKM.Z(url, false);
+            FKM.OpenUrl(url, false);
             return DialogResult.None;
         }
 
@@ -1382,7 +1382,7 @@ namespace A
                 return settings.Z(owner, ak, page);
             }
             string url = BuildPageUrl(page);
-            FKM.Z(url, false);
+            FKM.OpenUrl(url, false);
             return DialogResult.None;
         }
 
